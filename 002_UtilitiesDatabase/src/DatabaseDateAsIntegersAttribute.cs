@@ -1,0 +1,143 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics.CodeAnalysis;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using Utilities.Strings;
+
+namespace Utilities.Database;
+
+using System.Collections.Immutable;
+
+using log4net;
+
+/// <summary>
+/// Maps a DateTime property to three integer columns, given in the order year, month, day. The time
+/// part is never stored.
+/// </summary>
+[AttributeUsage(AttributeTargets.Property)]
+[AllowedPropertyTypes(new[] { typeof(DateTime) })]
+// ReSharper disable once UnusedType.Global // UnusedType.Global
+public sealed class DatabaseDateAsIntegersAttribute
+    : DatabaseParseFormatAttribute {
+    /// <summary>
+    /// Gets the un-formatted verbatim column names.
+    /// </summary>
+    public ImmutableArray<string> UnformattedColumnNames { get; }
+
+    /// <summary>
+    /// Gets the year mod; year ≥ YearMod adds 1900 AD, while year &lt; YearMod adds 2000 AD.
+    /// <example>
+    /// DatabaseYearMonthDayAttribute("Year", "Month", "Day"){YearMod=50} has the following mapping of two-digit year to
+    /// four-digit year
+    /// <list type="table">
+    /// <listheader><item>two-digit year</item><item>four-digit year</item></listheader>
+    /// <item><description>46</description><description>1946</description></item> <!-- year &gt;= YearMod:
+    /// year + 1900 -->
+    /// <item><description>49</description><description>1949</description></item>
+    /// <item><description>50</description><description>1950</description></item>
+    /// <item><description>51</description><description>1951</description></item>
+    /// <item><description>99</description><description>1999</description></item>
+    /// <item><description>00</description><description>2000</description></item>
+    /// <item><description>01</description><description>2001</description></item>
+    /// <item><description>12</description><description>2012</description></item>
+    /// <item><description>13</description><description>2013</description></item> <!-- year &lt; YearMod:
+    /// year + 2000 -->
+    /// <item><description>49</description><description>2049</description></item>
+    /// </list>
+    /// </example>
+    /// </summary>
+    /// <example>
+    /// DatabaseYearMonthDayAttribute("Year", "Month", "Day"){YearMod=50}
+    /// </example>
+    /// <remarks>
+    /// Generally, databases that store year as two digits:
+    /// <list type="bullet">
+    /// <item>Use YearMod=50 with the yy columns with years starting in 1950 (i.e. 50 for 1950) - most common.</item>
+    /// <item>Use YearMod=100 with the yy columns with actual two-digit years &gt;= 100 (e.g. 05 for 1905, 15 for 2015).</item>
+    /// <item>Use YearMod=0 with the yy columns with years starting in 2000 (i.e. 14 for 2014).</item>
+    /// </list>
+    /// This value is ignored for (read: "is verbatim when") the YYYY (year character count is 4).
+    /// </remarks>
+    public int YearMod { get; init; }
+
+    /// <summary>
+    /// Initializes a new instance of the <see cref="DatabaseDateAsIntegersAttribute"/> class.
+    /// </summary>
+    /// <param name="yearColumn">The year column.</param>
+    /// <param name="monthColumn">The month column.</param>
+    /// <param name="dayColumn">The day column.</param>
+    public DatabaseDateAsIntegersAttribute(string yearColumn, string monthColumn, string dayColumn) {
+        // Names are kept unformatted here; prefix and postfix are applied in GetColumnNames.
+        UnformattedColumnNames = ImmutableCollectionsMarshal.AsImmutableArray(new string[] { yearColumn, monthColumn, dayColumn, });
+        YearMod = 0;
+    }
+
+    private ImmutableArray<string>? m_columnNames;
+
+    /// <summary>
+    /// Gets the column names, or an empty array if none.
+    /// </summary>
+    /// <param name="getAvailableColumns">Optional object that provides the list of available table columns.</param>
+    /// <param name="columnNamePrefix">Optional table column name prefix.</param>
+    /// <param name="columnNamePostfix">Optional table column name postfix.</param>
+    /// <returns>
+    /// Actual table column names.
+    /// </returns>
+    public override IImmutableList<string> GetColumnNames(IGetAvailableColumns? getAvailableColumns, string? columnNamePrefix, string? columnNamePostfix) {
+        // The first call's prefix and postfix are cached for the life of the instance; later
+        // arguments have no effect.
+        var cn = m_columnNames ?? (m_columnNames = UnformattedColumnNames.Select(name => string.Format(CultureInfo.InvariantCulture, name, columnNamePrefix, columnNamePostfix)).ToImmutableArray());
+        return cn;
+    }
+
+    /// <summary>
+    /// Gets column data from a list of column values.
+    /// </summary>
+    /// <param name="colValues">The input column values.</param>
+    /// <returns>The data value.</returns>
+    public override object? Parse(IList<object?> colValues) {
+        // If any part is null the whole date reads as null; a partial date is never produced.
+        if (colValues[0] == null || colValues[1] == null || colValues[2] == null) return null;
+        if (DBNull.Value.Equals(colValues[0]) || DBNull.Value.Equals(colValues[1]) || DBNull.Value.Equals(colValues[2])) return null;
+        try {
+            var ic = CultureInfo.InvariantCulture;
+            // Convert.ToInt32 accepts numeric types and numeric strings; anything else throws
+            // InvalidCastException, which is caught below.
+            int year = Convert.ToInt32(colValues[0], ic);
+            int month = Convert.ToInt32(colValues[1], ic);
+            int day = Convert.ToInt32(colValues[2], ic);
+            var ymd = new YearMonthDay(year, month, day);
+            if (YearMod != 0) {
+                ymd = ymd.ExpandYear(YearMod);
+            }
+            // A combination that is not a real date yields null instead of throwing.
+            return ymd.TryToDateTime(out var result) ? result : null;
+        } catch (Exception ex) when (ex is ArgumentException or InvalidCastException) {
+            log.Warn($"For columns {UnformattedColumnNames.JoinAsString(", ")}: {ex.Message}", ex);
+            return null;
+        }
+    }
+
+    /// <summary>
+    /// Gets the bind variables that need be passed to a command, given the property value to-be-written.
+    /// <para/>
+    /// This is the transformation function <c>(T)database := f(property)</c>.
+    /// </summary>
+    /// <param name="dataValue">The property value to be written.</param>
+    /// <returns>The set of column values that will be written.</returns>
+    public override IList<DBParameterValue> Format(object? dataValue) {
+        // A null property is written as 0, 0, 0, which Parse later turns back into null.
+        if (dataValue == null) return new DBParameterValue[] { 0, 0, 0 };
+        // The cast throws InvalidCastException if the value is not a boxed DateTime.
+        var ymd = (YearMonthDay)(DateTime)dataValue;
+        if (YearMod != 0) {
+            ymd = ymd.CompressYear(YearMod);
+        }
+        return new DBParameterValue[] { ymd.Year, ymd.Month, ymd.Day };
+    }
+
+    private static readonly ILog log = LogManager.GetLogger(MethodBase.GetCurrentMethod()!.DeclaringType!);
+}
