@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using Utilities.Strings;
 
 using Org.BouncyCastle.Crypto;
 using Org.BouncyCastle.Crypto.Encodings;

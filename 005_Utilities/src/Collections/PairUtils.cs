@@ -114,7 +114,7 @@ namespace Utilities.Collections
         /// <returns>An <see cref="IEnumerable{ImmutablePair{TFirst, TSecond}}"/>.</returns>
         /// <exception cref="ArgumentNullException">One of the lists is null.</exception>
         public static IEnumerable<ImmutablePair<TFirst, TSecond>> ToImmutablePairs
-            <TFirst, TSecond, TFirstInput, TSecondInput>(IList<TFirstInput> list1,
+            <TFirst, TSecond, TFirstInput, TSecondInput>(this IList<TFirstInput> list1,
             Func<TFirstInput, TFirst> operation1, IList<TSecondInput> list2,
             Func<TSecondInput, TSecond> operation2) {
             if (list1 is null) {

@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using Utilities.Collections;
+using Utilities.Optional;
 using Utilities.Reflection;
 
 namespace Utilities.Data
@@ -113,6 +116,54 @@ namespace Utilities.Data
                 aggregationTypes |= AggregationTypes.Sum | AggregationTypes.Average | AggregationTypes.Median;
             }
             return aggregationTypes;
+        }
+    
+        /// <summary>
+        /// Aggregates the values of a column of type valueType. None when the type does not
+        /// support the aggregation, or when there are no values (Count then gives 0). Sum keeps
+        /// the value type; Average and Median give decimal (double for double and float, a
+        /// TimeSpan for TimeSpan); Median of an even count is the mean of the two middle values.
+        /// </summary>
+        public static Option<object> Aggregate(IEnumerable<object> values, AggregationType aggregationType, Type valueType)
+        {
+            if (values == null)
+                throw new ArgumentNullException(nameof(values));
+            if (aggregationType == AggregationType.None || !GetSupportedAggregationTypes(valueType).HasFlag(aggregationType.ToAggregationTypes()))
+                return None.Value;
+            var list = values.ToList();
+            if (aggregationType == AggregationType.Count)
+                return list.Count;
+            if (list.Count == 0)
+                return None.Value;
+            switch (aggregationType) {
+                case AggregationType.First:
+                    return list[0];
+                case AggregationType.Last:
+                    return list[list.Count - 1];
+                case AggregationType.Maximum:
+                    return (object)list.Max(v => (IComparable)v);
+                case AggregationType.Minimum:
+                    return (object)list.Min(v => (IComparable)v);
+            }
+            bool isTimeSpan = valueType == typeof(TimeSpan);
+            bool isDouble = valueType == typeof(double) || valueType == typeof(float);
+            var numbers = list.Select(v => isTimeSpan ? ((TimeSpan)v).Ticks : Convert.ToDecimal(v, System.Globalization.CultureInfo.InvariantCulture)).OrderBy(d => d).ToList();
+            decimal result;
+            switch (aggregationType) {
+                case AggregationType.Sum:
+                    result = numbers.Sum();
+                    return isTimeSpan ? TimeSpan.FromTicks((long)result) : Convert.ChangeType(result, valueType, System.Globalization.CultureInfo.InvariantCulture);
+                case AggregationType.Average:
+                    result = numbers.Average();
+                    break;
+                default:
+                    int middle = numbers.Count / 2;
+                    result = numbers.Count % 2 == 1 ? numbers[middle] : (numbers[middle - 1] + numbers[middle]) / 2;
+                    break;
+            }
+            if (isTimeSpan)
+                return TimeSpan.FromTicks((long)Math.Round(result));
+            return isDouble ? (object)(double)result : result;
         }
     }
 }

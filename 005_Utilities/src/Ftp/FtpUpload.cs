@@ -308,7 +308,7 @@ namespace Utilities.Ftp
             bool? overwriteAll = null;
 
             Worker = worker;
-            ProgressInfo.Init(LL_DIR, Directories.Count, message: MsgStart);
+            ProgressInfo.Init(LL_DIR, Directories.Count, null, MsgStart);
             ProgressInfo.UpdateProgress(worker, LL_DIR, true);
 
             int filesCount = 0;
@@ -345,7 +345,7 @@ namespace Utilities.Ftp
                     var createOutcome = TryWithReconnect(worker, ref ftpClient, string.Empty, (worker1, ftpClient1) => CreateDirectory(worker1, ftpClient1, info, rootDirectory));
                     if (createOutcome.IsSkipped())
                         continue;
-                    ProgressInfo.Init(LL_FILE, info.FileInfos.Count);
+                    ProgressInfo.Init(LL_FILE, info.FileInfos.Count, null, string.Empty);
                     ProgressInfo.UpdateProgress(worker, LL_DIR, false);
                     int iFile = 0;
                     while (iFile < info.FileInfos.Count) {
@@ -447,7 +447,7 @@ namespace Utilities.Ftp
         private ExecutionOutcome UploadFile(IBackgroundWorker worker, IBasicFtpClient ftpClient, string localFile, string remoteFile, byte[]? encodedFileContent) {
             using (Stream src = (encodedFileContent == null) ? File.OpenRead(localFile) : new MemoryStream(encodedFileContent)) {
                 int totalLength = (int)src.Length;
-                ProgressInfo.Init(LL_UPLOAD, totalLength);
+                ProgressInfo.Init(LL_UPLOAD, totalLength, null, string.Empty);
                 ProgressInfo.UpdateProgress(worker, LL_UPLOAD, false);
                 int totalRead = 0;
                 int totalWritten = 0;

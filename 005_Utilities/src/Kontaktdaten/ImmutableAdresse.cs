@@ -4,7 +4,6 @@ using System.Xml.Schema;
 using System.Xml.Serialization;
 using System;
 using System.Collections.Generic;
-using Utilities.Dates;
 using Utilities.Globalization;
 using Utilities.RegularExpressions;
 

@@ -4,11 +4,9 @@ using System.Text.RegularExpressions;
 using System.Xml.Schema;
 using System.Xml.Serialization;
 using System;
-using Utilities.Dates;
 using Utilities.Globalization;
 using Utilities.RegularExpressions;
 using System.Diagnostics.CodeAnalysis;
-using Utilities.Linq;
 
 namespace Utilities.Kontaktdaten {
 	public record PhoneNumber : IComparable<PhoneNumber>, IComparable<string> {

@@ -57,7 +57,7 @@ namespace Utilities.Reflection
         /// <param name="property">the lambda</param>
         /// <exception cref="ArgumentNullException">if property is null</exception>
         /// <returns>all bindings for that property</returns>
-        public static IEnumerable<IBindingInfo<object>> GetBindingInfos<T>(Expression<Func<T>> property)
+        public static IEnumerable<IBindingInfo<object>> GetBindingInfos<T>(this Expression<Func<T>> property)
         {
             if (property == null)
             {
@@ -84,7 +84,7 @@ namespace Utilities.Reflection
         /// <param name="obj">the bound object</param>
         /// <exception cref="ArgumentNullException">if property is null</exception>
         /// <returns>all bindings for that property</returns>
-        public static IEnumerable<IBindingInfo<object>> GetBindingInfos<T>(Expression<Func<T>> property, ref object obj)
+        public static IEnumerable<IBindingInfo<object>> GetBindingInfos<T>(this Expression<Func<T>> property, ref object obj)
         {
             if (property == null)
             {

@@ -276,7 +276,7 @@ namespace Utilities.Reflection
         /// <param name="defaultValue">the default value to return if no attribute exists</param>
         /// <exception cref="ArgumentNullException">if memberInfo is null</exception>
         /// <returns>returns the attribute from the member</returns>
-        public static TValue GetAttribute<TValue>(this MemberInfo memberInfo, TValue defaultValue)
+        public static TValue GetAttribute<TValue>(this MemberInfo memberInfo, TValue defaultValue = default)
         {
             if (memberInfo is null)
             {
@@ -326,7 +326,7 @@ namespace Utilities.Reflection
         /// <param name="flags">the BindingFlags</param>
         /// <exception cref="ArgumentNullException">if type is null</exception>
         /// <returns>returns the DataMembers for a type</returns>
-        public static IImmutableList<MemberInfo> GetDataMembers(Type type, BindingFlags flags)
+        public static IImmutableList<MemberInfo> GetDataMembers(this Type type, BindingFlags flags)
         {
             if (type is null)
             {
@@ -351,7 +351,7 @@ namespace Utilities.Reflection
         /// <param name="type">the type</param>
         /// <exception cref="ArgumentNullException">if type is null</exception>
         /// <returns>returns the DataMembers for a type</returns>
-        public static IImmutableList<MemberInfo> GetDataMembers(Type type)
+        public static IImmutableList<MemberInfo> GetDataMembers(this Type type)
         {
             return GetDataMembers(type, BindingFlags.Public | BindingFlags.Instance);
         }
@@ -464,7 +464,7 @@ namespace Utilities.Reflection
         /// <typeparam name="T">the type of the expression returned by the lambda</typeparam>
         /// <param name="propertyLambda">the lambda</param>
         /// <returns>returns the name of the property's referenced</returns>
-        public static string GetPropertyName<T>(Expression<Func<T>> propertyLambda)
+        public static string GetPropertyName<T>(this Expression<Func<T>> propertyLambda)
         {
             if (propertyLambda is null)
             {
@@ -500,7 +500,7 @@ namespace Utilities.Reflection
         /// <typeparam name="T">the type of the expression returned by the lambda</typeparam>
         /// <param name="memberLambda">the lambda</param>
         /// <returns>returns the MemberInfo of the member referenced in the lambda</returns>
-        public static MemberInfo GetMemberInfo<T>(Expression<Func<T>> memberLambda)
+        public static MemberInfo GetMemberInfo<T>(this Expression<Func<T>> memberLambda)
         {
             if (memberLambda is null)
             {
@@ -535,7 +535,7 @@ namespace Utilities.Reflection
         /// <param name="memberLambda">the lambda</param>
         /// <param name="index">the index of the member or -1</param>
         /// <returns>returns the MemberInfo of the member referenced in the lambda</returns>
-        public static MemberInfo GetMemberInfo<T>(Expression<Func<T>> memberLambda, out int index)
+        public static MemberInfo GetMemberInfo<T>(this Expression<Func<T>> memberLambda, out int index)
         {
             if (memberLambda is null)
             {
@@ -664,7 +664,7 @@ namespace Utilities.Reflection
         /// <param name="targetValue">the IList to assigned to</param>
         /// <param name="sourceValue">the IList to assign</param>
         /// <exception cref="ArgumentException">if sourceValue or targetValue is no IList</exception>
-        public static void AssignIList(object targetValue, object sourceValue)
+        public static void AssignIList(this object targetValue, object sourceValue)
         {
             if (targetValue is not IList target)
             {
@@ -696,7 +696,7 @@ namespace Utilities.Reflection
         /// <param name="sourceValue">the IList to assign</param>
         /// <param name="defaultValue">the value to use for remaining items</param>
         /// <exception cref="ArgumentException">if sourceValue or targetValue is no IList</exception>
-        public static void AssignIList(object targetValue, object sourceValue, object defaultValue)
+        public static void AssignIList(this object targetValue, object sourceValue, object defaultValue)
         {
             if (targetValue is not IList target)
             {

@@ -55,7 +55,7 @@ namespace Utilities.RegularExpressions
       return ReplaceFmppPlaceholders(text, values, string.Empty);
     }
 
-    public static string ReplaceFmppPlaceholders(string text, IEnumerable<KeyValuePair<string, string>> values, string prefix)
+    public static string ReplaceFmppPlaceholders(this string text, IEnumerable<KeyValuePair<string, string>> values, string prefix)
     {
       if (text == null) {
         return string.Empty;

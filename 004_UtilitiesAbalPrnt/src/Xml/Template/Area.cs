@@ -35,9 +35,9 @@ namespace Utilities.AbalPrnt.Xml.Template
 		}
 		#endregion
 
-		public override XmlElement ToXml(XmlElement parent, bool append)
+		public override XmlNode ToXml(XmlNode parent, bool append)
 		{
-			XmlElement node = base.ToXml(parent, append);
+			XmlElement node = (XmlElement)base.ToXml(parent, append);
 
 			node.SetAttribute("center", this.Center.ToString(System.Globalization.CultureInfo.InvariantCulture));
 			node.SetAttribute("border", this.Border.ToString(System.Globalization.CultureInfo.InvariantCulture));

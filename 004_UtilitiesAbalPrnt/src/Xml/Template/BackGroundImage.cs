@@ -18,9 +18,9 @@ namespace Utilities.AbalPrnt.Xml.Template
 		{
 			this.FileName = string.Empty;
 		}
-		public override XmlElement ToXml(XmlElement parent, bool append)
+		public override XmlNode ToXml(XmlNode parent, bool append)
 		{
-			XmlElement node = base.ToXml(parent, append);
+			XmlElement node = (XmlElement)base.ToXml(parent, append);
 
 			node.SetAttribute("FileName", this.FileName);
 

@@ -31,9 +31,9 @@ namespace Utilities.AbalPrnt.Xml.Template
 			this.Font = "atb064";
 			this.TextFlags = "left";
 		}
-		public override XmlElement ToXml(XmlElement parent, bool append)
+		public override XmlNode ToXml(XmlNode parent, bool append)
 		{
-			XmlElement node = base.ToXml(parent, append);
+			XmlElement node = (XmlElement)base.ToXml(parent, append);
 
 			node.SetAttribute("name", this.Name);
 			node.SetAttribute("posX", this.PosX.ToString());

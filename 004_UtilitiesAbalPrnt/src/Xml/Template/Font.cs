@@ -29,9 +29,9 @@ namespace Utilities.AbalPrnt.Xml.Template
 			this.FontSize = 10;
 			this.FontFlags = string.Empty;
 		}
-		public override XmlElement ToXml(XmlElement parent, bool append)
+		public override XmlNode ToXml(XmlNode parent, bool append)
 		{
-			XmlElement node = base.ToXml(parent, append);
+			XmlElement node = (XmlElement)base.ToXml(parent, append);
 
 			node.SetAttribute("name", this.Name);
 			node.SetAttribute("FontName", this.FontName);

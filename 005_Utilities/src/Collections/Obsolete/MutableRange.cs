@@ -198,7 +198,7 @@ namespace Utilities.Collections.Obsolete
             (Func<T, T> step, IComparer<T> comparer)
         {
             return new RangeIterator<T>
-                (this, step, comparer, fromStart: false);
+                (this, step, comparer, ascending: false);
         }
 
         /// <summary>

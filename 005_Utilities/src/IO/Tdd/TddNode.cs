@@ -71,7 +71,7 @@ namespace Utilities.IO.Tdd
             append.Invoke("\": ");
         }
 
-        protected static void AppendValue(string value, StringBuilder sb, bool quoted)
+        protected static void AppendValue(string value, StringBuilder sb, bool quoted = true)
         {
             if (quoted)
                 sb.Append('\"');
@@ -82,7 +82,7 @@ namespace Utilities.IO.Tdd
                 sb.Append('\"');
         }
 
-        protected static void AppendValue(string value, Action<string> append, bool quoted)
+        protected static void AppendValue(string value, Action<string> append, bool quoted = true)
         {
             if (quoted)
                 append.Invoke("\"");

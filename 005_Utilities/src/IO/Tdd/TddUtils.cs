@@ -4,7 +4,6 @@ using System.Globalization;
 using System.Text;
 using Utilities.Optional;
 using Utilities.Strings;
-using Utilities.System.IO;
 
 namespace Utilities.IO.Tdd
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Collections.Immutable;
 using System.Linq;
 using Utilities.Collections;
-using Utilities.Conventions;
 using Utilities.Strings;
 using Utilities.Threading;
 

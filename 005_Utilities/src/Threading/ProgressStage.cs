@@ -1,0 +1,11 @@
+namespace Utilities.Threading
+{
+   public enum ProgressStage
+   {
+      Running,
+      Finished,
+      Canceled,
+      Start,
+      End
+   }
+}

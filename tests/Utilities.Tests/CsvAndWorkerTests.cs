@@ -1,0 +1,84 @@
+using System;
+using System.IO;
+using System.Threading;
+using Utilities;
+using Utilities.Net;
+using Utilities.Settings;
+using Utilities.Threading;
+using Xunit;
+
+namespace Utilities.Tests
+{
+    public class CsvAndWorkerTests
+    {
+        [Fact]
+        public void DownloadIndexwerte_ReadsMonthlyAndYearlyRowsOfASemicolonFile()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "h005a-vpi-" + Guid.NewGuid() + ".csv");
+            File.WriteAllText(file,
+                "C-VPIZR-0;C-VPI20-0;F-VPIMZBM\n" +
+                "VPIZR-202401;VPI-0;123,4\n" +
+                "VPIZR-2023;VPI-0;\"1.120,1\"\n" +
+                "VPIZR-202402;VPI-1;99\n");
+            try
+            {
+                var client = new IndexwerteWebServiceClient(new SettingsDictionary());
+                var values = client.DownloadIndexwerte(new Uri(file));
+
+                Assert.Equal(2, values.Count);
+                Assert.Equal(123.4m, values[new YearMonth(2024, 1)]);
+                Assert.Equal(1120.1m, values[new YearMonth(2023, 0)]);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void DownloadIndexwerte_GivesNullWhenAColumnIsMissing()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "h005a-vpi-" + Guid.NewGuid() + ".csv");
+            File.WriteAllText(file, "C-VPIZR-0;F-VPIMZBM\nVPIZR-202401;123,4\n");
+            try
+            {
+                Assert.Null(new IndexwerteWebServiceClient(new SettingsDictionary()).DownloadIndexwerte(new Uri(file)));
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void ExecuteableWrapper_RunsInABackgroundWorkerAndReportsItsOutcome()
+        {
+            var worker = new StandardBackgroundWorker { WorkerReportsProgress = true, WorkerSupportsCancellation = true };
+            IExecuteable job = new ExecuteableWrapper(w =>
+            {
+                w.ReportProgress(50, "half");
+                return w.CancellationPending ? ExecutionOutcome.Cancelled : ExecutionOutcome.Success;
+            });
+            ExecutionOutcome outcome = ExecutionOutcome.None;
+            using var done = new ManualResetEventSlim();
+            IBackgroundWorker bw = worker;
+            bw.DoWork += (s, e) => e.Result = job.Execute(bw);
+            bw.RunWorkerCompleted += (s, e) => { outcome = (ExecutionOutcome)e.Result; done.Set(); };
+            bw.RunWorkerAsync();
+
+            Assert.True(done.Wait(TimeSpan.FromSeconds(10)));
+            Assert.True(outcome.IsSuccess());
+            Assert.False(outcome.IsFailureOrCancelled());
+        }
+
+        [Fact]
+        public void ExecutionOutcome_FailureOnCleanupCountsAsFailureOnlyWhenAskedFor()
+        {
+            Assert.True(ExecutionOutcome.FailureOnCleanup.IsSuccess());
+            Assert.False(ExecutionOutcome.FailureOnCleanup.IsSuccess(allowFailureOnCleanup: false));
+            Assert.False(ExecutionOutcome.FailureOnCleanup.IsFailure());
+            Assert.True(ExecutionOutcome.FailureOnCleanup.IsFailure(includeFailureOnCleanup: true));
+            Assert.True(ExecutionOutcome.Cancelled.IsFailureOrCancelled());
+        }
+    }
+}

@@ -1,0 +1,75 @@
+using System;
+using System.Globalization;
+using System.Xml;
+using Utilities;
+using Utilities.Xml.XmlElements;
+using Xunit;
+
+namespace Utilities.Tests
+{
+    public class DatingTests
+    {
+        private static readonly CultureInfo DeAt = new("de-AT");
+
+        [Fact]
+        public void YearMonth_RoundTripsThroughTextFormats()
+        {
+            YearMonth ym = YearMonth.Parse("03.2024", DeAt);
+            Assert.Equal(new YearMonth(2024, 3), ym);
+            Assert.Equal("03.2024", ym.ToString("MM.yyyy", DeAt));
+            Assert.Equal(ym, YearMonth.Parse(ym.ToString(), CultureInfo.InvariantCulture));   // "2024-03"
+            Assert.Equal(new YearMonth(2030, 7), YearMonth.Parse("7/30", DeAt));
+        }
+
+        [Fact]
+        public void YearMonth_RejectsTextAndMonthsThatAreNoMonth()
+        {
+            Assert.Throws<ArgumentException>(() => YearMonth.Parse("März", DeAt));
+            Assert.False(YearMonth.TryParse("13.2024", out var ym, DeAt));
+            Assert.Equal(YearMonth.Empty, ym);
+            Assert.Equal(string.Empty, YearMonth.Empty.ToString("MM.yyyy", DeAt));
+        }
+
+        [Fact]
+        public void YearMonth_YearsValueHasMonthZeroAndSortsBeforeJanuary()
+        {
+            var year = new YearMonth(2023, 0);
+            Assert.Equal("00.2023", year.ToString("MM.yyyy", DeAt));
+            Assert.True(year < new YearMonth(2023, 1));
+            Assert.True(new YearMonth(2022, 12) < year);
+        }
+
+        [Fact]
+        public void DateOnlyElement_RoundTripsThroughXml()
+        {
+            var doc = new XmlDocument();
+            doc.AppendChild(doc.CreateElement("root"));
+            var written = new DateOnlyElement(null, "Beginn", new DateOnly(2024, 2, 29));
+            XmlNode node = written.ToXml(doc.DocumentElement, true);
+
+            var read = new DateOnlyElement(null, "Beginn", DateOnly.MinValue);
+            read.FromXml(node);
+            Assert.Equal(new DateOnly(2024, 2, 29), read.Value);
+        }
+
+        [Theory]
+        [InlineData(49, 50, 2049)]
+        [InlineData(50, 50, 1950)]
+        [InlineData(24, 0, 24)]
+        [InlineData(2024, 50, 2024)]
+        public void ExpandYear_SplitsTwoDigitYearsAtYearMod(int year, int yearMod, int expected)
+        {
+            Assert.Equal(expected, DateTimeUtils.ExpandYear(year, yearMod));
+        }
+
+        [Fact]
+        public void TimeSpanUtils_ParsesWhatItFormats()
+        {
+            var span = new TimeSpan(1, 2, 5, 3);   // 26:05:03
+            string text = TimeSpanUtils.Format(span, "G", DeAt);
+            Assert.Equal("26:05:03", text);
+            Assert.Equal(span, TimeSpanUtils.Parse(text, DeAt));
+            Assert.Throws<FormatException>(() => TimeSpanUtils.Parse("acht Uhr", DeAt));
+        }
+    }
+}

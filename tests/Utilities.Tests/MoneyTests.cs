@@ -1,0 +1,30 @@
+using System;
+using System.Linq;
+using Utilities.Booking;
+using Utilities.Globalization;
+using Xunit;
+
+namespace Utilities.Tests
+{
+    public class MoneyTests
+    {
+        // 002's DatabaseAmountOfMoneyAttribute reads a currency column through this lookup.
+        [Fact]
+        public void CurrencyFromCode_IgnoresCaseAndFallsBackOnUnknownCodes()
+        {
+            Assert.Same(Currency.USD, Currency.FromCode("usd", Currency.EUR));
+            Assert.Same(Currency.EUR, Currency.FromCode("XYZ", Currency.EUR));
+            Assert.True(Currency.FromCode("").IsNone);
+        }
+
+        [Fact]
+        public void AmountsOfMoney_ZeroSeedsAnyCurrency_MixedCurrenciesThrow()
+        {
+            var sum = new[] { AmountOfMoney.Create(1.5m, Currency.EUR), AmountOfMoney.Create(2m, Currency.EUR) }.Sum();
+            Assert.Equal(AmountOfMoney.Create(3.5m, Currency.EUR), sum);
+            Assert.Equal(Currency.EUR, (AmountOfMoney.Zero - sum).Currency);
+            Assert.Throws<ArgumentException>(() => sum + AmountOfMoney.Create(1m, Currency.USD));
+            Assert.Equal(NetAmountOfMoney.Create(100m, Currency.EUR), GrossAmountOfMoney.Create(120m, Currency.EUR) - TaxAmountOfMoney.Create(20m, Currency.EUR));
+        }
+    }
+}

@@ -1,0 +1,68 @@
+using System;
+using System.Globalization;
+using Utilities;
+using Utilities.IO.Logging;
+using Utilities.Optional;
+using Utilities.Threading;
+using Xunit;
+
+namespace Utilities.Tests
+{
+    public class OptionalTests
+    {
+        private static readonly CultureInfo DeAt = new("de-AT");
+
+        [Fact]
+        public void NullableUtils_FormatsValuesAndNullText()
+        {
+            Assert.Equal("1.234,50", NullableUtils.ToString((decimal?)1234.5m, "#,##0.00", DeAt, ""));
+            Assert.Equal("", NullableUtils.ToString((decimal?)null, "0.00"));
+            DateTime? none = null;
+            Assert.Equal("-", none.ToString("dd.MM.yyyy", DeAt, "-"));
+            DateTime? date = new DateTime(2024, 12, 24);
+            Assert.Equal("24.12.2024", date.ToString("dd.MM.yyyy", DeAt, "-"));
+        }
+
+        [Fact]
+        public void Option_MapsAndReducesSomeAndNone()
+        {
+            Option<int> some = 5;
+            Option<int> none = None.Value;
+            Assert.Equal(10, some.Map(v => v * 2).Reduce(0));
+            Assert.Equal(0, none.Map(v => v * 2).Reduce(0));
+            Assert.Equal(new Some<int>(5), some);
+            Assert.NotEqual(none, some);
+            Assert.True(Option.Compare(none, some) < 0);
+            Assert.Throws<InvalidOperationException>(() => (int)none);
+        }
+
+        [Fact]
+        public void OptionalValueStruct_DefaultHasNoValue()
+        {
+            OptionalValueStruct<string> none = default;
+            OptionalValueStruct<string> nullValue = new(null);
+            Assert.False(none.HasValue);
+            Assert.Equal("x", none.ReduceAllowingNull("x"));
+            Assert.Null(nullValue.ReduceAllowingNull("x"));
+            Assert.Equal("x", nullValue.Reduce("x"));
+            Assert.True(nullValue.ToOption().IsSome);
+            Assert.Throws<InvalidOperationException>(() => none.Value);
+        }
+
+        [Fact]
+        public void ProgressInfo_CopyReplacesOnlyTheGivenLogValues()
+        {
+            var src = new ProgressInfo(2);
+            var withError = new ProgressInfo(src, Exception: new InvalidOperationException("x"), LogLevel: LogSeverity.Error);
+            Assert.IsType<InvalidOperationException>(withError.LogEntries[0].Exception);
+            Assert.Equal(LogSeverity.Error, withError.LogEntries[0].LogLevel);
+
+            var copy = new ProgressInfo(withError, AppendToLog: false);
+            Assert.Same(withError.LogEntries[0].Exception, copy.LogEntries[0].Exception);
+            Assert.False(copy.LogEntries[0].AppendToLog);
+
+            var cleared = new ProgressInfo(withError, Exception: new OptionalValueStruct<Exception>(null));
+            Assert.Null(cleared.LogEntries[0].Exception);
+        }
+    }
+}
