@@ -57,7 +57,7 @@ namespace Utilities.Database {
         var connectionParts = con.ConnectionString.Split(';');
         // Finds the first part beginning with "DSN=", case-sensitive, so "dsn=" is not caught by
         // this check.
-        var dsnIndex = connectionParts.IndexOf(0, t => t.StartsWith("DSN="));
+        var dsnIndex = ((IList<string>)connectionParts).IndexOf(0, t => t.StartsWith("DSN="));
         if (dsnIndex != -1) {
           var dsnName = connectionParts[dsnIndex].Substring("DSN=".Length);
           // A missing DSN is reported once and thrown, without retry, since retrying cannot create

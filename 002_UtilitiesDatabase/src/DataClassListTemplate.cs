@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Collections.Immutable;
 using System.ComponentModel;
 using System.Data;
 using System.Globalization;
@@ -559,7 +560,7 @@ namespace Utilities.Database
 
 			// check if the list itself changed, or if an item raised the event
 			if (args.ListChangedType == ListChangedType.ItemChanged &&
-					args.ItemPropertyChangedArgs is not null)
+					args.ItemPropertyChangedArgs.IsSome)
 			{
 				// determine what property is changed: key or data
 				// and set corresponding flag.
@@ -567,11 +568,11 @@ namespace Utilities.Database
                 {
 					// Item property names are expected to carry a "Key." or "Data." prefix; any
 					// other property name on an item change sets no flag at all.
-					if (a.PropertyName.StartsWith(prefix: "Key.", StringComparison.Ordinal))
+					if (a.PropertyName.StartsWith("Key.", StringComparison.Ordinal))
 					{
 						this.KeyIsModified = true;
 					}
-					else if (a.PropertyName.StartsWith(prefix: "Data.", StringComparison.Ordinal))
+					else if (a.PropertyName.StartsWith("Data.", StringComparison.Ordinal))
 					{
 						this.DataIsModified = true;
 					}
@@ -703,7 +704,7 @@ namespace Utilities.Database
 			{
 				using (var cmd = con.CreateCommand())
 				{
-					cmd.CommandText = "SELECT COUNT(*) FROM " + StmtTableName(useQualifiedName: true) + " " + whereStmt;
+					cmd.CommandText = "SELECT COUNT(*) FROM " + StmtTableName(useAlias: true) + " " + whereStmt;
 					LastStatement = cmd.CommandText;
 
 					SetParameters(cmd, values);
@@ -784,9 +785,9 @@ namespace Utilities.Database
 						FilterColumnsEventArgs fargs = new FilterColumnsEventArgs(
 							keyFields: ReflectionUtils.GetDataMembers(typeof(TKey)),
 							dataFields: ReflectionUtils.GetDataMembers(typeof(TData)),
-							command: DatabaseOperations.Select,
-							loadKeyFields: true,
-							loadDataFields: true);
+							operation: DatabaseOperations.Select,
+							useKeyStandardFilter: true,
+							useDataStandardFilter: true);
 						FilterFields(fargs, DatabaseOperations.Select);
 
 						cmd.CommandText = StmtLoadFromDB(fargs.KeyFields, fargs.DataFields, whereStmt);
@@ -1197,10 +1198,10 @@ namespace Utilities.Database
 
 				var replacedValue = this.Values[index];
 				this.Values[index] = value;
-				// Raised as ItemChanged with null property args, so it lands in the else branch of
+				// Raised as ItemChanged without property args, so it lands in the else branch of
 				// OnListChanged and marks the list itself modified. The key lookup is not updated
 				// when replacing by index.
-				OnListChanged(this, new DataClassListChangedEventArgs(ListChangedType.ItemChanged, index, itemPropertyChangedArgs: null, value: replacedValue));
+				OnListChanged(this, new DataClassListChangedEventArgs(ListChangedType.ItemChanged, index, itemChangedArgs: default, removedItem: replacedValue));
 			}
 		} // this[int]
 
@@ -1302,7 +1303,7 @@ namespace Utilities.Database
 			this.RemovedValues.Add(item);
 			RemoveItemPropertyChangedHandler(item, MonitorChanges);
 			this.Values!.RemoveAt(index);
-			OnListChanged(this, new DataClassListChangedEventArgs(ListChangedType.ItemDeleted, index, itemPropertyChangedArgs: null, value: item));
+			OnListChanged(this, new DataClassListChangedEventArgs(ListChangedType.ItemDeleted, index, itemChangedArgs: default, removedItem: item));
 		}
 		#endregion
 		#region IList<T>, IDataClassList<T> implementation
@@ -1411,7 +1412,7 @@ namespace Utilities.Database
 			this.LastDatabaseOperation = DatabaseOperation.None;
 			// Clear also empties RemovedValues, so removals not yet deleted in the database are
 			// forgotten. LoadFromDB calls this before loading.
-			OnListChanged(this, new DataClassListChangedEventArgs(ListChangedType.Reset, -1, itemPropertyChangedArgs: new PropertyChangedEventArgs("this[0]")));
+			OnListChanged(this, new DataClassListChangedEventArgs(ListChangedType.Reset, -1, itemChangedArgs: new PropertyChangedEventArgs("this[0]")));
 		}
 
 		public void Swap(int index1, int index2)
@@ -1456,7 +1457,7 @@ namespace Utilities.Database
 			{
 				// Index -1 is reported because the position is not looked up before removal;
 				// binding consumers get no usable index here, unlike RemoveAt.
-				OnListChanged(this, new DataClassListChangedEventArgs(ListChangedType.ItemDeleted, -1, itemPropertyChangedArgs: null, item));
+				OnListChanged(this, new DataClassListChangedEventArgs(ListChangedType.ItemDeleted, -1, itemChangedArgs: default, item));
 			}
 
 			return retVal;
@@ -1543,31 +1544,31 @@ namespace Utilities.Database
 		public Option<TItem> FirstOrNone(int startIndex, TKey key)
 		{
 			var retValIndex = this.Values!.FindIndex(startIndex, item => item.Key.Equals(key));
-			return retValIndex != -1 ? this.Values[retValIndex] : Option<TItem>.None;
+			return retValIndex != -1 ? this.Values[retValIndex] : None.Value;
 		}
 
 		public Option<TItem> FirstOrNone(int startIndex, int count, TKey key)
 		{
 			var retValIndex = this.Values!.FindIndex(startIndex, count, item => item.Key.Equals(key));
-			return retValIndex != -1 ? this.Values[retValIndex] : Option<TItem>.None;
+			return retValIndex != -1 ? this.Values[retValIndex] : None.Value;
 		}
 
 		public Option<TItem> LastOrNone(TKey key)
 		{
 			var retValIndex = this.Values!.FindLastIndex(item => item.Key.Equals(key));
-			return retValIndex != -1 ? this.Values[retValIndex] : Option<TItem>.None;
+			return retValIndex != -1 ? this.Values[retValIndex] : None.Value;
 		}
 
 		public Option<TItem> LastOrNone(int startIndex, TKey key)
 		{
 			var retValIndex = this.Values!.FindLastIndex(startIndex, item => item.Key.Equals(key));
-			return retValIndex != -1 ? this.Values[retValIndex] : Option<TItem>.None;
+			return retValIndex != -1 ? this.Values[retValIndex] : None.Value;
 		}
 
 		public Option<TItem> LastOrNone(int startIndex, int count, TKey key)
 		{
 			var retValIndex = this.Values!.FindLastIndex(startIndex, count, item => item.Key.Equals(key));
-			return retValIndex != -1 ? this.Values[retValIndex] : Option<TItem>.None;
+			return retValIndex != -1 ? this.Values[retValIndex] : None.Value;
 		}
 
 		#endregion

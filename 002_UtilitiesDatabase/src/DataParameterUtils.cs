@@ -305,8 +305,8 @@ namespace Utilities.Database
 				throw new ArgumentException("no more unnamed parameters to replace");
 			// Exactly one character, the "?", is replaced by the formatted marker. With a marker
 			// format of "@{0}", "a = ?" becomes "a = @par2".
-			cmd.CommandText = cmd.CommandText[..off] +
-				string.Format(CI, ParameterMarkerFormatString(cmd.Connection)!, name) + cmd.CommandText[(off + 1)..];
+			cmd.CommandText = cmd.CommandText.Substring(0, off) +
+				string.Format(CI, ParameterMarkerFormatString(cmd.Connection)!, name) + cmd.CommandText.Substring(off + 1);
 
 			// The parameter name uses the name format, which may differ from the marker format.
 			// The two formats are built separately from the marker pattern.
@@ -621,13 +621,13 @@ namespace Utilities.Database
 					if (s.Contains("."))
 					{
 						while (s.IndexOf('.') > precission - scale)
-							s = s[1..];
+							s = s.Substring(1);
 						while (s.Length - s.IndexOf('.') - 1 > scale)
-							s = s[..^1];
+							s = s.Substring(0, s.Length - 1);
 					}
 					else
 						while (s.Length > precission - scale)
-							s = s[1..];
+							s = s.Substring(1);
 					value = decimal.Parse(s, CultureInfo.InvariantCulture);
 				}
 				// pos advances with every parameter set, so consecutive calls continue where the
@@ -725,7 +725,7 @@ namespace Utilities.Database
 				while (v.Length < colLength)
 				{
 					if (col <= colEndIndex)
-						v += values[val].PadRight(valueLength)[..valueLength];
+						v += values[val].PadRight(valueLength).Substring(0, valueLength);
 					else
 						v += new string(' ', valueLength);
 					col++;
@@ -766,7 +766,7 @@ namespace Utilities.Database
 				while (v.Length < colLength)
 				{
 					if (col <= colEndIndex)
-						v += values[val].PadRight(valueLength)[..valueLength];
+						v += values[val].PadRight(valueLength).Substring(0, valueLength);
 					else
 						v += new string(' ', valueLength);
 					col++;

@@ -110,7 +110,7 @@ public sealed class DatabaseBooleanArrayAsIntegersAttribute : DatabaseColumnAttr
             int num = DataReaderUtils.GetAsInteger(reader, ref pos, 0);
             // WriteNullAs is checked before the true and false lists, so it wins when a value
             // appears in both. Unrecognised numbers also give null.
-            var parsedValue = num != WriteNullAs
+            bool? parsedValue = num != WriteNullAs
                 ? ((TrueValues.Contains(num)) ? true : (FalseValues.Contains(num)) ? false : null)
                 : null;
 

@@ -3,7 +3,6 @@ using System.Collections.Immutable;
 using System.Linq;
 using System.Runtime.InteropServices;
 using Utilities.Booking;
-using Utilities.Mathematics;
 using Utilities.Strings;
 
 namespace Utilities.Database

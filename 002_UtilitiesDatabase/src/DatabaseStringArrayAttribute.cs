@@ -3,7 +3,6 @@ using System.Collections.Immutable;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using Utilities.Generation;
 using Utilities.Collections;
 
 namespace Utilities.Database

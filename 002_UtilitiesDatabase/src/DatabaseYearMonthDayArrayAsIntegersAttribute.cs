@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Collections.Immutable;
 using System.Data;
-using YearMonthDay;
 
 namespace Utilities.Database
 {
@@ -14,7 +13,7 @@ namespace Utilities.Database
     /// Ist ein Datum null, wird es als 0.0.0 (Jahr.Monat.Tag) geschrieben/gelesen
     /// </summary>
     [AttributeUsage(AttributeTargets.Property)]
-    [AllowedPropertyTypes(typeof(IList<YearMonthDay.YearMonthDay>))]
+    [AllowedPropertyTypes(typeof(IList<YearMonthDay>))]
     public sealed class DatabaseYearMonthDayArrayAsIntegersAttribute : DatabaseColumnAttribute
     {
         /// <summary>
@@ -56,8 +55,8 @@ namespace Utilities.Database
         private void ModifyValueFromReaderImpl(IDataRecord reader, ref int pos, ref object value, IGetAvailableColumns getAvailableColumns, string columnNamePrefix, string columnNamePostfix)
         {
             IImmutableList<string> columnNames = FilterColumns(getAvailableColumns, this.ColumnNames, columnNamePrefix, columnNamePostfix);
-            IList<YearMonthDay.YearMonthDay> valueList = value as IList<YearMonthDay.YearMonthDay>;
-            IList<YearMonthDay.YearMonthDay?> nullableValueList = value as IList<YearMonthDay.YearMonthDay?>;
+            IList<YearMonthDay> valueList = value as IList<YearMonthDay>;
+            IList<YearMonthDay?> nullableValueList = value as IList<YearMonthDay?>;
             if (valueList == null && nullableValueList == null)
             {
                 throw new ArgumentException("Member ist keine YearMonthDay oder Nullable<YearMonthDay>-Liste");
@@ -69,7 +68,7 @@ namespace Utilities.Database
             for (int i = 0; 3 * i + 2 < columnNames.Count && this.StartIndex + i < count; i++)
             {
                 // A date that does not parse comes back as null.
-                YearMonthDay.YearMonthDay? v = DatabaseYearMonthDayAsIntegersAttribute.Parse(new object[] {
+                YearMonthDay? v = DatabaseYearMonthDayAsIntegersAttribute.Parse(new object[] {
                         DataReaderUtils.GetAsInteger(reader, ref pos),
                         DataReaderUtils.GetAsInteger(reader, ref pos),
                         DataReaderUtils.GetAsInteger(reader, ref pos)
@@ -78,7 +77,7 @@ namespace Utilities.Database
                 {
                     // A non-nullable list cannot hold null, so an unparsable date becomes MinValue
                     // there.
-                    valueList[this.StartIndex + i] = v ?? YearMonthDay.YearMonthDay.MinValue;
+                    valueList[this.StartIndex + i] = v ?? YearMonthDay.MinValue;
                 }
                 else if (nullableValueList != null)
                 {
@@ -93,8 +92,8 @@ namespace Utilities.Database
         /// </summary>
         private IEnumerable<DBParameterValue> SetCommandParametersImpl(object value, IDbCommand cmd, ref int pos, IGetAvailableColumns getAvailableColumns, string columnNamePrefix, string columnNamePostfix)
         {
-            IList<YearMonthDay.YearMonthDay> valueList = value as IList<YearMonthDay.YearMonthDay>;
-            IList<YearMonthDay.YearMonthDay?> nullableValueList = value as IList<YearMonthDay.YearMonthDay?>;
+            IList<YearMonthDay> valueList = value as IList<YearMonthDay>;
+            IList<YearMonthDay?> nullableValueList = value as IList<YearMonthDay?>;
             if (valueList == null && nullableValueList == null)
             {
                 throw new ArgumentException("Member ist keine YearMonthDay oder Nullable<YearMonthDay>-Liste");

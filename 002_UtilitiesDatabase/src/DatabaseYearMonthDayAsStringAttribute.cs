@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Collections.Immutable;
 using System.Globalization;
-using YearMonthDay;
 
 namespace Utilities.Database
 {
@@ -12,7 +11,7 @@ namespace Utilities.Database
     /// Das Feld sollte ein Varchar oder ähnlich sein
     /// </summary>
     [AttributeUsage(AttributeTargets.Property)]
-    [AllowedPropertyTypes(typeof(YearMonthDay.YearMonthDay))]
+    [AllowedPropertyTypes(typeof(YearMonthDay))]
     public sealed class DatabaseYearMonthDayAsStringAttribute : DatabaseParseFormatAttribute
     {
         /// <summary>
@@ -49,7 +48,7 @@ namespace Utilities.Database
             if (string.IsNullOrEmpty(val)) { return null; }
             try
             {
-                YearMonthDay.YearMonthDay ret = YearMonthDay.YearMonthDay.ParseExact(val, this.FormatString, CultureInfo.InvariantCulture);
+                YearMonthDay ret = YearMonthDay.ParseExact(val, this.FormatString, CultureInfo.InvariantCulture);
                 // A non-zero YearMod expands the year read from the column. Format compresses it
                 // again, so both directions must use the same value.
                 if (YearMod != 0) { ret = ret.ExpandYear(YearMod); }
@@ -64,13 +63,13 @@ namespace Utilities.Database
         /// Static variant for callers that have no attribute instance. It must stay in step with
         /// the instance Parse.
         /// </summary>
-        public static YearMonthDay.YearMonthDay? Parse(IList<object> colValues, string formatString, int yearMod)
+        public static YearMonthDay? Parse(IList<object> colValues, string formatString, int yearMod)
         {
             string? val = (colValues[0] as string ?? string.Empty).Trim();
             if (string.IsNullOrEmpty(val)) { return null; }
             try
             {
-                YearMonthDay.YearMonthDay ret = YearMonthDay.YearMonthDay.ParseExact(val, formatString, CultureInfo.InvariantCulture);
+                YearMonthDay ret = YearMonthDay.ParseExact(val, formatString, CultureInfo.InvariantCulture);
                 if (yearMod != 0) { ret = ret.ExpandYear(yearMod); }
                 return ret;
             }
@@ -85,7 +84,7 @@ namespace Utilities.Database
             // Null is written as the WriteNullAs text, so the column never receives a database
             // NULL from this path.
             if (dataValue is null) { return new DBParameterValue[] { WriteNullAs }; }
-            YearMonthDay.YearMonthDay ymd = (YearMonthDay.YearMonthDay)dataValue;
+            YearMonthDay ymd = (YearMonthDay)dataValue;
             if (YearMod != 0) { ymd = ymd.CompressYear(YearMod); }
             // An empty or whitespace FormatString falls back to the default ToString of the date.
             return new DBParameterValue[] { string.IsNullOrWhiteSpace(FormatString) ? ymd.ToString() : ymd.ToString(FormatString, CultureInfo.InvariantCulture) };
@@ -93,7 +92,7 @@ namespace Utilities.Database
         public static IList<DBParameterValue> Format(object dataValue, string format, int yearMod, string writeNullAs)
         {
             if (dataValue is null) { return new List<DBParameterValue>(1) { writeNullAs }; }
-            YearMonthDay.YearMonthDay ymd = (YearMonthDay.YearMonthDay)dataValue;
+            YearMonthDay ymd = (YearMonthDay)dataValue;
             if (yearMod != 0) { ymd = ymd.CompressYear(yearMod); }
             return new List<DBParameterValue>(1) { string.IsNullOrWhiteSpace(format) ? ymd.ToString() : ymd.ToString(format, CultureInfo.InvariantCulture) };
         }

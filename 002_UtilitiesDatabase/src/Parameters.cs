@@ -68,9 +68,9 @@ namespace Utilities.Database
     /// <summary>
     /// Falls back to the directory of the sql.ini file, and WexaDir in turn falls back to this.
     /// </summary>
-    public virtual string AbalBaseDir => this.Settings.GetString("Abal", "BaseDirectory").Reduce<string>((Func<string>) (() => Path.GetDirectoryName(this.SqlIniFileName)));
+    public virtual string AbalBaseDir => this.Settings.GetString("Abal", "BaseDirectory").Reduce((Func<string>) (() => Path.GetDirectoryName(this.SqlIniFileName)));
 
-    public virtual string WexaDir => this.Settings.GetString("Abal", "WexaDirectory").Reduce<string>((Func<string>) (() => this.AbalBaseDir));
+    public virtual string WexaDir => this.Settings.GetString("Abal", "WexaDirectory").Reduce((Func<string>) (() => this.AbalBaseDir));
 
     /// <summary>
     /// Read once and cached; later settings changes are not seen by this instance.
@@ -173,7 +173,7 @@ namespace Utilities.Database
       if (this.Settings.GetString((string) ("Database." + id), "ConnectionString", out connectionString, string.Empty) || this.Settings.GetString("Database", "ConnectionString", out connectionString, string.Empty))
       {
         StringComparison ignoreCase = StringComparison.OrdinalIgnoreCase;
-        return connectionString.Replace<string>("${Driver}", (Func<string>) (() => this.Driver(id)), ignoreCase, true).Replace<string>("${Server}", (Func<string>) (() => this.Server(id)), ignoreCase, true).Replace<string>("${DatabaseName}", (Func<string>) (() => this.DatabaseName(id)), ignoreCase, true).Replace<string>("${User}", (Func<string>) (() => this.User(id)), ignoreCase, true).Replace<string>("${Password}", (Func<string>) (() => this.Password(id)), ignoreCase, true);
+        return connectionString.Replace("${Driver}", (Func<string>) (() => this.Driver(id)), ignoreCase, true).Replace("${Server}", (Func<string>) (() => this.Server(id)), ignoreCase, true).Replace("${DatabaseName}", (Func<string>) (() => this.DatabaseName(id)), ignoreCase, true).Replace("${User}", (Func<string>) (() => this.User(id)), ignoreCase, true).Replace("${Password}", (Func<string>) (() => this.Password(id)), ignoreCase, true);
       }
       return string.Format((IFormatProvider) CultureInfo.InvariantCulture, "DSN={0};UID={1};PWD={2};", (object) this.DatabaseName(id), (object) this.User(id), (object) this.Password(id));
     }
@@ -225,15 +225,15 @@ namespace Utilities.Database
     /// <summary>
     /// The per-id prefix falls back to the general prefix, which defaults to "ch".
     /// </summary>
-    public virtual string TableNamePrefix(string id) => this.Settings.GetString((string) ("Database." + id), "TableNamePrefix").Reduce<string>(this.DefaultTableNamePrefix);
+    public virtual string TableNamePrefix(string id) => this.Settings.GetString((string) ("Database." + id), "TableNamePrefix").Reduce(this.DefaultTableNamePrefix);
 
-    public string DefaultTableNamePrefix => this.Settings.GetString("Database", "TableNamePrefix").Reduce<string>("ch");
+    public string DefaultTableNamePrefix => this.Settings.GetString("Database", "TableNamePrefix").Reduce("ch");
 
     /// <summary>
     /// A table version defaults to 1 when no "&lt;database&gt;.&lt;table&gt;"/Version key exists.
     /// </summary>
-    public virtual int TableVersion(string databaseName, string tableName) => this.Settings.GetInteger(databaseName + "." + tableName, "Version").Reduce<int>(1);
+    public virtual int TableVersion(string databaseName, string tableName) => this.Settings.GetInteger(databaseName + "." + tableName, "Version").Reduce(1);
 
-    public virtual bool UpdateHabitationStates => this.Settings.GetBoolean("Monatsuebertrag", "UpdateHabitationStates").Reduce<bool>(false);
+    public virtual bool UpdateHabitationStates => this.Settings.GetBoolean("Monatsuebertrag", "UpdateHabitationStates").Reduce(false);
   }
 }

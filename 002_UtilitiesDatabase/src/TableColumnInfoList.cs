@@ -55,7 +55,7 @@ namespace Utilities.Database
             }
         }
 
-        public TableColumnInfo FindColumn(string colName, bool appendColumnNamePrefix)
+        public TableColumnInfo FindColumn(string colName, bool appendColumnNamePrefix = false)
         {
             return FindColumn(colName, StringComparison.OrdinalIgnoreCase, appendColumnNamePrefix);
         }
@@ -92,7 +92,7 @@ namespace Utilities.Database
             return result;
         }
 
-        public static TableColumnInfoList Create(IConnectionWithTransaction con, string tableName, string columnNamePrefix)
+        public static TableColumnInfoList Create(IConnectionWithTransaction con, string tableName, string columnNamePrefix = null)
         {
             if (con == null)
                 throw new ArgumentNullException("con");
@@ -110,7 +110,6 @@ namespace Utilities.Database
                 throw new ArgumentNullException("tableName");
             if (columnNamePrefix == null)
                 columnNamePrefix = string.Empty;
-            bool isMySql = con is MySqlConnection;
             try
             {
                 using (IDbCommand cmd = con.CreateCommand())
@@ -151,8 +150,6 @@ namespace Utilities.Database
                                 }
                                 try
                                 {
-                                    if (isMySql)
-                                        --tci.ColumnOrdinal;
                                     tci.FieldType = dr.GetFieldType(tci.ColumnOrdinal);
                                     tci.DataTypeName = dr.GetDataTypeName(tci.ColumnOrdinal);
                                 }

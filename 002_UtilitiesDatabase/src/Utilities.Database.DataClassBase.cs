@@ -12,7 +12,6 @@ using System.Text;
 using System.Xml;
 using Newtonsoft.Json;
 using Utilities.Collections;
-using Utilities.Exceptions;
 using Utilities.Reflection;
 using Utilities.Strings;
 using log4net;
@@ -1114,7 +1113,7 @@ namespace Utilities.Database
 
             foreach (MemberInfo mi in members)
             {
-               object value = data.GetMemberValue(mi);
+               object value = mi.GetMemberValue(data);
                var dbAttr = mi.GetAttribute<DatabaseColumnAttribute>();
 
                // An attribute with its own parameter setter may produce several values for one

@@ -76,7 +76,7 @@ namespace Utilities.Database
         str3 = "\n" + str3.TrimStart(Array.Empty<char>());
       // Children are indented only when Linebreak is set, one extra level inside brackets;
       // otherwise they get level 0.
-      return str1 + (this.Brackets ? "(" : "") + StrUtils.JoinAsString<string>(this.Children.Select<WhereClause, string>((Func<WhereClause, string>) (c => c.ToString(this.Linebreak ? (this.Brackets ? indentLevel + 1 : indentLevel) : 0))), str3) + (this.Brackets ? str1 + ")" : "");
+      return str1 + (this.Brackets ? "(" : "") + StrUtils.JoinAsString(this.Children.Select<WhereClause, string>((Func<WhereClause, string>) (c => c.ToString(this.Linebreak ? (this.Brackets ? indentLevel + 1 : indentLevel) : 0))), str3) + (this.Brackets ? str1 + ")" : "");
     }
   }
 }

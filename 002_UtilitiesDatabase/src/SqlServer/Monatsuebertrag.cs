@@ -4,8 +4,6 @@ using System.Data;
 using System.Data.Common;
 using System.Globalization;
 using System.Linq;
-using Dortatec.Results;
-using Dortatec.Utilities;
 using Utilities.Strings;
 
 namespace Utilities.Database.SqlServer
