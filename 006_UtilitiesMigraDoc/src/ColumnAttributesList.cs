@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
 
-using MigraDoc.DocumentObjectModel;
-using MigraDoc.DocumentObjectModel.Tables;
+using MigraDocCore.DocumentObjectModel;
+using MigraDocCore.DocumentObjectModel.Tables;
 
 using Utilities.Optional;
 
@@ -22,8 +22,19 @@ namespace Utilities.MigraDoc {
         }
 
         public ColumnAttributesList Append(Column col, Unit minW, Unit maxW,
-                                           SizeType sizeType, double percent) {
+                                           SizeType sizeType, double percent = 1) {
             return Append(new ColumnAttributes(col, minW, maxW, sizeType, percent));
+        }
+
+        /// <summary>
+        /// The short form: the size type (given as sizeType or as unit, which wins when set), width
+        /// as the minimum width and sizeValue as the percent weight; no maximum. approxCharPerLine is
+        /// the caller's hint of the characters a line of the column holds and does not change the
+        /// sizing.
+        /// </summary>
+        public ColumnAttributesList Append(Column col, SizeType sizeType = SizeType.Absolute, int approxCharPerLine = 0,
+                                           Unit width = default, double sizeValue = 1, SizeType? unit = null) {
+            return Append(col, width, Unit.Zero, unit ?? sizeType, sizeValue);
         }
 
         public ColumnAttributesList Append(ColumnAttributes item) {
@@ -121,7 +132,7 @@ namespace Utilities.MigraDoc {
         /// Percent values are weights, not true percentages; for example, 20 and 60 give factors of
         /// 0.25 and 0.75 of what is left.
         /// </summary>
-        public void AutoSizeColumns(Unit totalWidth) {
+        public void AutoSizeColumns(Unit width) {
             var widthUsed = Unit.Zero;
             double percentSum = 0;
             foreach (IColumnAttributes col in this) {
@@ -142,7 +153,7 @@ namespace Utilities.MigraDoc {
             if (percentSum > 0) {
                 foreach (IColumnAttributes col in this) {
                     if (col.SizeType == SizeType.Percent) {
-                        col.SetColWidth(totalWidth - widthUsed, col.Percent / percentSum);
+                        col.SetColWidth(width - widthUsed, col.Percent / percentSum);
                     }
                 }
             }

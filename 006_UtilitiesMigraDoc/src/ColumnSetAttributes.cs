@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
 
-using MigraDoc.DocumentObjectModel;
-using MigraDoc.DocumentObjectModel.Tables;
+using MigraDocCore.DocumentObjectModel;
+using MigraDocCore.DocumentObjectModel.Tables;
 
 namespace Utilities.MigraDoc {
     /// <summary>

@@ -1,4 +1,4 @@
-using MigraDoc.DocumentObjectModel;
+using MigraDocCore.DocumentObjectModel;
 using Utilities.Resources;
 
 namespace Utilities.MigraDoc

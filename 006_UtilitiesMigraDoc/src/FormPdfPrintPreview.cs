@@ -3,16 +3,16 @@ using System.Windows.Forms;
 using System.Drawing;
 using MigraDoc.Rendering.Printing;
 using MigraDoc.Rendering.Forms;
-using PdfSharp.Pdf;
+using PdfSharpCore.Pdf;
 using System.Runtime.InteropServices;
 using System.Linq;
 using System.Reflection;
 using log4net;
-using MigraDoc.Rendering;
+using MigraDocCore.Rendering;
 using Utilities.Resources;
 using Utilities.Components;
 using System.Drawing.Printing;
-using MigraDoc.DocumentObjectModel;
+using Document = MigraDocCore.DocumentObjectModel.Document;
 using Utilities.Optional;
 using System.Diagnostics.CodeAnalysis;
 using System.Security.Permissions;
@@ -260,9 +260,9 @@ namespace Utilities.MigraDoc
 
 					return true;
 				}
-				// LParam carries screen coordinates, low word X and high word Y; the window under
-				// the pointer gets the wheel message even when it has no focus.
-				var hWnd = NativeMethods.WindowFromPoint(pos);
+				// The window under the pointer gets the wheel message even when it has no focus;
+				// it is looked up among this form's controls (Mono has no WindowFromPoint).
+				var hWnd = FindControlAtCursor(this, null).MapAndReduce(ctl => ctl.Handle, IntPtr.Zero);
 				// Only windows owned by this process's WinForms controls are targeted, and not the
 				// window that already received the message, so the resend does not loop back into
 				// the same window.
@@ -345,7 +345,7 @@ namespace Utilities.MigraDoc
 					// The document is unbound from the preview renderer and a clone is rendered
 					// into the PDF, so the save uses its own renderer state.
 					documentPreview.Document.BindToRenderer(null);
-					var renderer = new PdfDocumentRenderer(true, PdfFontEmbedding.Default)
+					var renderer = new PdfDocumentRenderer(true)
 					{
 						DocumentRenderer = this.documentPreview.Renderer,
 						Document = documentPreview.Document.Clone()
@@ -635,13 +635,13 @@ namespace Utilities.MigraDoc
 			tableLayoutPanel1.AutoSize = true;
 			tableLayoutPanel1.AutoSizeMode = AutoSizeMode.GrowAndShrink;
 			tableLayoutPanel1.ColumnCount = 7;
-			tableLayoutPanel1.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 50F));
+			tableLayoutPanel1.ColumnStyles.Add(new ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
 			tableLayoutPanel1.ColumnStyles.Add(new ColumnStyle());
 			tableLayoutPanel1.ColumnStyles.Add(new ColumnStyle());
 			tableLayoutPanel1.ColumnStyles.Add(new ColumnStyle());
 			tableLayoutPanel1.ColumnStyles.Add(new ColumnStyle());
 			tableLayoutPanel1.ColumnStyles.Add(new ColumnStyle());
-			tableLayoutPanel1.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 50F));
+			tableLayoutPanel1.ColumnStyles.Add(new ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
 			tableLayoutPanel1.Controls.Add(btFirstPage, 1, 0);
 			tableLayoutPanel1.Controls.Add(btLastPage, 5, 0);
 			tableLayoutPanel1.Controls.Add(btNextPage, 4, 0);
@@ -699,9 +699,9 @@ namespace Utilities.MigraDoc
 			tableLayoutPanel4.ColumnCount = 5;
 			tableLayoutPanel4.ColumnStyles.Add(new ColumnStyle());
 			tableLayoutPanel4.ColumnStyles.Add(new ColumnStyle());
-			tableLayoutPanel4.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 33.33333F));
-			tableLayoutPanel4.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 33.33333F));
-			tableLayoutPanel4.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 33.33333F));
+			tableLayoutPanel4.ColumnStyles.Add(new ColumnStyle(System.Windows.Forms.SizeType.Percent, 33.33333F));
+			tableLayoutPanel4.ColumnStyles.Add(new ColumnStyle(System.Windows.Forms.SizeType.Percent, 33.33333F));
+			tableLayoutPanel4.ColumnStyles.Add(new ColumnStyle(System.Windows.Forms.SizeType.Percent, 33.33333F));
 			tableLayoutPanel4.Controls.Add(btZoomGanzeSeite, 4, 0);
 			tableLayoutPanel4.Controls.Add(btZoomSeitenbreite, 3, 0);
 			tableLayoutPanel4.Controls.Add(btZomm100Prozent, 2, 0);
@@ -711,7 +711,7 @@ namespace Utilities.MigraDoc
 			tableLayoutPanel4.Margin = new Padding(0);
 			tableLayoutPanel4.Name = "tableLayoutPanel4";
 			tableLayoutPanel4.RowCount = 1;
-			tableLayoutPanel4.RowStyles.Add(new RowStyle(SizeType.Percent, 100F));
+			tableLayoutPanel4.RowStyles.Add(new RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
 			tableLayoutPanel4.Size = new Size(326, 29);
 			tableLayoutPanel4.TabIndex = 7;
 			// 
@@ -825,16 +825,16 @@ namespace Utilities.MigraDoc
 			tableLayoutPanel2.AutoSize = true;
 			tableLayoutPanel2.AutoSizeMode = AutoSizeMode.GrowAndShrink;
 			tableLayoutPanel2.ColumnCount = 3;
-			tableLayoutPanel2.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 33.33333F));
-			tableLayoutPanel2.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 33.33333F));
-			tableLayoutPanel2.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 33.33333F));
+			tableLayoutPanel2.ColumnStyles.Add(new ColumnStyle(System.Windows.Forms.SizeType.Percent, 33.33333F));
+			tableLayoutPanel2.ColumnStyles.Add(new ColumnStyle(System.Windows.Forms.SizeType.Percent, 33.33333F));
+			tableLayoutPanel2.ColumnStyles.Add(new ColumnStyle(System.Windows.Forms.SizeType.Percent, 33.33333F));
 			tableLayoutPanel2.Controls.Add(btPrint, 0, 0);
 			tableLayoutPanel2.Controls.Add(btSave, 2, 0);
 			tableLayoutPanel2.Controls.Add(btPrintStd, 1, 0);
 			tableLayoutPanel2.Location = new Point(112, 367);
 			tableLayoutPanel2.Name = "tableLayoutPanel2";
 			tableLayoutPanel2.RowCount = 1;
-			tableLayoutPanel2.RowStyles.Add(new RowStyle(SizeType.Percent, 100F));
+			tableLayoutPanel2.RowStyles.Add(new RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
 			tableLayoutPanel2.Size = new Size(321, 29);
 			tableLayoutPanel2.TabIndex = 10;
 			// 
@@ -852,9 +852,9 @@ namespace Utilities.MigraDoc
 			tableLayoutPanel3.Name = "tableLayoutPanel3";
 			tableLayoutPanel3.RowCount = 3;
 			tableLayoutPanel3.RowStyles.Add(new RowStyle());
-			tableLayoutPanel3.RowStyles.Add(new RowStyle(SizeType.Percent, 100F));
+			tableLayoutPanel3.RowStyles.Add(new RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
 			tableLayoutPanel3.RowStyles.Add(new RowStyle());
-			tableLayoutPanel3.RowStyles.Add(new RowStyle(SizeType.Absolute, 20F));
+			tableLayoutPanel3.RowStyles.Add(new RowStyle(System.Windows.Forms.SizeType.Absolute, 20F));
 			tableLayoutPanel3.Size = new Size(545, 399);
 			tableLayoutPanel3.TabIndex = 11;
 			// 

@@ -1,12 +1,12 @@
 using log4net;
-using MigraDoc.DocumentObjectModel;
-using MigraDoc.DocumentObjectModel.IO;
-using MigraDoc.DocumentObjectModel.Shapes;
-using MigraDoc.DocumentObjectModel.Tables;
-using MigraDoc.Rendering;
+using MigraDocCore.DocumentObjectModel;
+using MigraDocCore.DocumentObjectModel.IO;
+using MigraDocCore.DocumentObjectModel.Shapes;
+using MigraDocCore.DocumentObjectModel.Tables;
+using MigraDocCore.Rendering;
 using MigraDoc.Rendering.Printing;
-using PdfSharp.Drawing;
-using PdfSharp.Pdf;
+using PdfSharpCore.Drawing;
+using PdfSharpCore.Pdf;
 using System;
 using System.Collections.Generic;
 using System.Collections.Immutable;
@@ -26,17 +26,17 @@ using Utilities.Optional;
 using Utilities.Resources;
 using Utilities.Strings;
 using static Utilities.Collections.EnumerableUtils;
-using static Utilities.Optional.MaybeExtensions;
+using static Utilities.Optional.Option;
 using static Utilities.Optional.ObjectExtensions;
-using BorderStyle = MigraDoc.DocumentObjectModel.BorderStyle;
-using Color = MigraDoc.DocumentObjectModel.Color;
-using Document = MigraDoc.DocumentObjectModel.Document;
-using Font = MigraDoc.DocumentObjectModel.Font;
-using Orientation = MigraDoc.DocumentObjectModel.Orientation;
-using Section = MigraDoc.DocumentObjectModel.Section;
-using Styles = MigraDoc.DocumentObjectModel.Styles;
-using Table = MigraDoc.DocumentObjectModel.Tables.Table;
-using Unit = MigraDoc.DocumentObjectModel.Unit;
+using BorderStyle = MigraDocCore.DocumentObjectModel.BorderStyle;
+using Color = MigraDocCore.DocumentObjectModel.Color;
+using Document = MigraDocCore.DocumentObjectModel.Document;
+using Font = MigraDocCore.DocumentObjectModel.Font;
+using Orientation = MigraDocCore.DocumentObjectModel.Orientation;
+using Section = MigraDocCore.DocumentObjectModel.Section;
+using Styles = MigraDocCore.DocumentObjectModel.Styles;
+using Table = MigraDocCore.DocumentObjectModel.Tables.Table;
+using Unit = MigraDocCore.DocumentObjectModel.Unit;
 
 namespace Utilities.MigraDoc
 
@@ -300,8 +300,8 @@ namespace Utilities.MigraDoc
             // center tab at 90 mm and a right tab at 180 mm.
             Unit w = GetPrintAreaWidth(setup) - (float)fmt.LeftIndent - (float)fmt.RightIndent;
 
-            fmt.AddTabStop(w / 2, global::MigraDoc.DocumentObjectModel.TabAlignment.Center);
-            fmt.AddTabStop(w, global::MigraDoc.DocumentObjectModel.TabAlignment.Right);
+            fmt.AddTabStop(w / 2, global::MigraDocCore.DocumentObjectModel.TabAlignment.Center);
+            fmt.AddTabStop(w, global::MigraDocCore.DocumentObjectModel.TabAlignment.Right);
         }
         #endregion
 
@@ -409,7 +409,7 @@ namespace Utilities.MigraDoc
                 // so a line with only left content has no trailing tabs.
                 if (contCenter || contRight)
                 {
-                    _ = par.AddTab();
+                    par.AddTab();
                 }
 
                 if (contCenter)
@@ -421,7 +421,7 @@ namespace Utilities.MigraDoc
                 // that adds up to two tabs, so the element reaches the right stop.
                 if (contRight)
                 {
-                    _ = par.AddTab();
+                    par.AddTab();
                     itRight.Current.AddToParagraph(par);
                 }
 
@@ -432,7 +432,7 @@ namespace Utilities.MigraDoc
                 //Zeilenumbruch, wenn noch nicht fertig
                 if (contLeft || contCenter || contRight)
                 {
-                    _ = par.AddLineBreak();
+                    par.AddLineBreak();
                 }
             }
         }
@@ -450,11 +450,11 @@ namespace Utilities.MigraDoc
             );
 
             // All three objects are added without a null check, unlike in SetFooter.
-            _ = par.Elements.Add(left);
-            _ = par.AddTab();
-            _ = par.Elements.Add(center);
-            _ = par.AddTab();
-            _ = par.Elements.Add(right);
+            par.Elements.Add(left);
+            par.AddTab();
+            par.Elements.Add(center);
+            par.AddTab();
+            par.Elements.Add(right);
         }
 
         public static void SetHeader(this Section sec, DocumentObject[] left, DocumentObject[] center, DocumentObject[] right)
@@ -473,7 +473,7 @@ namespace Utilities.MigraDoc
             {
                 foreach (DocumentObject o in left)
                 {
-                    _ = par.Elements.Add(o);
+                    par.Elements.Add(o);
                 }
             }
             par.AddTab();
@@ -481,7 +481,7 @@ namespace Utilities.MigraDoc
             {
                 foreach (DocumentObject o in center)
                 {
-                    _ = par.Elements.Add(o);
+                    par.Elements.Add(o);
                 }
             }
 
@@ -490,7 +490,7 @@ namespace Utilities.MigraDoc
             {
                 foreach (DocumentObject o in right)
                 {
-                    _ = par.Elements.Add(o);
+                    par.Elements.Add(o);
                 }
             }
         }
@@ -512,19 +512,19 @@ namespace Utilities.MigraDoc
                     par.Format.SetStandardTabulators(sec.PageSetup, true);
                     if (left != null)
                     {
-                        _ = par.Elements.Add(left);
+                        par.Elements.Add(left);
                     }
 
                     par.AddTab();
                     if (center != null)
                     {
-                        _ = par.Elements.Add(center);
+                        par.Elements.Add(center);
                     }
 
                     par.AddTab();
                     if (right != null)
                     {
-                        _ = par.Elements.Add(right);
+                        par.Elements.Add(right);
                     }
                 }
             );
@@ -546,7 +546,7 @@ namespace Utilities.MigraDoc
             {
                 foreach (DocumentObject o in left)
                 {
-                    _ = par.Elements.Add(o);
+                    par.Elements.Add(o);
                 }
             }
             par.AddTab();
@@ -554,7 +554,7 @@ namespace Utilities.MigraDoc
             {
                 foreach (DocumentObject o in center)
                 {
-                    _ = par.Elements.Add(o);
+                    par.Elements.Add(o);
                 }
             }
 
@@ -563,7 +563,7 @@ namespace Utilities.MigraDoc
             {
                 foreach (DocumentObject o in right)
                 {
-                    _ = par.Elements.Add(o);
+                    par.Elements.Add(o);
                 }
             }
         }
@@ -674,7 +674,7 @@ namespace Utilities.MigraDoc
 
                 if (contCenter || contRight)
                 {
-                    _ = par.AddTab();
+                    par.AddTab();
                 }
 
                 if (contCenter)
@@ -684,7 +684,7 @@ namespace Utilities.MigraDoc
 
                 if (contRight)
                 {
-                    _ = par.AddTab();
+                    par.AddTab();
                     itRight.Current.AddToParagraph(par);
                 }
 
@@ -695,7 +695,7 @@ namespace Utilities.MigraDoc
                 //Zeilenumbruch, wenn noch nicht fertig
                 if (contLeft || contCenter || contRight)
                 {
-                    _ = par.AddLineBreak();
+                    par.AddLineBreak();
                 }
             }
         }
@@ -1358,7 +1358,7 @@ namespace Utilities.MigraDoc
             styleHeader.ParagraphFormat.Font.Size = 9;
         }
 
-        public static Unit GetTextWidth(Document doc, Font font, string text)
+        public static Unit GetTextWidth(this Document doc, Font font, string text)
         {
             if (doc == null)
             {
@@ -1377,7 +1377,7 @@ namespace Utilities.MigraDoc
             return GetTextWidth(fontTemp, text);
         }
 
-        public static Unit GetTextWidth(Font font, string text)
+        public static Unit GetTextWidth(this Font font, string text)
         {
             if (font == null)
             {
@@ -1389,7 +1389,7 @@ namespace Utilities.MigraDoc
                 text = string.Empty;
             }
 
-            TextMeasurement measurement = new(font);
+            TextMeasurement measurement = new(XGraphics.CreateMeasureContext(new XSize(1000, 1000), XGraphicsUnit.Point, XPageDirection.Downwards), font);
 
             Unit width = Unit.FromMillimeter(0);
 
@@ -1400,7 +1400,7 @@ namespace Utilities.MigraDoc
                 if (line?.Length > 0)
                 {
 
-                    float w = measurement.MeasureString(line).Width;
+                    float w = (float)measurement.MeasureString(line).Width;
                     // Widths below EPSILON count as zero, so measuring noise never counts as
                     // width.
                     Unit wxy = (Math.Abs(w) < EPSILON) ? Unit.Zero : Unit.FromPoint(w);
@@ -1451,7 +1451,7 @@ namespace Utilities.MigraDoc
                 text = string.Empty;
             }
 
-            TextMeasurement measurement = new(font);
+            TextMeasurement measurement = new(XGraphics.CreateMeasureContext(new XSize(1000, 1000), XGraphicsUnit.Point, XPageDirection.Downwards), font);
 
             Unit width = Unit.Zero,
                 height = Unit.Zero;
@@ -2229,7 +2229,7 @@ namespace Utilities.MigraDoc
                 pos = col.Width + pos;
             }
 
-            col.Format.AddTabStop(pos, global::MigraDoc.DocumentObjectModel.TabAlignment.Decimal);
+            col.Format.AddTabStop(pos, global::MigraDocCore.DocumentObjectModel.TabAlignment.Decimal);
             return pos;
         }
 
@@ -3106,16 +3106,12 @@ namespace Utilities.MigraDoc
                 throw new ArgumentNullException(nameof(fileName));
             }
 
-            // Without a renderer the document is rendered here. The flag allows negative sizes,
-            // which is global static state in PDFsharp.
+            // Without a renderer the document is rendered here.
             if (pdfRend == null)
             {
-                // For higher quality, disable error handling of negative values!
-                XRect.ThrowOnNegativeSize = false;
-
                 DocumentRenderer docRenderer = new(doc);
 
-                pdfRend = new PdfDocumentRenderer(true, PdfSharp.Pdf.PdfFontEmbedding.Default)
+                pdfRend = new PdfDocumentRenderer(true)
                 {
                     Document = doc,
                     DocumentRenderer = docRenderer,
@@ -3123,7 +3119,7 @@ namespace Utilities.MigraDoc
 
                 docRenderer.PrepareDocument();
 
-                _ = pdfRend.RenderDocument();
+                pdfRend.RenderDocument();
             }
 
             // A ".mdddl" file name writes the document as MigraDoc DDL text. The rendered PDF is
@@ -3133,7 +3129,7 @@ namespace Utilities.MigraDoc
                 // Write the docRenderer content in MigraDoc DDL textual format
                 DdlWriter writer = stream != null ? new DdlWriter(stream) : new DdlWriter(fileName);
                 writer.WriteDocument(doc);
-                writer.Close();
+                writer.Dispose();
                 // The stream is closed only when closeStream is set. The caller keeps ownership
                 // otherwise.
                 if (stream != null && closeStream)
@@ -3198,7 +3194,6 @@ namespace Utilities.MigraDoc
             }
             try
             {
-                XRect.ThrowOnNegativeSize = false;   //for higher quality, disable error handling of negative values
 
                 // Works on a copy, so rendering, preview and printing never change the caller's
                 // document.
@@ -3206,7 +3201,7 @@ namespace Utilities.MigraDoc
 
                 DocumentRenderer docRend = new(doc);
 
-                PdfDocumentRenderer pdfRend = new PdfDocumentRenderer(true, PdfSharp.Pdf.PdfFontEmbedding.Default);
+                PdfDocumentRenderer pdfRend = new PdfDocumentRenderer(true);
 
 #pragma warning restore CA2000 // Dispose objects before losing scope
                 if (progressHandler is not null)
@@ -3241,7 +3236,6 @@ namespace Utilities.MigraDoc
                         using (XGraphics gfx = XGraphics.FromPdfPage(page))
                         {
                             gfx.MUH = pdfRend.Unicode ? PdfFontEncoding.Unicode : PdfFontEncoding.WinAnsi;
-                            gfx.MFEH = pdfRend.FontEmbedding;
                             pdfRend.DocumentRenderer.RenderPage(gfx, pageNr);
                         }
                         progressHandler(null, new DocumentRenderer.PrepareDocumentProgressEventArgs(pageNr * 2 + 1, count * 2));
@@ -3251,7 +3245,7 @@ namespace Utilities.MigraDoc
                 else
                 {
                     docRend.PrepareDocument();
-                    _ = pdfRend.RenderDocument();
+                    pdfRend.RenderDocument();
                 }
 
                 Form frm = dlgParent as Form;

@@ -374,7 +374,7 @@ namespace Utilities.Components
                     yield break;
                 }
 
-                yield return von.Reduce();
+                yield return von.UnsafeContent;
                 yield break;
             }
 

@@ -10,9 +10,7 @@ using System.Diagnostics.Contracts;
 
 using Utilities.Optional;
 
-using Utilities.Core;
 using System.Runtime.InteropServices;
-using Utilities.Extensions;
 
 namespace Utilities.Components {
     /// <summary>
@@ -154,7 +152,7 @@ namespace Utilities.Components {
                                                 // display member, with the typed text.
                                                 var item = items.FirstOrNone(i => object.Equals(itemProperty.GetValue(i, null), formattedValue));
                                                 if (item.IsSome)
-                                                    return itemProperty.GetValue(item.ReduceAllowingNull(), null);
+                                                    return itemProperty.GetValue(item.ReduceAllowingNull((object)null), null);
                                             } catch (InvalidOperationException e) {
                                                 log.Error("InvalidOperationException on itemProperty.GetValue()", e);
                                             }
@@ -166,7 +164,7 @@ namespace Utilities.Components {
                                             try {
                                                 var item = items.FirstOrNone(i => object.Equals(itemField.GetValue(i), formattedValue));
                                                 if (item.IsSome)
-                                                    return itemField.GetValue(item.ReduceAllowingNull());
+                                                    return itemField.GetValue(item.ReduceAllowingNull((object)null));
                                             } catch (InvalidOperationException e) {
                                                 log.Error("InvalidOperationException on itemField.GetValue()", e);
                                             }

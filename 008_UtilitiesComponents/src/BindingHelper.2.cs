@@ -60,7 +60,7 @@ public class BindingHelper<TDataSource, TValue> : BindingHelperBase<TDataSource,
     }
     // Binds to this helper's Value, not the data object, so Format and Parse events pass through
     // here; formatting is enabled so these handlers run.
-    CtrlBinding = new ( ctrlPropertyName, this , nameof(Value), true, mode );
+    CtrlBinding = new ( ctrlPropertyName, this , nameof(Value), true, mode ) { FormattingEnabled = true }; // Mono drops the constructor's formattingEnabled
     CtrlBinding.Format          += OnFormatText ;
     CtrlBinding.Parse           += OnParseText ;
     CtrlBinding.BindingComplete += OnBindingComplete ;

@@ -57,7 +57,7 @@ namespace Utilities.Components
 
             // The parser is set in the initializer, before initialize runs, so a callback sees it
             // and may override it.
-            var helper = new BindingHelper<TValue>(boundObject, ctrlBindingInfo.PropertyName, null, string.Empty, options: options) { CustomParser = customParser };
+            var helper = new BindingHelper<TValue>(boundObject, ctrlBindingInfo.PropertyName, null, string.Empty, 0, options: options) { CustomParser = customParser };
             if (initialize != null)
             {
                 initialize(helper);

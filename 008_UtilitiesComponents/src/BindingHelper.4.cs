@@ -8,7 +8,6 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Security.Permissions;
 using System.Windows.Forms;
-using Utilities.Auditing;
 using Utilities.Reflection;
 
 namespace Utilities.Components;

@@ -426,7 +426,7 @@ namespace Utilities.Components
             // The control binds to this helper's Value with formatting enabled, so Format and
             // Parse go through the handlers below; OnValidation writes back only when the control
             // validates.
-            this.CtrlBinding = new Binding(ctrlPropertyName, this, nameof(Value), true, mode);
+            this.CtrlBinding = new Binding(ctrlPropertyName, this, nameof(Value), true, mode) { FormattingEnabled = true }; // Mono drops the constructor's formattingEnabled
             this.CtrlBinding.Format += OnFormatText;
             this.CtrlBinding.Parse += OnParseText;
             this.CtrlBinding.BindingComplete += OnBindingComplete;

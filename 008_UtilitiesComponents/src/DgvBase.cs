@@ -11,7 +11,6 @@ using System.Windows.Forms;
 using Utilities.Booking;
 using Utilities.Collections;
 using Utilities.Conversions;
-using Utilities.Controls;
 using Utilities.Data;
 using Utilities.Database;
 using Utilities.Optional;
@@ -1469,7 +1468,7 @@ public abstract class DgvBase<TEntry, TEntries> : UserControl, IDgvBase
         );
 
         if (addMergedHeader) {
-            MergedHeaders.Add(index: colAccountType.Index, columns: 2,
+            MergedHeaders.Add(colAccountType.Index, 2,
                 text: options.MergedHeaderText,
                 alignment: DataGridViewContentAlignment.MiddleCenter);
         }

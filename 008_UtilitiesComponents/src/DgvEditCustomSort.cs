@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Utilities.Collections;
+using Utilities.Optional;
 using Utilities.Resources;
 
 namespace Utilities.Components
@@ -247,7 +248,7 @@ namespace Utilities.Components
 			{
 				Nullable<bool> ufrc = this.CurrentSort[e.RowIndex].UseForRowColoring;
 				// The bool is never null here, so the fallback image never applies.
-				e.Value = ufrc.MapAndReduce(ufrc => ufrc ? Bitmaps.table_select_row : Bitmaps.table_sheet, Bitmaps.clear);
+				e.Value = ufrc.NoneIfNull().MapAndReduce(ufrc => ufrc ? Bitmaps.table_select_row : Bitmaps.table_sheet, Bitmaps.clear);
 			}
 		}
 		private void OnDataGridView2CellClick(object sender, DataGridViewCellEventArgs e)

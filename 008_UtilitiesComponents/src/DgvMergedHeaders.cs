@@ -160,7 +160,7 @@ namespace Utilities.Components
                 CurrentTargetColumn = column;
             }
         }
-        public DgvMergedHeaders(DataGridView dgv, int topHeight, DgvHeaderPainter? dgvHeaderPainter, bool paintAllHeaders, bool allowUserToOrderColumns = false)
+        public DgvMergedHeaders(DataGridView dgv, int topHeight, DgvHeaderPainter? dgvHeaderPainter, bool paintAllHeaders = false, bool allowUserToOrderColumns = false)
         {
             if (dgv == null)
             {
@@ -413,7 +413,7 @@ namespace Utilities.Components
                 }
 
                 // Without FixedColumnOrder the dragged column takes the rightmost slot.
-                foreach (var column in mergedColumns.Reverse())
+                foreach (var column in Enumerable.Reverse(mergedColumns))
                 {
                     if (mergedHeaders.FixedColumnOrder || !ReferenceEquals(column, movingColumn))
                     {

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
-using Utilities.Extensions;
 using Utilities.Data;
 using System.Globalization;
 using Utilities.Optional;

@@ -1,5 +1,4 @@
 using Utilities.Collections;
-using Utilities.Math;
 
 namespace Utilities.Components;
 

@@ -52,7 +52,7 @@ namespace Utilities.Components
             var totalWeight = cols.Sum(col => getWeight(col));
             // Every column outside the given set counts as fixed width, hidden ones included if
             // GetTotalWidth counts them.
-            var fiexidTotalWidth = dgv.Columns.Cast<DataGridViewColumn>().Except(columns).GetTotalWidth();
+            var fiexidTotalWidth = dgv.Columns.Cast<DataGridViewColumn>().Except(columns).GetTotalWidth(includeHiddenColumns: false, includeNotDisplayed: true);
             var availableWidth = dgv.GetAvailableWidth() - fiexidTotalWidth;
             foreach (var col in cols)
             {

@@ -60,7 +60,7 @@ namespace Utilities.Components
         /// changed here.
         /// </summary>
         private static readonly IProgressIndicators DummyProgressIndicators = new ProgressIndicators(null);
-        private static readonly IProgressLogEntry DummyProgressLogEntry = new ProgressLogEntry("", LogSeverity.Information);
+        private static readonly IProgressLogEntry DummyProgressLogEntry = new ProgressLogEntry("", LogSeverity.Info);
 
         private IContainer components;
         private TableLayoutPanel tlpMain;
@@ -305,7 +305,7 @@ namespace Utilities.Components
                         log.Warn(info.Text);
                     }
                 }
-                if (info.LogLevel == LogSeverity.Information)
+                if (info.LogLevel == LogSeverity.Info)
                 {
                     if (info.Exception != null)
                     {
@@ -645,7 +645,7 @@ namespace Utilities.Components
                 success = check.Success;
             }
             log.Info("Execution of " + Text + " finished: " + txt);
-            UpdateText(txt, LogSeverity.Information, ProgressStage.End);
+            UpdateText(txt, LogSeverity.Info, ProgressStage.End);
             AppendNode(null, true);
             BtCancelSetText(true);
             // Success is set only after the final UI updates; a null event argument returns early
@@ -767,7 +767,7 @@ namespace Utilities.Components
             // positive timeout. The status text is set to cancelled right after it returns, before
             // the completion handler replaces it with the final result.
             mWorker.CancelSync(CancelTimeout, CancelTimeout > 0);
-            UpdateText(Labels.cancelled, LogSeverity.Information, ProgressStage.Start);
+            UpdateText(Labels.cancelled, LogSeverity.Info, ProgressStage.Start);
             AppendNode(null, true);
             BtCancelSetText(true);
         } // private void BtCancelClick(object sender, System.EventArgs e)

@@ -8,8 +8,6 @@ using System.Linq;
 using System.Windows.Forms;
 using Utilities;
 using Utilities.Collections;
-using Utilities.Forms;
-using Utilities.Logging;
 using Utilities.Optional;
 
 namespace Utilities.Components {
@@ -134,16 +132,16 @@ namespace Utilities.Components {
 			// from running.
 			Entries = entries;
 
-			ComboBoxStart.DisplayMember = base.DisplayMemberName;
-			ComboBoxStart.ValueMember = base.ValueMemberName;
+			ComboBoxStart.DisplayMember = this.DisplayMemberName;
+			ComboBoxStart.ValueMember = this.ValueMemberName;
 			ComboBoxStart.DataSource = StartEntries;
 			ComboBoxStart.AutoCompleteSource = AutoCompleteSource.ListItems;
 			ComboBoxStart.AutoCompleteMode = AutoCompleteMode.Append;
 			ComboBoxStart.SelectedValueChanged += OnStartChanged;
 
 			if (ComboBoxEnd != null) {
-				ComboBoxEnd.DisplayMember = base.DisplayMemberName;
-				ComboBoxEnd.ValueMember = base.ValueMemberName;
+				ComboBoxEnd.DisplayMember = this.DisplayMemberName;
+				ComboBoxEnd.ValueMember = this.ValueMemberName;
 				ComboBoxEnd.DataSource = EndEntries;
 				ComboBoxEnd.AutoCompleteSource = AutoCompleteSource.ListItems;
 				ComboBoxEnd.AutoCompleteMode = AutoCompleteMode.Append;
@@ -174,13 +172,13 @@ namespace Utilities.Components {
 				return;
 			}
 			this.ComboBoxStart.DataSource = StartEntries;
-			this.ComboBoxStart.ValueMember = base.ValueMemberName;
-			this.ComboBoxStart.DisplayMember = base.DisplayMemberName;
+			this.ComboBoxStart.ValueMember = this.ValueMemberName;
+			this.ComboBoxStart.DisplayMember = this.DisplayMemberName;
 
 			if (this.ComboBoxEnd != null) {
 				this.ComboBoxEnd.DataSource = EndEntries;
-				this.ComboBoxEnd.ValueMember = base.ValueMemberName;
-				this.ComboBoxEnd.DisplayMember = base.DisplayMemberName;
+				this.ComboBoxEnd.ValueMember = this.ValueMemberName;
+				this.ComboBoxEnd.DisplayMember = this.DisplayMemberName;
 			}
 		}
 		protected virtual void UnsetDataSources () {

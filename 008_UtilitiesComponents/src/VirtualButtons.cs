@@ -13,8 +13,6 @@ using ContentAlignment = System.Drawing.ContentAlignment;
 
 using Utilities.Collections;
 using Utilities.Optional;
-using Utilities.Core;
-using Utilities.Extensions;
 
 namespace Utilities.Components {
     /// <summary>

@@ -31,7 +31,7 @@ namespace Utilities.Components.Searching {
 				Filter = filter,
 				FilterIndex = filterIndex,
 
-				InitialDirectory = string.IsNullOrEmpty(dir) ? IO.Path.GetDirectoryName(filename) : dir,
+				InitialDirectory = string.IsNullOrEmpty(dir) ? System.IO.Path.GetDirectoryName(filename) : dir,
 				FileName = filename,
 				RestoreDirectory = true,
 				Multiselect = false
@@ -58,7 +58,7 @@ namespace Utilities.Components.Searching {
 				Filter = filter,
 				FilterIndex = filterIndex,
 
-				InitialDirectory = string.IsNullOrEmpty(dir) ? IO.Path.GetDirectoryName(filename) : dir,
+				InitialDirectory = string.IsNullOrEmpty(dir) ? System.IO.Path.GetDirectoryName(filename) : dir,
 				FileName = filename,
 				RestoreDirectory = true,
 				OverwritePrompt = true

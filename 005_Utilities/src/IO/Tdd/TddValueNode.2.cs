@@ -5,9 +5,10 @@ using System.Text;
 namespace Utilities.IO.Tdd
 {
     /// <summary>
-    /// Writing of a plain value, as TddOptionalValueNode does for an optional one: decimals (and
-    /// the format "num") as the seven decimal keys, booleans unquoted, TimeSpans as "G", strings
-    /// escaped, other formattable values with Format, null as "".
+    /// Writing of a plain value, as TddOptionalValueNode does for an optional one: the format "num"
+    /// gives the seven decimal keys, booleans stand unquoted, TimeSpans as "G", strings escaped,
+    /// other formattable values with Format, null as "". A plain decimal is written as it is
+    /// (TddUtils.AppendDecimal's "_EDV"); TddDecimalValueNode writes the seven keys.
     /// </summary>
     public partial class TddValueNode<T>
     {
@@ -16,7 +17,7 @@ namespace Utilities.IO.Tdd
             if (sb == null)
                 throw new ArgumentNullException(nameof(sb));
 
-            if ((this.Value is decimal && string.IsNullOrEmpty(Format)) || Format == "num")
+            if (Format == "num")
             {
                 ToStringDecimal(level, options, sb, hasNext);
                 return;
@@ -43,7 +44,7 @@ namespace Utilities.IO.Tdd
             if (append == null)
                 throw new ArgumentNullException(nameof(append));
 
-            if ((this.Value is decimal && string.IsNullOrEmpty(Format)) || Format == "num")
+            if (Format == "num")
             {
                 ToStringDecimal(level, options, append);
                 return;

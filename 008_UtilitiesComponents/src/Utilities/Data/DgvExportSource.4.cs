@@ -13,7 +13,7 @@ namespace Utilities.Data {
         ///</summary>
         public DgvExportSource(DataGridView dgv,
                                DgvMergedHeaders mergedHeaders,
-                               DgvMergedCells mergedCells) {
+                               DgvMergedCells mergedCells = null) {
             // The grid is required; the merged headers and merged cells are optional and may be
             // null.
             this.dgv = dgv ?? throw new ArgumentNullException(nameof(dgv));

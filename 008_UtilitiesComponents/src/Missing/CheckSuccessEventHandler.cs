@@ -1,0 +1,4 @@
+namespace Utilities.Components
+{
+    public delegate void CheckSuccessEventHandler(object sender, CheckSuccessEventArgs args);
+}

@@ -1,0 +1,34 @@
+using System.Drawing;
+using System.Windows.Forms;
+using Utilities.Components;
+using Xunit;
+
+namespace Utilities.Components.Tests
+{
+    public class ButtonUtilsTests
+    {
+        [Fact]
+        public void SetTextAndImage_KeysOutTopLeftColourOnACopy_AndNullTextKeepsText()
+        {
+            using var bmp = new Bitmap(4, 4);
+            using (var g = Graphics.FromImage(bmp)) g.Clear(Color.White);
+            bmp.SetPixel(0, 0, Color.Red);
+            bmp.SetPixel(1, 1, Color.Red);
+            bmp.SetPixel(2, 2, Color.Blue);
+            using var button = new Button { Text = "old" };
+
+            button.SetTextAndImage("Drucken", bmp);
+
+            Assert.Equal("Drucken", button.Text);
+            var image = Assert.IsType<Bitmap>(button.Image);
+            Assert.NotSame(bmp, image);
+            Assert.Equal(0, image.GetPixel(1, 1).A);
+            Assert.Equal(Color.Blue.ToArgb(), image.GetPixel(2, 2).ToArgb());
+            Assert.Equal(Color.Red.ToArgb(), bmp.GetPixel(1, 1).ToArgb());
+
+            button.SetTextAndImage(null, (Bitmap)null);
+            Assert.Equal("Drucken", button.Text);
+            Assert.Same(image, button.Image);
+        }
+    }
+}
