@@ -115,7 +115,7 @@ namespace Cylanor {
 
 			DownloadUrlVPI10 = new Uri("https://data.statistik.gv.at/data/OGD_vpi10_VPI_2010_1.csv");
 			DownloadUrlVPI15 = new Uri("https://data.statistik.gv.at/data/OGD_vpi15_VPI_2015_1.csv");
-			DownloadUrlVPI20 = new Uri("https://data.statistik.gv.at/data/OGD_vpi20_VPI_2020_1.csv");
+			DownloadUrlVPI20 = new Uri(System.Configuration.ConfigurationManager.AppSettings["DownloadUrlVPI20"] ?? "https://data.statistik.gv.at/data/OGD_vpi20_VPI_2020_1.csv");
 			DownloadColumnMonat = "C-VPIZR-0";
 			DownloadColumnArt = ImmutableCollectionsMarshal.AsImmutableArray(new[] { "C-VPI5NEU-0", "C-VPI5-0", "C-VPI4-0" });
 			DownloadColumnWert = "F-VPIMZBM";
@@ -123,7 +123,7 @@ namespace Cylanor {
 			DownloadColumnMonatRegexYearlyAverage = @"VPIZR-(\d\d\d\d)";
 			DownloadColumnArtFilter = "VPI-0";
 
-			DownloadCodesUrl = new Uri("https://data.statistik.gv.at/data/OGD_vpi10_VPI_2010_1_C-VPIZR-0.csv");
+			DownloadCodesUrl = new Uri(System.Configuration.ConfigurationManager.AppSettings["DownloadCodesUrl"] ?? "https://data.statistik.gv.at/data/OGD_vpi10_VPI_2010_1_C-VPIZR-0.csv");
 			DownloadCodesColumnCode = "code";
 			DownloadCodesColumnName = "name";
 			#endregion

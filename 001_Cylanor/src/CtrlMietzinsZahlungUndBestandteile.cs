@@ -245,7 +245,7 @@ namespace Cylanor
 
             Utils.XmlSyncFields(zp, dir, cmbZahlungsperiode);
             Utils.XmlSyncFields(mbs, dir, edMietzins, edSonstigeLeistungen, edBesondereAufwendungen, edBetriebskosten, edHeizWarmasserKuehlkosten, edUmsatzsteuer, edMietzinsSumme, edPauschalmietzins);
-            Utils.XmlSyncFields(mbs, dir, cbBesondereAufwendungen, cbSonstigeLeistungen, cbHeizkosten, cbWarmwasserkosten, cbKeineUSt, cbKeineUStPauschalmietzins);
+            Utils.XmlSyncFields(mbs, dir, cbBesondereAufwendungen, cbSonstigeLeistungen, cbHeizkosten, cbWarmwasserkosten, cbKuehlkosten, cbKeineUSt, cbKeineUStPauschalmietzins);
             if (dir == XmlDirection.LoadFromXml) {
                 // After loading, this recalculates the total from the loaded parts. Because the
                 // sender here is the control and not a TextBox, the handler returns at once and no

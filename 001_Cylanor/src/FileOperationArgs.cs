@@ -6,7 +6,9 @@ namespace Cylanor
 		None = 0,
 		Vollanwendungsbereich = 1,
 		Teilanwendungsbereich = 2,
-		Vollausnahmebereich = 3
+		Vollausnahmebereich = 3,
+		// Contracts without a scope (Richtwert, Kategorie D, Geschäftsraum) pass None.
+		NormalerMietvertrag = None
 	}
 	/// <summary>
 	/// File extensions for the saved contract files, one per contract kind.

@@ -127,6 +127,7 @@ namespace Cylanor
 
 			ctrlMietzinsZahlungUndBestandteile.CtrlBefristeterMietzins = ctrlBefristeterMietzins;
 			ctrlMietzinsZahlungUndBestandteile.CtrlVertragsdauer = ctrlVertragsdauer;
+			ctrlMietzinsanteile.TopFlaechen = ctrlTopBeschreibung;
 
 			// The §16 part of the increase control is hidden in every scope.
 			ctrlErhoehungLtPar18Und16.ShowParagraph16 = false;

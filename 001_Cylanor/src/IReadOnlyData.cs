@@ -64,6 +64,10 @@ namespace Cylanor
 		string Aufteilung2 { get; }
 		string Verwaltungskosten1 { get; }
 		string Verwaltungskosten2 { get; }
+		/// <summary>
+		/// The floor areas the shares refer to.
+		/// </summary>
+		IReadOnlyTopFlaechen TopFlaechen { get; }
 	}
 	/// <summary>
 	/// Reference data for the contract, including a fee and a date.
@@ -274,5 +278,45 @@ namespace Cylanor
 		string Ort { get; }
 		DateTime? Datum { get; }
 		int? Beilagen { get; }
+	}
+	public interface IReadOnlyVertragsparteien
+	{
+		string Vermieter { get; }
+		string VertretenDurch { get; }
+		string MieterName { get; }
+		string MieterGeburtsdatum { get; }
+		string MieterBeruf { get; }
+		string DerzeitigeAnschrift { get; }
+		bool IstEinfamilienhaus { get; }
+		string Einfamilienhausadresse { get; }
+		IReadOnlyObjektadresse Objektadresse { get; }
+	}
+	public interface IReadOnlyVertreter
+	{
+		string Vertreter1 { get; }
+		string Vertreter2 { get; }
+		string Vertreter3 { get; }
+		string Vertreter4 { get; }
+		string Zusatztext1 { get; }
+		string Zusatztext2 { get; }
+	}
+	/// <summary>
+	/// The ticked conditions of the flat: the first four for Teilanwendungsbereich, the others for
+	/// Vollausnahmebereich.
+	/// </summary>
+	public interface IReadOnlyWohnungIst
+	{
+		bool NichtGefoerderterNeubau { get; }
+		bool Dachausbau { get; }
+		bool Zubau { get; }
+		bool Wohnungseigentum { get; }
+		bool Dienstwohnung { get; }
+		bool Sechsmonatsvertrag { get; }
+		bool Ferienwohnung { get; }
+		bool EinOderZweiObjekthaus { get; }
+	}
+	public interface IReadOnlyWeitereVereinbarungen
+	{
+		string Vereinbarungen { get; }
 	}
 }

@@ -1,7 +1,9 @@
 using System;
 using System.Drawing;
-using MigraDoc.DocumentObjectModel;
-using MigraDoc.DocumentObjectModel.Tables;
+using MigraDocCore.DocumentObjectModel;
+using MigraDocCore.DocumentObjectModel.Tables;
+using Font = MigraDocCore.DocumentObjectModel.Font;
+using PdfSharpCore.Drawing;
 
 namespace Cylanor
 {
@@ -28,20 +30,37 @@ namespace Cylanor
 		/// </summary>
 		public static Unit GetTextHeight(this Font font, string text)
 		{
-			TextMeasurement tm = new TextMeasurement(font);
-			SizeF sizef = tm.MeasureString(text);
+			TextMeasurement tm = new TextMeasurement(XGraphics.CreateMeasureContext(new XSize(1000, 1000), XGraphicsUnit.Point, XPageDirection.Downwards), font);
+			XSize sizef = tm.MeasureString(text);
 			return Unit.FromPoint(sizef.Height);
 		}
-		public static Paragraph SetCellText(this Row row, int index, string text, bool autosize, bool isInputText, ParagraphAlignment alignment, Action<Paragraph> initializer = null, int mergeRight = 0)
+		public static Paragraph SetCellText(this Row row, int index, string text, bool autosize = false, bool isInputText = false, ParagraphAlignment alignment = ParagraphAlignment.Left, Action<Paragraph> initializer = null, int mergeRight = 0,
+			bool isBold = false, bool bold = false, bool italic = false, int colSpan = 0, bool doAppendSpace = false, bool inputTextMode = false, bool formatNumber = false,
+			bool markFormattingCodes = false, bool alignLRJ = false, bool alignLJ = false, Action<Paragraph> formatParagraph = null, Action<Paragraph> doc = null, Unit? spaceAfter = null)
 		{
-			return row.Cells[index].SetCellText(text, autosize, isInputText, alignment, initializer, mergeRight);
+			return row.Cells[index].SetCellText(text, autosize, isInputText, alignment, initializer, mergeRight, isBold, bold, italic, colSpan, doAppendSpace, inputTextMode,
+				formatNumber, markFormattingCodes, alignLRJ, alignLJ, formatParagraph, doc, spaceAfter);
 		}
 		/// <summary>
 		/// Input cells get a dotted light gray bottom border and the "CV_Eingaben" style; printed
 		/// text uses "CV_Vordruck".
 		/// </summary>
-		public static Paragraph SetCellText(this Cell cell, string text, bool autosize, bool isInputText, ParagraphAlignment alignment, Action<Paragraph> initializer = null, int mergeRight = 0)
+		/// <remarks>
+		/// The callers name some settings differently: inputTextMode and formatNumber (amounts)
+		/// print as input text, colSpan merges like mergeRight, formatParagraph and doc run like
+		/// initializer, alignLRJ justifies and alignLJ aligns left, isBold and bold set bold,
+		/// doAppendSpace appends a space. markFormattingCodes prints the text as given.
+		/// </remarks>
+		public static Paragraph SetCellText(this Cell cell, string text, bool autosize = false, bool isInputText = false, ParagraphAlignment alignment = ParagraphAlignment.Left, Action<Paragraph> initializer = null, int mergeRight = 0,
+			bool isBold = false, bool bold = false, bool italic = false, int colSpan = 0, bool doAppendSpace = false, bool inputTextMode = false, bool formatNumber = false,
+			bool markFormattingCodes = false, bool alignLRJ = false, bool alignLJ = false, Action<Paragraph> formatParagraph = null, Action<Paragraph> doc = null, Unit? spaceAfter = null)
 		{
+			isInputText |= inputTextMode || formatNumber;
+			if (alignLRJ) alignment = ParagraphAlignment.Justify;
+			else if (alignLJ) alignment = ParagraphAlignment.Left;
+			if (doAppendSpace) text += " ";
+			mergeRight = Math.Max(mergeRight, colSpan);
+			initializer = initializer ?? formatParagraph ?? doc;
 			if (isInputText)
 			{
 				cell.Borders.Bottom.Visible = true;
@@ -50,6 +69,9 @@ namespace Cylanor
 			}
 			Paragraph p = Utilities.MigraDoc.Utils.AddFormattedText(cell, text, isInputText ? "CV_Eingaben" : "CV_Vordruck", autosize, autosize ? StandardSubstituteFlags : 0);
 			cell.Format.Alignment = alignment;
+			if (isBold || bold) p.Format.Font.Bold = true;
+			if (italic) p.Format.Font.Italic = true;
+			if (spaceAfter.HasValue) p.Format.SpaceAfter = spaceAfter.Value;
 			// Zero or negative leaves the cell unmerged.
 			if (mergeRight > 0) cell.MergeRight = mergeRight;
 			// Runs last so it can override the alignment and style set above.

@@ -3,9 +3,9 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 
-using MigraDoc.DocumentObjectModel;
-using MigraDoc.DocumentObjectModel.Shapes;
-using MigraDoc.DocumentObjectModel.Tables;
+using MigraDocCore.DocumentObjectModel;
+using MigraDocCore.DocumentObjectModel.Shapes;
+using MigraDocCore.DocumentObjectModel.Tables;
 
 using Utilities.MigraDoc;
 
@@ -30,6 +30,28 @@ namespace Cylanor
 			table.BottomPadding = bottomPadding;
 			initialize?.Invoke(table);
 			return table;
+		}
+
+		/// <summary>
+		/// The named forms some callers use: logicalCols or columnCount give the column count,
+		/// spaceBefore or borderWidth the top padding, column0Width the first column's width, and
+		/// borders other than 0 make the borders visible.
+		/// </summary>
+		public static Table CreateTable(this Section sec, int logicalCols = 0, Unit? spaceBefore = null, Unit? column0Width = null, int columnCount = 0, int borders = 0, Unit? borderWidth = null)
+		{
+			var table = CreateTable(sec, Math.Max(logicalCols, columnCount), 0);
+			table.TopPadding = spaceBefore ?? borderWidth ?? table.TopPadding;
+			if (column0Width.HasValue && table.Columns.Count > 0) table.Columns[0].Width = column0Width.Value;
+			table.Borders.Visible = borders != 0;
+			return table;
+		}
+
+		/// <summary>
+		/// Here borders is the top padding; physicalAttributes are not used.
+		/// </summary>
+		public static Table CreateTable(this Section sec, int cols, int rows, Unit borders, object physicalAttributes)
+		{
+			return CreateTable(sec, cols, rows, borders);
 		}
 
 		public static Table CreateTable(this Section sec, int cols, int rows, Action<Table> initialize = null)
@@ -60,7 +82,7 @@ namespace Cylanor
 		/// This variant has no per-column padding, unlike the Section overload, so text frames keep
 		/// the full column width.
 		/// </summary>
-		public static Table CreateTable(this TextFrame textFrame, int cols, int rows, Action<Table> initialize = null)
+		public static Table CreateTable(this TextFrame textFrame, int cols, int rows = 0, Action<Table> initialize = null)
 		{
 			if (textFrame == null) throw new ArgumentNullException(nameof(textFrame));
 			var table = textFrame.AddTable();
@@ -73,9 +95,12 @@ namespace Cylanor
 			return table;
 		}
 
-		public static void AddFormattedTextInput(this Paragraph par, Style baseStyle, string text, int minLen, ParagraphAlignment alignment)
+		/// <summary>
+		/// chars and width are the names some callers give minLen.
+		/// </summary>
+		public static void AddFormattedTextInput(this Paragraph par, Style baseStyle, string text, int minLen = 0, ParagraphAlignment alignment = ParagraphAlignment.Left, int chars = 0, int width = 0)
 		{
-			AddFormattedTextInput(par, text, baseStyle.Name, minLen, alignment);
+			AddFormattedTextInput(par, text, baseStyle.Name, Math.Max(minLen, Math.Max(chars, width)), alignment);
 		}
 
 		public static void AddFormattedTextInput(this Paragraph par, string text, string baseStyle, int minLen, ParagraphAlignment alignment)
@@ -86,8 +111,6 @@ namespace Cylanor
 			// the shared document style.
 			var font = par.Document.Styles[baseStyle].Font.Clone();
 			font.Underline = Underline.Dotted;
-			font.UnderlineColor = Colors.LightGray;
-			font.UnderlineOffset = Unit.FromMillimeter(0.5);
 			string spaceBefore = '\u2002'.ToString(CultureInfo.CurrentCulture);
 			string spaceAfter = '\u2002'.ToString(CultureInfo.CurrentCulture);
 			switch (alignment)
@@ -147,7 +170,7 @@ namespace Cylanor
 			{
 				// Width comes from the concatenated text measured in autoSizeStyle, not from each
 				// run's own style. The 3 mm added afterwards leaves room for the cell padding.
-				cell.Column.Width = Utils.GetTextWidth(cell.Document, cell.Document.Styles[autoSizeStyle].Font, text);
+				cell.Column.Width = Utilities.MigraDoc.Utils.GetTextWidth(cell.Document, cell.Document.Styles[autoSizeStyle].Font, text);
 				cell.Column.Width += Unit.FromMillimeter(3);
 			}
 
@@ -199,35 +222,35 @@ namespace Cylanor
 			section.PageSetup.FooterDistance = Unit.FromMillimeter(0);
 			// The standard setup is applied to both the document default and the section, because
 			// the section does not pick up later default changes.
-			Utils.SetStandardPageSetup(doc.DefaultPageSetup);
+			Utilities.MigraDoc.Utils.SetStandardPageSetup(doc.DefaultPageSetup);
 			var defaultPageSetup = doc.DefaultPageSetup;
 			defaultPageSetup.BottomMargin += Unit.FromMillimeter(10);
-			Utils.SetStandardPageSetup(section.PageSetup);
+			Utilities.MigraDoc.Utils.SetStandardPageSetup(section.PageSetup);
 			var sectionPageSetup = section.PageSetup;
 			sectionPageSetup.BottomMargin += Unit.FromMillimeter(10);
 
-			Utils.SetStandardStyles(doc.Styles);
+			Utilities.MigraDoc.Utils.SetStandardStyles(doc.Styles);
 			// The font is cloned so that later edits to Normal, such as the colour, never change
 			// the shared static TextFont.
 			doc.Styles["Normal"].Font = TextFont.Clone();
 			doc.Styles["Normal"].Font.Color = Colors.Black;
-			Utils.AddStyle(doc, StyleNameText, "Normal", s => { }, false);
-			Utils.AddStyle(doc, StyleNameSmallText, StyleNameText, s =>
+			Utilities.MigraDoc.Utils.AddStyle(doc, StyleNameText, "Normal", s => { }, false);
+			Utilities.MigraDoc.Utils.AddStyle(doc, StyleNameSmallText, StyleNameText, s =>
 			{
 				s.Font.Size -= 2;
 			}, false);
-			Utils.AddStyle(doc, StyleNameFooter, "Footer", s =>
+			Utilities.MigraDoc.Utils.AddStyle(doc, StyleNameFooter, "Footer", s =>
 			{
 				// Footer tabulators come from the default page setup. They must be set after the
 				// margins are adjusted, or they would be positioned for the old page width.
-				Utils.SetStandardTabulators(s.ParagraphFormat, doc.DefaultPageSetup, true);
+				Utilities.MigraDoc.Utils.SetStandardTabulators(s.ParagraphFormat, doc.DefaultPageSetup, true);
 			}, false);
-			Utils.AddStyle(doc, StyleNameFooterGray, StyleNameFooter, s =>
+			Utilities.MigraDoc.Utils.AddStyle(doc, StyleNameFooterGray, StyleNameFooter, s =>
 			{
 				s.Font.Color = Colors.DarkGray;
-				Utils.SetStandardTabulators(s.ParagraphFormat, doc.DefaultPageSetup, true);
+				Utilities.MigraDoc.Utils.SetStandardTabulators(s.ParagraphFormat, doc.DefaultPageSetup, true);
 			}, false);
-			Utils.AddStyle(doc, StyleNameHeading1, "Heading2", s =>
+			Utilities.MigraDoc.Utils.AddStyle(doc, StyleNameHeading1, "Heading2", s =>
 			{
 				s.Font = TextFont.Clone();
 				s.Font.Bold = true;
@@ -239,7 +262,7 @@ namespace Cylanor
 				s.ParagraphFormat.KeepTogether = true;
 				s.ParagraphFormat.KeepWithNext = true;
 			}, false);
-			Utils.AddStyle(doc, StyleNameTitle, "Heading1", s =>
+			Utilities.MigraDoc.Utils.AddStyle(doc, StyleNameTitle, "Heading1", s =>
 			{
 				s.Font = TitleFont.Clone();
 				s.Font.Bold = true;
@@ -251,7 +274,7 @@ namespace Cylanor
 
 			// The first tab places the page number, and the second places the gray product name,
 			// using the standard footer tab stops.
-			Utils.AddParagraph(section.Footers.Primary, StyleNameFooter, par =>
+			Utilities.MigraDoc.Utils.AddParagraph(section.Footers.Primary, StyleNameFooter, par =>
 			{
 				par.AddTab();
 				par.AddText("Seite ");
@@ -266,11 +289,11 @@ namespace Cylanor
 		}
 
 		protected static Unit GetTextHeight(Font font, string text)
-			=> Unit.FromPoint((double)new TextMeasurement(font).MeasureString(text, UnitType.Point).Height);
+			=> Unit.FromPoint((double)new TextMeasurement(PdfSharpCore.Drawing.XGraphics.CreateMeasureContext(new PdfSharpCore.Drawing.XSize(1000, 1000), PdfSharpCore.Drawing.XGraphicsUnit.Point, PdfSharpCore.Drawing.XPageDirection.Downwards), font).MeasureString(text, UnitType.Point).Height);
 
 		private PrintLizenzInfos AppendEula()
 		{
-			Utils.AppendParagraph(Document.LastSection, StyleNameHeading1, par =>
+			Utilities.MigraDoc.Utils.AppendParagraph(Document.LastSection, StyleNameHeading1, par =>
 			{
 				par.AddFormattedText("EULA", StyleNameText);
 				par.Format.Alignment = ParagraphAlignment.Center;
@@ -282,7 +305,7 @@ namespace Cylanor
 			for (int blockIndex = 0; blockIndex < blocks.Length; blockIndex++)
 			{
 				string block = blocks[blockIndex];
-				Utils.AppendParagraph(Document.LastSection, StyleNameText, par =>
+				Utilities.MigraDoc.Utils.AppendParagraph(Document.LastSection, StyleNameText, par =>
 				{
 					par.AddFormattedText(block, StyleNameText);
 					par.Format.Alignment = ParagraphAlignment.Justify;
@@ -293,7 +316,7 @@ namespace Cylanor
 
 		private PrintLizenzInfos AppendLizenzgeber()
 		{
-			Utils.AppendParagraph(Document.LastSection, StyleNameHeading1, par =>
+			Utilities.MigraDoc.Utils.AppendParagraph(Document.LastSection, StyleNameHeading1, par =>
 			{
 				par.AddFormattedText("Lizenzgeber", StyleNameText);
 				par.Format.Alignment = ParagraphAlignment.Center;
@@ -304,7 +327,7 @@ namespace Cylanor
 				string block = blocks[blockIndex];
 				// Unlike the EULA, which uses AppendParagraph, this uses AddParagraph. Keep that
 				// in mind before unifying the two loops.
-				Utils.AddParagraph(Document.LastSection, StyleNameText, par =>
+				Utilities.MigraDoc.Utils.AddParagraph(Document.LastSection, StyleNameText, par =>
 				{
 					par.AddFormattedText(block, StyleNameText);
 					par.Format.Alignment = ParagraphAlignment.Justify;
@@ -314,6 +337,6 @@ namespace Cylanor
 		}
 
 		public bool Print(PrintMode mode)
-			=> Utils.PrintOrSave(Document, mode, "Lizenzinformationen.pdf", null, null);
+			=> Utilities.MigraDoc.Utils.PrintOrSave(Document, mode, "Lizenzinformationen.pdf", null, null);
 	}
 }

@@ -4,12 +4,11 @@ using System;
 using System.Collections.Immutable;
 using System.Globalization;
 using System.Linq;
-using Interfaces;
 using LumenWorks.Framework.IO.Csv;
-using MigraDoc.DocumentObjectModel;
-using MigraDoc.DocumentObjectModel.Shapes;
-using MigraDoc.DocumentObjectModel.Tables;
-using MigraDoc.Rendering;
+using MigraDocCore.DocumentObjectModel;
+using MigraDocCore.DocumentObjectModel.Shapes;
+using MigraDocCore.DocumentObjectModel.Tables;
+using MigraDocCore.Rendering;
 using MigraDoc.RtfRendering;
 using Utilities;
 using Utilities.MigraDoc;
@@ -41,8 +40,8 @@ namespace Cylanor
             {
                 // The clause number is incremented only here, once per call. All later tables
                 // continue the same numbered clause and leave column 0 empty.
-                row.SetCellText(0, IncNumbering().ToString(CultureInfo.CurrentCulture) + ".");
-                row.SetCellText(1, Tab(GetText(nameof(MigraDocPrintTexte.HeizkostenanteileText1), MigraDocPrintTexte.HeizkostenanteileText1)),
+                row.SetCellText(0, IncNumbering(1).ToString(CultureInfo.CurrentCulture) + ".");
+                row.SetCellText(1, Tab(GetText(nameof(MigraDocPrintTexte.HeizkostenanteileText1))),
                     false, false, ParagraphAlignment.Justify);
             });
             // Sizing must run after the rows are added. Column 0 keeps its fixed numbering width
@@ -59,7 +58,7 @@ namespace Cylanor
                 .WithColumn(1, col => col.Width = Unit.FromMillimeter(10));
             table.AddRows(row =>
                 {
-                    row.SetCellText(1, Tab(GetText(nameof(MigraDocPrintTexte.HeizkostenanteileText2), MigraDocPrintTexte.HeizkostenanteileText2)),
+                    row.SetCellText(1, Tab(GetText(nameof(MigraDocPrintTexte.HeizkostenanteileText2))),
                        false, false, ParagraphAlignment.Justify,
                        par =>
                        {
@@ -125,7 +124,7 @@ namespace Cylanor
                     .WithColumn(1, col => col.Width = Unit.FromMillimeter(10));
                 table.AddRow(row =>
                 {
-                    row.SetCellText(1, Tab(GetText(nameof(MigraDocPrintTexte.HeizkostenanteileText2a), MigraDocPrintTexte.HeizkostenanteileText2a)),
+                    row.SetCellText(1, Tab(GetText("HeizkostenanteileText2a")),
                        false, false, ParagraphAlignment.Justify,
                        par => par.SetIndent()
                     );

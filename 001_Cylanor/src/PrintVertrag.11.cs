@@ -1,10 +1,10 @@
 using System.Globalization;
 using System.Linq;
 
-using MigraDoc.DocumentObjectModel;
-using MigraDoc.DocumentObjectModel.Shapes;
-using MigraDoc.DocumentObjectModel.Tables;
-using MigraDoc.Rendering;
+using MigraDocCore.DocumentObjectModel;
+using MigraDocCore.DocumentObjectModel.Shapes;
+using MigraDocCore.DocumentObjectModel.Tables;
+using MigraDocCore.Rendering;
 
 using Utilities;
 
@@ -53,7 +53,7 @@ namespace Cylanor
                     table,
                     row =>
                     {
-                        PrintVertragExtensions.SetCellText(row, 0, $"{ PrintVertrag.IncNumbering(1).ToString(CultureInfo.CurrentCulture) }.", isBold: false);
+                        PrintVertragExtensions.SetCellText(row, 0, $"{ IncNumbering(1).ToString(CultureInfo.CurrentCulture) }.", isBold: false);
                         PrintVertragExtensions.SetCellText(row, 1, obszwMMErhoehungsabsaetzen, isBold: false, alignment: ParagraphAlignment.Justify);
                     }
                 );
@@ -70,7 +70,7 @@ namespace Cylanor
                     // The number drawn here is kept, so an optional Covid paragraph can share it
                     // with the suffix "a". For example, if this row prints "3.", the Covid row
                     // prints "3a." and the next row prints "4.".
-                    nrVorCovid = PrintVertrag.IncNumbering(1).ToString(CultureInfo.CurrentCulture);
+                    nrVorCovid = IncNumbering(1).ToString(CultureInfo.CurrentCulture);
                     PrintVertragExtensions.SetCellText(row, 0, $"{ nrVorCovid }.", isBold: false);
                     PrintVertragExtensions.SetCellText(row, 1, MigraDocPrintTexte.MietzinsAbsatz1, isBold: false, alignment: ParagraphAlignment.Justify);
                 }
@@ -95,12 +95,12 @@ namespace Cylanor
                 table,
                 row =>
                 {
-                    PrintVertragExtensions.SetCellText(row, 0, PrintVertrag.IncNumbering(1).ToString(CultureInfo.CurrentCulture) + ".", isBold: false);
+                    PrintVertragExtensions.SetCellText(row, 0, IncNumbering(1).ToString(CultureInfo.CurrentCulture) + ".", isBold: false);
                     PrintVertragExtensions.SetCellText(row, 1, MigraDocPrintTexte.MietzinsAbsatz2, isBold: false, alignment: ParagraphAlignment.Justify);
                 },
                 row =>
                 {
-                    PrintVertragExtensions.SetCellText(row, 0, PrintVertrag.IncNumbering(1).ToString(CultureInfo.CurrentCulture) + ".", isBold: false);
+                    PrintVertragExtensions.SetCellText(row, 0, IncNumbering(1).ToString(CultureInfo.CurrentCulture) + ".", isBold: false);
                     PrintVertragExtensions.SetCellText(row, 1, MigraDocPrintTexte.MietzinsAbsatz3, isBold: false, alignment: ParagraphAlignment.Justify);
                 }
             );
@@ -179,7 +179,7 @@ namespace Cylanor
 
                 Utilities.MigraDoc.Utils.AddRow(table, row =>
                 {
-                    PrintVertragExtensions.SetCellText(row, 0, PrintVertrag.IncNumbering(1).ToString(CultureInfo.CurrentCulture) + ".", isBold: false);
+                    PrintVertragExtensions.SetCellText(row, 0, IncNumbering(1).ToString(CultureInfo.CurrentCulture) + ".", isBold: false);
                     Utilities.MigraDoc.Utils.AddParagraph(row.Cells[1], this.Styles.Text, Style =>
                     {
                         Style.Format.Alignment = ParagraphAlignment.Justify;
@@ -237,7 +237,7 @@ namespace Cylanor
 
                 Utilities.MigraDoc.Utils.AddRow(table, row =>
                 {
-                    PrintVertragExtensions.SetCellText(row, 0, PrintVertrag.IncNumbering(1).ToString(CultureInfo.CurrentCulture) + ".", isBold: false);
+                    PrintVertragExtensions.SetCellText(row, 0, IncNumbering(1).ToString(CultureInfo.CurrentCulture) + ".", isBold: false);
                     Utilities.MigraDoc.Utils.AddParagraph(row.Cells[1], this.Styles.Text, Style =>
                     {
                         Style.Format.Alignment = ParagraphAlignment.Justify;
@@ -298,7 +298,7 @@ namespace Cylanor
             foreach(var text in VeraenderungUndRueckstellungTexte)
                 Utilities.MigraDoc.Utils.AddRow(table, row =>
                 {
-                    PrintVertragExtensions.SetCellText(row, 0, PrintVertrag.IncNumbering(1).ToString(CultureInfo.CurrentCulture) + ".", isBold: false);
+                    PrintVertragExtensions.SetCellText(row, 0, IncNumbering(1).ToString(CultureInfo.CurrentCulture) + ".", isBold: false);
                     Utilities.MigraDoc.Utils.AddParagraph(row.Cells[1], this.Styles.Text, Style =>
                     {
                         Style.Format.Alignment = ParagraphAlignment.Justify;
@@ -336,12 +336,12 @@ namespace Cylanor
             Utilities.MigraDoc.Utils.AddRow
             (
                  table
-               ,  row =>{ PrintVertrag.AddHeading(row[0].AddParagraph(), MigraDocPrintTexte.UntervermietungUeberschrift, 1);     row[0].MergeRight = 1;       row.KeepWith = 1; }
+               ,  row =>{ AddHeading(row[0].AddParagraph(), MigraDocPrintTexte.UntervermietungUeberschrift, 1);     row[0].MergeRight = 1;       row.KeepWith = 1; }
             );
 
             Utilities.MigraDoc.Utils.AddRow(table, row =>
             {
-                PrintVertragExtensions.SetCellText(row, 0, PrintVertrag.IncNumbering(1).ToString(CultureInfo.CurrentCulture) + ".", isBold: false);
+                PrintVertragExtensions.SetCellText(row, 0, IncNumbering(1).ToString(CultureInfo.CurrentCulture) + ".", isBold: false);
 
                 Utilities.MigraDoc.Utils.AddParagraph(row.Cells[1], this.Styles.Text, Style =>
                 {
@@ -423,7 +423,7 @@ namespace Cylanor
 
             Utilities.MigraDoc.Utils.AddRow(table, row =>
             {
-                PrintVertragExtensions.SetCellText(row, 0, PrintVertrag.IncNumbering(1).ToString(CultureInfo.CurrentCulture) + ".", isBold: false);
+                PrintVertragExtensions.SetCellText(row, 0, IncNumbering(1).ToString(CultureInfo.CurrentCulture) + ".", isBold: false);
                 Utilities.MigraDoc.Utils.AddParagraph(row.Cells[1], this.Styles.Text, Style =>
                 {
                     Style.Format.Alignment = ParagraphAlignment.Justify;
@@ -451,7 +451,7 @@ namespace Cylanor
 
             var section = this.Document.LastSection;
 
-            PrintVertrag.AddHeading(section, MigraDocPrintTexte.AnzeigepflichtenUeberschrift, /* level */ 1);
+            AddHeading(section, MigraDocPrintTexte.AnzeigepflichtenUeberschrift, /* level */ 1);
 
             Utilities.MigraDoc.Utils.AddParagraph(section, this.Styles.Text, MigraDocPrintTexte.AnzeigepflichtenText);
 

@@ -5,9 +5,9 @@ using System.Resources;
 using System.Text.RegularExpressions;
 using Utilities;
 using Utilities.MigraDoc;
-using MigraDoc.DocumentObjectModel;
-using MigraDoc.DocumentObjectModel.Shapes;
-using MigraDoc.DocumentObjectModel.Tables;
+using MigraDocCore.DocumentObjectModel;
+using MigraDocCore.DocumentObjectModel.Shapes;
+using MigraDocCore.DocumentObjectModel.Tables;
 
 namespace Cylanor
 {
@@ -119,8 +119,8 @@ namespace Cylanor
 			if (MietvertragArt == MV_Geschaeft)
 				heading = "{0} (Rechtsgeschäftsgebühr)";
 			// Non-breaking spaces keep the fee value on the same line as the surrounding text.
-			var text1 = MigraDocPrintTexte.KostenText1 + Utils.NON_BREAKING_SPACE.ToString();
-			var text2 = Utils.NON_BREAKING_SPACE.ToString() + MigraDocPrintTexte.KostenText2;
+			var text1 = MigraDocPrintTexte.KostenText1 + Utilities.MigraDoc.Utils.NON_BREAKING_SPACE.ToString();
+			var text2 = Utilities.MigraDoc.Utils.NON_BREAKING_SPACE.ToString() + MigraDocPrintTexte.KostenText2;
 
 			string kosten_text = kosten.Gebuehren.ToString() + " ";
 

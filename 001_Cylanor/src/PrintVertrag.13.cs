@@ -6,21 +6,21 @@ using System.IO;
 using System.Resources;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
-using MigraDoc.DocumentObjectModel;
-using MigraDoc.DocumentObjectModel.Tables;
-using MigraDoc.Rendering;
+using MigraDocCore.DocumentObjectModel;
+using MigraDocCore.DocumentObjectModel.Tables;
+using MigraDocCore.Rendering;
 using MigraDoc.Rendering.Printing;
 using MigraDoc.RtfRendering;
-using PdfSharp.Pdf;
+using PdfSharpCore.Pdf;
 using Utilities;
 using Utilities.MigraDoc;
 using Utilities.Strings;
-using DO = MigraDoc.DocumentObjectModel;
-using Document = MigraDoc.DocumentObjectModel.Document;
-using Paragraph = MigraDoc.DocumentObjectModel.Paragraph;
+using DO = MigraDocCore.DocumentObjectModel;
+using Document = MigraDocCore.DocumentObjectModel.Document;
+using Paragraph = MigraDocCore.DocumentObjectModel.Paragraph;
 using SizeType = Utilities.MigraDoc.SizeType;
-using Table = MigraDoc.DocumentObjectModel.Tables.Table;
-using Unit = MigraDoc.DocumentObjectModel.Unit;
+using Table = MigraDocCore.DocumentObjectModel.Tables.Table;
+using Unit = MigraDocCore.DocumentObjectModel.Unit;
 
 namespace Cylanor {
 
@@ -30,7 +30,7 @@ namespace Cylanor {
 		/// Creates the contract's named styles on the given document; each instance is bound to the
 		/// document passed to the constructor.
 		/// </summary>
-		public class DocumentStyles {
+		public partial class DocumentStyles {
 
 			private static readonly Font TextFont = new Font("Trebuchet MS", Unit.FromPoint(8.0));
 			private static readonly Font InputFont = new Font("Arial Unicode MS", Unit.FromPoint(8.0));
@@ -75,16 +75,16 @@ namespace Cylanor {
 				});
 
 				Footer = doc.AddStyle(MDStyle_Footer, DO.StyleNames.Footer, s => {
-					s.ParagraphFormat.SetStandardTabulators(doc.DefaultPageSetup, append: true);
+					s.ParagraphFormat.SetStandardTabulators(doc.DefaultPageSetup, clear: false);
 				});
 				FooterGray = doc.AddStyle(MDStyle_FooterGray, MDStyle_Footer, s => {
 					s.Font.Color = Colors.DarkGray;
-					s.ParagraphFormat.SetStandardTabulators(doc.DefaultPageSetup, append: true);
+					s.ParagraphFormat.SetStandardTabulators(doc.DefaultPageSetup, clear: false);
 				});
 
 				BoldText = doc.AddStyle(MDStyle_TextBold, MDStyle_Text, s => s.Font.Bold = true);
 
-				StrikeThroughText = doc.AddStyle(MDStyle_TextStrikeThrough, MDStyle_Text, s => s.Font.Strikethrough = DO.Underline.Single);
+				StrikeThroughText = doc.AddStyle(MDStyle_TextStrikeThrough, MDStyle_Text, s => s.Font.Strikethrough = DO.Strikethrough.Single);
 
 				InputText = doc.AddStyle(MDStyle_Input, doc.Styles.Normal, s => {
 					s.Font = InputFont.Clone();
@@ -248,7 +248,7 @@ namespace Cylanor {
 				});
 			}
 
-			AppendUnterschrift(beiblatt.Ort, beiblatt.Datum);
+			AppendUnterschrift(beiblatt.Ort, beiblatt.Datum, false, null);
 
 			return this;
 		}
@@ -258,7 +258,7 @@ namespace Cylanor {
 			// but shares this prepared renderer, which the print paths reuse and whose page count
 			// limits the dialog's page range.
 			var documentRenderer = new DocumentRenderer(Document);
-			var pdfRenderer = new PdfDocumentRenderer(unicode: true, fontEmbedding: PdfFontEmbedding.Default) {
+			var pdfRenderer = new PdfDocumentRenderer(unicode: true) {
 				Document = Document.Clone(),
 				DocumentRenderer = documentRenderer
 			};

@@ -1,10 +1,10 @@
-using MigraDoc.DocumentObjectModel;
-using MigraDoc.DocumentObjectModel.Shapes.Charts;
-using MigraDoc.DocumentObjectModel.Tables;
+using MigraDocCore.DocumentObjectModel;
+using MigraDocCore.DocumentObjectModel.Shapes.Charts;
+using MigraDocCore.DocumentObjectModel.Tables;
 using System.Collections.Immutable;
 using Utilities;
 using Utilities.MigraDoc;
-using Paragraph = MigraDoc.DocumentObjectModel.Paragraph;
+using Paragraph = MigraDocCore.DocumentObjectModel.Paragraph;
 
 namespace Cylanor
 {
@@ -33,7 +33,7 @@ namespace Cylanor
             Section s = Document.AddSection();
             s.PageSetup = ps;
 
-            s.AddParagraph(GetText("Betriebskostenanteil2", ""), Styles.Header);
+            s.AddParagraph(GetText("Betriebskostenanteil2", ""), Styles.Header.Name);
             s.AddParagraph(GetText("Betriebskostenanteil2Wobei", ""));
 
             var versicherungen = this.versicherungen;

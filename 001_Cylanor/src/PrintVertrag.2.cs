@@ -4,11 +4,11 @@ using System.Globalization;
 using Utilities;
 using Utilities.MigraDoc;
 
-using MigraDoc.DocumentObjectModel;
-using MigraDoc.DocumentObjectModel.Tables;
-using MigraDoc.Rendering;
+using MigraDocCore.DocumentObjectModel;
+using MigraDocCore.DocumentObjectModel.Tables;
+using MigraDocCore.Rendering;
 
-using PdfSharp.Fonts;
+using PdfSharpCore.Fonts;
 
 namespace Cylanor
 {
@@ -188,7 +188,7 @@ namespace Cylanor
                     Styles.Text,
                 },
                 new string[] { "Zentralheizung", " / ", "Etagenheizung", " / " },
-                true, false, ParagraphAlignment.Default, Styles.Text);
+                true, false, ParagraphAlignment.Left, Styles.Text);
 
             tbl.Rows[1].SetCellText(2, topbeschreibung.Heizung, false, true);
             tbl.Rows[1].SetCellText(3, "heizung;", doAppendSpace: true);
@@ -234,8 +234,8 @@ namespace Cylanor
                 Font checkBoxFont = new Font("Arial Unicode MS", 10);
                 // The three non-breaking spaces indent the box and keep it attached to its label
                 // when the line wraps.
-                string cbChecked = new string(Utils.NON_BREAKING_SPACE, 3) + '☒'.ToString(CultureInfo.CurrentCulture);
-                string cbUnchecked = new string(Utils.NON_BREAKING_SPACE, 3) + '☐'.ToString(CultureInfo.CurrentCulture);
+                string cbChecked = new string(Utilities.MigraDoc.Utils.NON_BREAKING_SPACE, 3) + '☒'.ToString(CultureInfo.CurrentCulture);
+                string cbUnchecked = new string(Utilities.MigraDoc.Utils.NON_BREAKING_SPACE, 3) + '☐'.ToString(CultureInfo.CurrentCulture);
                 var check = new string[]
                 {
                     topbeschreibung.MitvermieteteHeiztherme ? cbChecked : cbUnchecked,
@@ -267,7 +267,7 @@ namespace Cylanor
                         // Each row's width is the checkbox glyph, plus 5 mm of slack, plus the
                         // label in the body text font. minW keeps the widest row so that every
                         // label fits on one line in column 1.
-                        Unit w = (Unit)Utils.GetTextWidth(checkBoxFont, check[i])
+                        Unit w = (Unit)Utilities.MigraDoc.Utils.GetTextWidth(checkBoxFont, check[i])
                             + Unit.FromMillimeter(5)
                             + (Unit)sec.Document.GetTextWidth(Styles.Text.Font, rowText[i]);
                         if (minW < w)

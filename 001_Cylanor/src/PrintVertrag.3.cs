@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
-using MigraDoc.DocumentObjectModel;
-using MigraDoc.DocumentObjectModel.Tables;
+using MigraDocCore.DocumentObjectModel;
+using MigraDocCore.DocumentObjectModel.Tables;
 using MigraDoc.RtfRendering;
 using Utilities;
 using Utilities.MigraDoc;
@@ -44,8 +44,8 @@ namespace Cylanor
          const char emptyChar = '☐';
 
          // checkbox 
-         string checkbox = new string( Utils.NON_BREAKING_SPACE, 3 ) + checkChar.ToString( CultureInfo.CurrentCulture );
-         string emptybox = new string( Utils.NON_BREAKING_SPACE, 3 ) + emptyChar.ToString( CultureInfo.CurrentCulture );
+         string checkbox = new string( Utilities.MigraDoc.Utils.NON_BREAKING_SPACE, 3 ) + checkChar.ToString( CultureInfo.CurrentCulture );
+         string emptybox = new string( Utilities.MigraDoc.Utils.NON_BREAKING_SPACE, 3 ) + emptyChar.ToString( CultureInfo.CurrentCulture );
 
          // Teilanwendungsbereich uses its own four conditions. Every other range that reaches this
          // point uses the Dienstwohnung/Sechsmonatsvertrag/Ferienwohnung/EinOderZweiObjekthaus

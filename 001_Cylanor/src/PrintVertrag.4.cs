@@ -1,11 +1,10 @@
-using Cylanor.CtrlData;
 using System;
 using System.Globalization;
 using System.Collections.Generic;
-using MigraDoc.DocumentObjectModel;
-using MigraDoc.DocumentObjectModel.Shapes;
-using MigraDoc.DocumentObjectModel.Tables;
-using MigraDoc.Rendering;
+using MigraDocCore.DocumentObjectModel;
+using MigraDocCore.DocumentObjectModel.Shapes;
+using MigraDocCore.DocumentObjectModel.Tables;
+using MigraDocCore.Rendering;
 using MigraDoc.RtfRendering;
 using Utilities;
 using Utilities.MigraDoc;
@@ -34,7 +33,7 @@ namespace Cylanor
 				// font instead of Styles.Text.
 				var checkBoxFont=new Font("Arial Unicode MS", 10);
 
-				var SPACE=new string(Utils.NON_BREAKING_SPACE, 3);
+				var SPACE=new string(Utilities.MigraDoc.Utils.NON_BREAKING_SPACE, 3);
 				// Exactly one of the two boxes is ticked, because the second entry negates
 				// Brauchbar. Entry 0 always belongs to " brauchbarem" and entry 1 to " nicht
 				// brauchbarem", so both arrays must keep the same order.

@@ -1,11 +1,11 @@
 using System;
 using System.Globalization;
-using MigraDoc.DocumentObjectModel;
-using MigraDoc.DocumentObjectModel.Tables;
+using MigraDocCore.DocumentObjectModel;
+using MigraDocCore.DocumentObjectModel.Tables;
 using Utilities;
 using Utilities.MigraDoc;
 using Utilities.OnlineRegistration;
-using Unit = MigraDoc.DocumentObjectModel.Unit;
+using Unit = MigraDocCore.DocumentObjectModel.Unit;
 #pragma warning disable CA1305
 
 namespace Cylanor {
@@ -58,8 +58,8 @@ namespace Cylanor {
             Font checkBoxFont = new Font("Arial Unicode MS", 10);
             // The three non-breaking spaces keep the box off the left edge and stop a line break
             // between the padding and the glyph.
-            string checkBoxJa = new string(Utils.NON_BREAKING_SPACE, 3) + '☒'.ToString(CultureInfo.CurrentCulture);
-            string checkBoxNein = new string(Utils.NON_BREAKING_SPACE, 3) + '☐'.ToString(CultureInfo.CurrentCulture);
+            string checkBoxJa = new string(Utilities.MigraDoc.Utils.NON_BREAKING_SPACE, 3) + '☒'.ToString(CultureInfo.CurrentCulture);
+            string checkBoxNein = new string(Utilities.MigraDoc.Utils.NON_BREAKING_SPACE, 3) + '☐'.ToString(CultureInfo.CurrentCulture);
 
             table.AppendRow(row => {
                 row[1].AddParagraph(Styles.Text, par => {

@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using MigraDoc.DocumentObjectModel;
-using MigraDoc.DocumentObjectModel.Tables;
+using MigraDocCore.DocumentObjectModel;
+using MigraDocCore.DocumentObjectModel.Tables;
 using Utilities.MigraDoc;
 
 namespace Cylanor
@@ -74,14 +74,14 @@ namespace Cylanor
             table.AddRow((row) =>
             {
                 row.Cells[1].AddParagraph(Styles.Text,
-                (par) => { par.Format.AddTabStop(Unit.FromMillimeter(3)); par.AddTab(); par.AddFormattedText(Styles.Text, $"{Utils.NON_BREAKING_MINUS} 25% Befristungsabschlag"); }
+                (par) => { par.Format.AddTabStop(Unit.FromMillimeter(3)); par.AddTab(); par.AddFormattedText(Styles.Text, $"{Utilities.MigraDoc.Utils.NON_BREAKING_MINUS} 25% Befristungsabschlag"); }
                 );
                 // The label says "25%", but the value is printed as supplied and is not computed
                 // here. The source object has to keep the amount consistent with the label.
                 var value = befristeterMietzins.HauptmietzinsAbschlag;
                 // The non-breaking minus in front of "Euro" marks the amount as a deduction, while
                 // the number itself is printed unsigned as supplied.
-                row.SetCellText(2, $"{Utils.NON_BREAKING_MINUS} Euro", true, false, ParagraphAlignment.Right);
+                row.SetCellText(2, $"{Utilities.MigraDoc.Utils.NON_BREAKING_MINUS} Euro", true, false, ParagraphAlignment.Right);
                 row.SetCellText(3, ToString(value, "#,##0.00"), false, true, ParagraphAlignment.Right);
             }
             );
@@ -90,9 +90,9 @@ namespace Cylanor
                 // This row only draws the sum line under the currency and amount columns. An exact
                 // 1 mm height keeps it from taking up a full text line.
                 row.Cells[2].Borders.Bottom.Visible = true;
-                row.Cells[2].Borders.Bottom.Style = MigraDoc.DocumentObjectModel.BorderStyle.Single;
+                row.Cells[2].Borders.Bottom.Style = MigraDocCore.DocumentObjectModel.BorderStyle.Single;
                 row.Cells[3].Borders.Bottom.Visible = true;
-                row.Cells[3].Borders.Bottom.Style = MigraDoc.DocumentObjectModel.BorderStyle.Single;
+                row.Cells[3].Borders.Bottom.Style = MigraDocCore.DocumentObjectModel.BorderStyle.Single;
 
                 row.Height = Unit.FromMillimeter(1);
                 row.HeightRule = RowHeightRule.Exactly;

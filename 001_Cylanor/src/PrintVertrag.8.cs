@@ -3,8 +3,8 @@ using System.Diagnostics;
 using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
-using MigraDoc.DocumentObjectModel;
-using MigraDoc.DocumentObjectModel.Tables;
+using MigraDocCore.DocumentObjectModel;
+using MigraDocCore.DocumentObjectModel.Tables;
 using Utilities;
 using Utilities.MigraDoc;
 
@@ -314,6 +314,9 @@ namespace Cylanor
                 return this;
             }
 
+            this.versicherungen = versicherungen;
+            this.mietzinsanteile = mietzinsanteile;
+
             (string typ, string unit, string[] words, bool[] bold, SymbolName? symbol) Geldwert(ETyp tag) => (Mietzinsanteile.TYP[tag], "Euro", new[] {"von", "netto"}, new[] {false, false}, null);
 
             var section = Document.LastSection;
@@ -334,8 +337,8 @@ namespace Cylanor
                      {
                          row.SetCellText(
                                          1,
-                                         new PrintMethods.Zähler(), ".", " ", "Mieter ist nach den Mietvertragsbedingungen verpflichtet, Betriebskostenanteile für Betriebs-Kosten anzumieten. Die vermietete Fläche beträgt ", mietzinsanteile.TopFlaechen.Flaeche.ToString(),
-                                         ", im gesamten Gebäude ", mietzinsanteile.TopFlaechen.GesamtFlaeche.ToString(),
+                                         new PrintMethods.Zähler(), ".", " ", "Mieter ist nach den Mietvertragsbedingungen verpflichtet, Betriebskostenanteile für Betriebs-Kosten anzumieten. Die vermietete Fläche beträgt ", mietzinsanteile.TopFlaechen.Nutzflaeche.ToString(),
+                                         ", im gesamten Gebäude ", mietzinsanteile.TopFlaechen.Gesamtnutzflaeche.ToString(),
                                          " Diese Mitverpflichtung bezüglich der Betriebskosten liegt damit an der Untergrenze der Angemessenheit.");
                          row.Cells[1].AddParagraph(Styles.Text, p => p.SetIndent());
                      });

@@ -1,8 +1,8 @@
 using LumenWorks.Framework.IO.Csv;
-using MigraDoc.DocumentObjectModel;
-using MigraDoc.DocumentObjectModel.Shapes;
-using MigraDoc.DocumentObjectModel.Tables;
-using MigraDoc.Rendering;
+using MigraDocCore.DocumentObjectModel;
+using MigraDocCore.DocumentObjectModel.Shapes;
+using MigraDocCore.DocumentObjectModel.Tables;
+using MigraDocCore.Rendering;
 using MigraDoc.RtfRendering;
 using System;
 using System.Drawing;
@@ -11,8 +11,8 @@ using System.Resources;
 using System.Text.RegularExpressions;
 using Utilities;
 using Utilities.MigraDoc;
-using Font = MigraDoc.DocumentObjectModel.Font;
-using Table = MigraDoc.DocumentObjectModel.Tables.Table;
+using Font = MigraDocCore.DocumentObjectModel.Font;
+using Table = MigraDocCore.DocumentObjectModel.Tables.Table;
 
 namespace Cylanor
 {
@@ -58,7 +58,7 @@ namespace Cylanor
 
             // The numbering column takes its natural width and the text column fills the rest of
             // the printable page width.
-            _ = new ColumnAttributesList()
+            new ColumnAttributesList()
                 .Append(table.Columns[0], Unit.Zero, Unit.Zero, SizeType.Auto, 1d)
                 .Append(table.Columns[1], Unit.Zero, Unit.Zero, SizeType.FillRemaining, 1d)
                 .AutoSizeColumns(section.PageSetup.GetPrintAreaWidth());
@@ -125,7 +125,7 @@ namespace Cylanor
                     row.SetCellText(2, versicherungen.SonstigeVersicherungen, alignLRJ: true);
                 });
 
-                _ = new ColumnAttributesList()
+                new ColumnAttributesList()
                     .Append(table.Columns[0], Unit.Zero, Unit.Zero, SizeType.Auto, 1d)
                     .Append(table.Columns[1], Unit.Zero, Unit.Zero, SizeType.Fixed, 1d)
                     .Append(table.Columns[2], Unit.Zero, Unit.Zero, SizeType.FillRemaining, 1d)
@@ -172,7 +172,7 @@ namespace Cylanor
                 // Column 3 is given a start width of 20 mm before auto-sizing, which the size type
                 // Auto is expected to take as its basis for the premium amount.
                 _ = (table.Columns[3].Width = Unit.FromMillimeter(20d));
-                _ = new ColumnAttributesList()
+                new ColumnAttributesList()
                     .Append(table.Columns[0], Unit.Zero, Unit.Zero, SizeType.Auto, 1d)
                     .Append(table.Columns[1], Unit.Zero, Unit.Zero, SizeType.FillRemaining, 1d)
                     .Append(table.Columns[2], Unit.Zero, Unit.Zero, SizeType.Fixed, 1d)
@@ -189,11 +189,11 @@ namespace Cylanor
                    .WithColumn(1, col => col.Width = Unit.FromMillimeter(10d));
 
                 Font font = new Font("Arial Unicode MS", size: Unit.FromPoint(14));
-                string boxChecked = Utils.NON_BREAKING_SPACE + '☒'.ToString(CultureInfo.CurrentCulture);
+                string boxChecked = Utilities.MigraDoc.Utils.NON_BREAKING_SPACE + '☒'.ToString(CultureInfo.CurrentCulture);
                 // The checkbox glyphs use this font rather than the text style, so the symbol
                 // characters print at 14 pt; the leading non-breaking space keeps each box on the
                 // same line as the label before it.
-                string boxUnchecked = Utils.NON_BREAKING_SPACE + '☐'.ToString(CultureInfo.CurrentCulture);
+                string boxUnchecked = Utilities.MigraDoc.Utils.NON_BREAKING_SPACE + '☐'.ToString(CultureInfo.CurrentCulture);
 
                 _ = table.AddRow(row =>
                 {
@@ -216,7 +216,7 @@ namespace Cylanor
                     row.Cells[2].Format.Alignment = ParagraphAlignment.Right;
                 });
 
-                _ = new ColumnAttributesList()
+                new ColumnAttributesList()
                     .Append(table.Columns[0], Unit.Zero, Unit.Zero, SizeType.Auto, 1d)
                     .Append(table.Columns[1], Unit.Zero, Unit.Zero, SizeType.FillRemaining, 1d)
                     .Append(table.Columns[2], Unit.Zero, Unit.Zero, SizeType.FillRemaining, 1d)
@@ -251,7 +251,7 @@ namespace Cylanor
                     }
                 });
 
-                _ = new ColumnAttributesList()
+                new ColumnAttributesList()
                     .Append(table.Columns[0], Unit.Zero, Unit.Zero, SizeType.Auto, 1d)
                     .Append(table.Columns[1], Unit.Zero, Unit.Zero, SizeType.FillRemaining, 1d)
                     .AutoSizeColumns(section.PageSetup.GetPrintAreaWidth());

@@ -5,9 +5,9 @@ using Utilities;
 using Utilities.MigraDoc;
 using Utilities.Optional;
 using Utilities.Strings;
-using MigraDoc.DocumentObjectModel;
-using MigraDoc.DocumentObjectModel.Shapes;
-using MigraDoc.DocumentObjectModel.Tables;
+using MigraDocCore.DocumentObjectModel;
+using MigraDocCore.DocumentObjectModel.Shapes;
+using MigraDocCore.DocumentObjectModel.Tables;
 using System.Linq;
 
 namespace Cylanor

@@ -1,4 +1,3 @@
-using Cylanor.Wizard;
 using System;
 using System.Linq;
 using Utilities;
@@ -17,9 +16,9 @@ namespace Cylanor
                 throw new ArgumentNullException(nameof(vertragsdauer));
             }
 
-            MigraDoc.DocumentObjectModel.Section section =
+            MigraDocCore.DocumentObjectModel.Section section =
                 Document.LastSection;
-            MigraDoc.DocumentObjectModel.Tables.Table table =
+            MigraDocCore.DocumentObjectModel.Tables.Table table =
                 MigraDocHelperFunctions.CreateTable(section, 2)
                 .WithColumn(0, col =>
                 {
@@ -27,7 +26,7 @@ namespace Cylanor
                 })
                 .WithColumn(1, col =>
                 {
-                    col.Width = MigraDoc.DocumentObjectModel.Unit.FromMillimeter(10);
+                    col.Width = MigraDocCore.DocumentObjectModel.Unit.FromMillimeter(10);
                 });
 
             table.AddRow(row =>
@@ -35,10 +34,10 @@ namespace Cylanor
                 row.SetCellText(0,
                     $"{IncNumbering(1, 1)}.");
                 row.SetCellText(1, "Befristeter Mietvertrag",
-                    alignment: MigraDoc.DocumentObjectModel.ParagraphAlignment.Justify,
+                    alignment: MigraDocCore.DocumentObjectModel.ParagraphAlignment.Justify,
                     formatParagraph: par =>
                     {
-                        par.Format.Alignment = MigraDoc.DocumentObjectModel.ParagraphAlignment.Left;
+                        par.Format.Alignment = MigraDocCore.DocumentObjectModel.ParagraphAlignment.Left;
                         par.Format.Font.Bold = true;
                     });
             });
@@ -53,7 +52,7 @@ namespace Cylanor
                     row.Cells[1].AddParagraph(Styles.Text, par =>
                     {
                         par.Format.LineSpacing =
-                            MigraDoc.DocumentObjectModel.Unit.FromMillimeter(1.0);
+                            MigraDocCore.DocumentObjectModel.Unit.FromMillimeter(1.0);
 
                         par.AddFormattedText(Styles.Text, befristetText1);
                         par.AddLineBreak();
@@ -66,12 +65,12 @@ namespace Cylanor
             // joined with ", " and a final " und ", so a term of 2 years, 0 months and 15 days
             // prints as the year part and the day part joined by " und ". If all three counts are
             // zero the input field gets an empty string. The month label carries a leading space
-            // while the others do not, and the exact wording comes from dj.
+            // while the others do not, and the exact wording comes from AnzahlText.
             string dauer = new[]
             {
-                dj(vertragsdauer.BefristetDauerJahre, "Jahr"),
-                dj(vertragsdauer.BefristetDauerMonate, " Monat"),
-                dj(vertragsdauer.BefristetDauerTage, "Tag"),
+                AnzahlText(vertragsdauer.BefristetDauerJahre, "Jahr"),
+                AnzahlText(vertragsdauer.BefristetDauerMonate, " Monat"),
+                AnzahlText(vertragsdauer.BefristetDauerTage, "Tag"),
             }.Where(d => (d.Key > 0))
                 .Select(d => d.Value)
                 .JoinAsString(Tuple.Create(", ", " und "));
@@ -109,8 +108,8 @@ namespace Cylanor
             {
                 // The ballot-box glyphs are drawn in a separate font that has those characters,
                 // rather than in the Styles.Text font.
-                MigraDoc.DocumentObjectModel.Font checkBoxFont =
-                    new MigraDoc.DocumentObjectModel.Font(
+                MigraDocCore.DocumentObjectModel.Font checkBoxFont =
+                    new MigraDocCore.DocumentObjectModel.Font(
                         "Arial Unicode MS",
                         10);
                 // Three non-breaking spaces put a fixed gap before the checkbox glyph, and the
@@ -136,7 +135,7 @@ namespace Cylanor
                     row.Cells[1].AddParagraph(Styles.Text, par =>
                     {
                         par.Format.LineSpacing =
-                            MigraDoc.DocumentObjectModel.Unit.FromMillimeter(1.0);
+                            MigraDocCore.DocumentObjectModel.Unit.FromMillimeter(1.0);
 
                         // The date and the notice period are printed even when the box is
                         // unchecked, so the row always shows the same fields.
@@ -168,8 +167,8 @@ namespace Cylanor
                         // The equal left and first-line indent of 7 mm keeps wrapped lines in line
                         // with the first one, after the tab that follows the checkbox.
                         MigraDocHelperFunctions.SetIndent(par,
-                            MigraDoc.DocumentObjectModel.Unit.FromMillimeter(7),
-                            MigraDoc.DocumentObjectModel.Unit.FromMillimeter(7));
+                            MigraDocCore.DocumentObjectModel.Unit.FromMillimeter(7),
+                            MigraDocCore.DocumentObjectModel.Unit.FromMillimeter(7));
                     });
                 });
 
@@ -178,7 +177,7 @@ namespace Cylanor
                     row.Cells[1].AddParagraph(Styles.Text, par =>
                     {
                         par.Format.LineSpacing =
-                            MigraDoc.DocumentObjectModel.Unit.FromMillimeter(1.0);
+                            MigraDocCore.DocumentObjectModel.Unit.FromMillimeter(1.0);
 
                         par.AddFormattedText(
                             (vertragsdauer.VorzeitigeKuendigungMieter ?
@@ -204,8 +203,8 @@ namespace Cylanor
                             MigraDocPrintTexte.VorzeitigeKuendigungMieterText2c);
 
                         MigraDocHelperFunctions.SetIndent(par,
-                            MigraDoc.DocumentObjectModel.Unit.FromMillimeter(7),
-                            MigraDoc.DocumentObjectModel.Unit.FromMillimeter(7));
+                            MigraDocCore.DocumentObjectModel.Unit.FromMillimeter(7),
+                            MigraDocCore.DocumentObjectModel.Unit.FromMillimeter(7));
                     });
                 });
 
@@ -272,11 +271,11 @@ namespace Cylanor
                 return this;
             }
 
-            MigraDoc.DocumentObjectModel.Section section =
+            MigraDocCore.DocumentObjectModel.Section section =
                 Document.LastSection;
             // The table is created with three rows up front: a heading row, then one row for each
             // of the two grounds. The rows are addressed by index 0 to 2 below.
-            MigraDoc.DocumentObjectModel.Tables.Table table =
+            MigraDocCore.DocumentObjectModel.Tables.Table table =
                 MigraDocHelperFunctions.CreateTable(section, 2, 3)
                 .WithColumn(0, col =>
                 {
@@ -284,20 +283,20 @@ namespace Cylanor
                 })
                 .WithColumn(1, col =>
                 {
-                    col.Width = MigraDoc.DocumentObjectModel.Unit.FromMillimeter(10);
+                    col.Width = MigraDocCore.DocumentObjectModel.Unit.FromMillimeter(10);
                 });
 
             table.Rows[0].SetCellText(0,
                 $"{IncNumbering(1, 1)}.");
             table.Rows[0].SetCellText(1, MigraDocPrintTexte.ZusaetzlicherKuendigungsgrund,
-                alignment: MigraDoc.DocumentObjectModel.ParagraphAlignment.Justify);
+                alignment: MigraDocCore.DocumentObjectModel.ParagraphAlignment.Justify);
             // The grounds are printed in input-text style, so what was entered stands apart from
             // the fixed contract wording.
             table.Rows[1].SetCellText(1, vertragsdauer.Kuendigungsgrund1,
-                alignment: MigraDoc.DocumentObjectModel.ParagraphAlignment.Justify,
+                alignment: MigraDocCore.DocumentObjectModel.ParagraphAlignment.Justify,
                 inputTextMode: true);
             table.Rows[2].SetCellText(1, vertragsdauer.Kuendigungsgrund2,
-                alignment: MigraDoc.DocumentObjectModel.ParagraphAlignment.Justify,
+                alignment: MigraDocCore.DocumentObjectModel.ParagraphAlignment.Justify,
                 inputTextMode: true);
 
             new ColumnAttributesList()

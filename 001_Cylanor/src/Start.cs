@@ -13,6 +13,7 @@ namespace Cylanor
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
+            Utilities.MigraDoc.SubstituteFontResolver.Install();
             Application.Run(new MainForm());
         }
     }

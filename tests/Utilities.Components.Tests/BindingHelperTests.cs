@@ -18,6 +18,7 @@ namespace Utilities.Components.Tests
         {
             private DateTime begin;
             private AmountOfMoney rent;
+            public DateTime? End { get; set; }
             public event PropertyChangedEventHandler PropertyChanged;
             public DateTime Begin { get => begin; set { begin = value; PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(Begin))); } }
             public AmountOfMoney Rent { get => rent; set { rent = value; PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(Rent))); } }
@@ -56,6 +57,36 @@ namespace Utilities.Components.Tests
             begin.FlushToData();
             Assert.Equal(new DateTime(2028, 3, 4), contract.Begin);
             Assert.Single(messages);
+        }
+
+        [Fact]
+        public void EmptyInput_IsRejectedWhenRequired_NullWhenOptional_AndACheckCanVeto()
+        {
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-AT");
+            var contract = new Contract { Begin = new DateTime(2026, 12, 1), End = new DateTime(2027, 11, 30) };
+            using var form = new Form();
+            var tbBegin = new TextBox();
+            var tbEnd = new TextBox();
+            form.Controls.AddRange(new Control[] { tbBegin, tbEnd });
+            var messages = new List<string>();
+            using var begin = BindingHelper.CreateDate(() => tbBegin.Text, () => contract.Begin);
+            using var end = BindingHelper.CreateDate(() => tbEnd.Text, () => contract.End);
+            begin.DisplayMessage = end.DisplayMessage = infos => messages.Add(infos.Message);
+            end.CheckValue += (sender, e) => e.Cancel = e.Value < contract.Begin;
+            form.Show();
+
+            tbBegin.Text = "";
+            begin.FlushToData();
+            Assert.Equal(new DateTime(2026, 12, 1), contract.Begin);
+
+            tbEnd.Text = "1.1.2026";
+            end.FlushToData();
+            Assert.Equal(new DateTime(2027, 11, 30), contract.End);
+
+            tbEnd.Text = "";
+            end.FlushToData();
+            Assert.Null(contract.End);
+            Assert.Equal(new[] { "Sie müssen einen Wert eingeben", "Wert entspricht nicht den Eingabekriterien" }, messages);
         }
     }
 }

@@ -28,5 +28,30 @@ namespace Utilities.Components.Tests
             Assert.Contains("0 -> 2;", dot);
             Assert.EndsWith("}", dot);
         }
+
+        [Fact]
+        public void UseClusterForRanking_TurnsClustersIntoRankSameGroups()
+        {
+            var graph = new ClusteredAdjacencyGraph<string, Edge<string>>(new AdjacencyGraph<string, Edge<string>>());
+            graph.AddVertex("Vermieter");
+            var tenants = graph.AddCluster();
+            tenants.AddVertex("Mieter 1");
+            tenants.AddVertex("Mieter 2");
+            graph.AddEdge(new Edge<string>("Vermieter", "Mieter 1"));
+            var info = new GraphInfo<string, Edge<string>, ClusteredAdjacencyGraph<string, Edge<string>>>(graph,
+                v => null, v => 0, v => Size.Empty, v => v);
+            int layoutChanges = 0;
+            info.GraphLayoutChanged += (s, e) => layoutChanges++;
+
+            Assert.Contains("subgraph cluster1 {\nbgcolor=\"#FF7F50FF\";\n1 [shape=box, label=\"Mieter 1\"];", info.GetDot());
+
+            info.UseClusterForRanking = true;
+            info.UseClusterForRanking = true;
+            var dot = info.GetDot();
+
+            Assert.Equal(1, layoutChanges);
+            Assert.DoesNotContain("subgraph", dot);
+            Assert.Contains("{\nrank=\"same\";\nbgcolor=\"#FF7F50FF\";\n1 [shape=box, label=\"Mieter 1\"];\n2 [shape=box, label=\"Mieter 2\"];\n}", dot);
+        }
     }
 }

@@ -1,0 +1,84 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Utilities.MigraDoc;
+using Xunit;
+using static Cylanor.Tests.Ui;
+
+namespace Cylanor.Tests
+{
+    /// <summary>The main window's contract buttons, the opening of saved contracts and the licence information.</summary>
+    public sealed class MainFormVertraegeTests : IDisposable
+    {
+        private readonly MainForm form = new MainForm();
+
+        public MainFormVertraegeTests() => form.Show();
+
+        public void Dispose() => form.Dispose();
+
+        [Fact]
+        public void TheContractButtonsOpenTheirFormsOwnedByTheMainWindow()
+        {
+            using (OnOpen<FormSelectAnwendungsbereich>(dlg => Click(dlg, "btTeilanwendungsbereich")))
+            {
+                foreach (var text in new[] { "Richtwertmietzins", "Angemessener /\nfreier Mietzins", "Kategorie D", "Geschäftsraum" })
+                    Click(form, text);
+            }
+            Assert.Equal(new[] { typeof(FormRichtwert), typeof(FormAngemessen), typeof(FormKategorieD), typeof(FormGeschaeftsraum) },
+                form.OwnedForms.Select(f => f.GetType()));
+            Assert.Equal(".mvtx", form.OwnedForms.OfType<FormAngemessen>().Single().Dateiendung);
+        }
+
+        [Fact]
+        public void ClosingTheScopeDialogOpensNoContract()
+        {
+            using (OnOpen<FormSelectAnwendungsbereich>(dlg => dlg.Close()))
+            {
+                Click(form, "Angemessener /\nfreier Mietzins");
+            }
+            Assert.Empty(form.OwnedForms);
+        }
+
+        [Fact]
+        public void AFileOpensInTheFormAndScopeItsExtensionNames()
+        {
+            var file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + Endungen.FreiVollausnahme);
+            try
+            {
+                string saved;
+                using (var vertrag = new FormAngemessen(Anwendungsbereich.Vollausnahmebereich))
+                {
+                    vertrag.Show();
+                    vertrag.Controls.Find("edAufschreibungsnummer", true).Single().Text = "A-4711";
+                    vertrag.SaveToFile(file);
+                    saved = vertrag.SaveToXml().OuterXml;
+                }
+                var opened = Assert.IsType<FormAngemessen>(form.OpenVertrag(file));
+                Assert.Same(form, opened.Owner);
+                Assert.Equal(Endungen.FreiVollausnahme, opened.Dateiendung);
+                Assert.Equal(saved, opened.SaveToXml().OuterXml);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void TheLicenceInformationShowsInThePrintPreview()
+        {
+            SubstituteFontResolver.Install();
+            string shown = null;
+            using (OnOpen<FormPdfPrintPreview>(preview =>
+            {
+                shown = preview.DefaultFileName;
+                preview.Close();
+            }))
+            {
+                Click(form, "Lizenzinformationen");
+            }
+            Assert.Equal("Lizenzinformationen.pdf", shown);
+        }
+    }
+}
