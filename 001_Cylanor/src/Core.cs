@@ -560,6 +560,26 @@ namespace Cylanor
             }
         }
 
+        /// <summary>
+        /// Mono sizes an AutoSize GroupBox from the bounds of its Dock=Fill child, not from the
+        /// child's preferred size, so both grow on every layout pass. Undocked, the child keeps
+        /// its preferred size and the box wraps it. Runs before the forms size their tabs.
+        /// </summary>
+        protected override void OnLoad(EventArgs e)
+        {
+            if (Type.GetType("Mono.Runtime") != null) { UndockGroupBoxChildren(this); }
+            base.OnLoad(e);
+        }
+
+        private static void UndockGroupBoxChildren(Control parent)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                if (parent is GroupBox && parent.AutoSize && c.Dock == DockStyle.Fill) { c.Dock = DockStyle.None; c.Bounds = new Rectangle(parent.DisplayRectangle.Location, c.PreferredSize); }
+                UndockGroupBoxChildren(c);
+            }
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing && components != null)

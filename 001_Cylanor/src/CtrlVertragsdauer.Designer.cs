@@ -554,7 +554,7 @@ namespace Cylanor {
 			// 
 			this.tlpBefristet.AutoSize = true;
 			this.tlpBefristet.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
-			this.tlpBefristet.ColumnCount = 2;
+			this.tlpBefristet.ColumnCount = 3; // an empty last column: Mono sizes no column for a control spanning up to the last one
 			this.tlpBefristet.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
 			this.tlpBefristet.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
 			this.tlpBefristet.Controls.Add(this.flpShowVorzeitigeKuendigungMieter, 1, 2);

@@ -457,7 +457,7 @@ namespace Cylanor
 			// 
 			this.tableLayoutPanel6.AutoSize = true;
 			this.tableLayoutPanel6.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
-			this.tableLayoutPanel6.ColumnCount = 2;
+			this.tableLayoutPanel6.ColumnCount = 3; // an empty last column: Mono sizes no column for a control spanning up to the last one
 			this.tableLayoutPanel6.ColumnStyles.Add(new ColumnStyle());
 			this.tableLayoutPanel6.ColumnStyles.Add(new ColumnStyle());
 			this.tableLayoutPanel6.Controls.Add(this.panelLine, 0, 1);
@@ -646,7 +646,7 @@ namespace Cylanor
 			// 
 			this.tableLayoutPanel2.AutoSize = true;
 			this.tableLayoutPanel2.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
-			this.tableLayoutPanel2.ColumnCount = 2;
+			this.tableLayoutPanel2.ColumnCount = 3; // an empty last column: Mono sizes no column for a control spanning up to the last one
 			this.tableLayoutPanel2.ColumnStyles.Add(new ColumnStyle());
 			this.tableLayoutPanel2.ColumnStyles.Add(new ColumnStyle());
 			this.tableLayoutPanel2.Controls.Add(this.ctrlIndexierung, 0, 3);

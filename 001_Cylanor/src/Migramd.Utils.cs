@@ -49,7 +49,8 @@ namespace Cylanor
 		/// The callers name some settings differently: inputTextMode and formatNumber (amounts)
 		/// print as input text, colSpan merges like mergeRight, formatParagraph and doc run like
 		/// initializer, alignLRJ justifies and alignLJ aligns left, isBold and bold set bold,
-		/// doAppendSpace appends a space. markFormattingCodes prints the text as given.
+		/// doAppendSpace sizes the cell to the text plus a space. markFormattingCodes prints the text
+		/// as given.
 		/// </remarks>
 		public static Paragraph SetCellText(this Cell cell, string text, bool autosize = false, bool isInputText = false, ParagraphAlignment alignment = ParagraphAlignment.Left, Action<Paragraph> initializer = null, int mergeRight = 0,
 			bool isBold = false, bool bold = false, bool italic = false, int colSpan = 0, bool doAppendSpace = false, bool inputTextMode = false, bool formatNumber = false,
@@ -58,7 +59,8 @@ namespace Cylanor
 			isInputText |= inputTextMode || formatNumber;
 			if (alignLRJ) alignment = ParagraphAlignment.Justify;
 			else if (alignLJ) alignment = ParagraphAlignment.Left;
-			if (doAppendSpace) text += " ";
+			// The appended space pads a label that is sized to its text.
+			if (doAppendSpace) { text += " "; autosize = true; }
 			mergeRight = Math.Max(mergeRight, colSpan);
 			initializer = initializer ?? formatParagraph ?? doc;
 			if (isInputText)

@@ -93,7 +93,7 @@ namespace Cylanor
             new ColumnAttributesList()
                 .Append(tbl.Columns[0], SizeType.Auto)
                 .Append(tbl.Columns[1], SizeType.Absolute)
-                .Append(tbl.Columns[2], SizeType.Fixed, approxCharPerLine: 1)
+                .Append(tbl.Columns[2], SizeType.Fill, approxCharPerLine: 1)
                 .AutoSizeColumns(sec.PageSetup.GetPrintAreaWidth());
 
             return this;
@@ -115,7 +115,7 @@ namespace Cylanor
             new ColumnAttributesList()
                 .Append(tbl.Columns[0], SizeType.Auto)
                 .Append(tbl.Columns[1], SizeType.Absolute)
-                .Append(tbl.Columns[2], SizeType.Fixed, approxCharPerLine: 1)
+                .Append(tbl.Columns[2], SizeType.Fill, approxCharPerLine: 1)
                 .AutoSizeColumns(sec.PageSetup.GetPrintAreaWidth());
 
 
@@ -147,7 +147,7 @@ namespace Cylanor
 
             new ColumnAttributesList()
                 .Append(tbl2.Columns[0], SizeType.Auto)
-                .Append(tbl2.Columns[1], SizeType.Fixed, approxCharPerLine: 1)
+                .Append(tbl2.Columns[1], SizeType.Fill, approxCharPerLine: 1)
                 .Append(tbl2.Columns[2], SizeType.Absolute)
                 .Append(tbl2.Columns[3], SizeType.Auto)
                 .Append(tbl2.Columns[4], SizeType.Absolute)
@@ -196,7 +196,7 @@ namespace Cylanor
             new ColumnAttributesList()
                 .Append(tbl.Columns[0], SizeType.Auto)
                 .Append(tbl.Columns[1], SizeType.Absolute)
-                .Append(tbl.Columns[2], SizeType.Fixed, approxCharPerLine: 1)
+                .Append(tbl.Columns[2], SizeType.Fill, approxCharPerLine: 1)
                 .Append(tbl.Columns[3], SizeType.Absolute)
                 .AutoSizeColumns(sec.PageSetup.GetPrintAreaWidth());
 
@@ -221,7 +221,7 @@ namespace Cylanor
             new ColumnAttributesList()
                 .Append(tbl.Columns[0], SizeType.Auto)
                 .Append(tbl.Columns[1], SizeType.Absolute)
-                .Append(tbl.Columns[2], SizeType.Fixed, approxCharPerLine: 1)
+                .Append(tbl.Columns[2], SizeType.Fill, approxCharPerLine: 1)
                 .AutoSizeColumns(sec.PageSetup.GetPrintAreaWidth());
 
             {
@@ -286,7 +286,7 @@ namespace Cylanor
                 new ColumnAttributesList()
                   .Append(tbl2.Columns[0], SizeType.Auto)
                   .Append(tbl2.Columns[1], SizeType.Absolute)
-                  .Append(tbl2.Columns[2], SizeType.Fixed, approxCharPerLine: 1)
+                  .Append(tbl2.Columns[2], SizeType.Fill, approxCharPerLine: 1)
                   .AutoSizeColumns(sec.PageSetup.GetPrintAreaWidth());
             }
 

@@ -154,7 +154,7 @@ namespace Cylanor
 			Table t = Document.LastSection.CreateTable(3).WithColumn(0,col=> col.Width=NumberingColumnWidth);
 
 			t.AddRow(row => { row.SetCellText(0, IncNumbering(1, 1).ToString(CultureInfo.CurrentCulture)+".", false, false, ParagraphAlignment.Left);
-							  row.SetCellText(1, "Der Mieter ist berechtigt, folgende Gemeinschaftseinrichtungen und -anlagen mitzubenutzen:", false, false, ParagraphAlignment.Justify, spaceAfter: 1);
+							  row.SetCellText(1, "Der Mieter ist berechtigt, folgende Gemeinschaftseinrichtungen und -anlagen mitzubenutzen:", false, false, ParagraphAlignment.Justify, spaceAfter: 1, mergeRight: 1);
 			});
 			t.AddRow(row => { row[1].SetText(new List<Style>() { topGemeinschaftsanlagen.Aufzug ? Styles.Text : Styles.StrikeThroughText, Styles.Text }, new List<string>() { "Aufzug", "," }, true, false, ParagraphAlignment.Left, Styles.Text);
 			          		  row.SetCellText(2, topGemeinschaftsanlagen.Gemeinschaftsanlagen, false, true, ParagraphAlignment.Left);

@@ -332,12 +332,12 @@ namespace Cylanor
                 }
             }
 
-            // Column 0 is fixed to the numbering width and column 1 is Auto, so it absorbs
+            // Column 0 is fixed to the numbering width and column 1 is Fill, so it absorbs
             // whatever print-area width the fixed and absolute columns leave. This must run after
             // every row is added, for both the itemised and the flat-rent layouts.
             new ColumnAttributesList()
                 .Append(table.Columns[0], sizeType: SizeType.Fixed, width: 1)
-                .Append(table.Columns[1], sizeType: SizeType.Auto)
+                .Append(table.Columns[1], sizeType: SizeType.Fill)
                 .Append(table.Columns[2], sizeType: SizeType.Absolute)
                 .Append(table.Columns[3], sizeType: SizeType.Fixed)
                 .Append(table.Columns[4], sizeType: SizeType.Fixed)

@@ -12,7 +12,7 @@ namespace Cylanor.Tests
         public static void Fill(Control parent)
         {
             var n = 0;
-            foreach (var control in All(parent).Where(c => c.Enabled && !(c.Parent is CtrlPrintButtons)))
+            foreach (var control in All(parent).Where(c => c.Enabled && !(c.Parent?.Parent is CtrlPrintButtons)))
             {
                 n++;
                 switch (control)
@@ -26,6 +26,35 @@ namespace Cylanor.Tests
                 }
             }
         }
+
+        /// <summary>The file types the last PDF save dialog offered.</summary>
+        public static string FileTypes;
+
+        /// <summary>Presses the form's PDF button and answers Mono's save dialog with path; returns the PDF's text.</summary>
+        public static string PrintPdf(Form form, string path)
+        {
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (sender, e) =>
+            {
+                var dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "DialogForm");
+                if (dialog == null)
+                    return;
+                timer.Dispose();
+                FileTypes = string.Join("|", Ui.Find<ComboBox>(dialog, c => c.DropDownStyle == ComboBoxStyle.DropDownList && c.Items.Count > 0).Items.Cast<object>());
+                Ui.Find<ComboBox>(dialog, c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+                ((Button)dialog.AcceptButton).PerformClick();
+            };
+            timer.Start();
+            form.Show();
+            Ui.Click(form, "btPDF");
+            using (var pdftotext = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("pdftotext", $"\"{path}\" -") { UseShellExecute = false, RedirectStandardOutput = true }))
+                return pdftotext.StandardOutput.ReadToEnd();
+        }
+
+        /// <summary>The text of Mono's message box form, which draws it itself.</summary>
+        public static string MessageText(Form messageBox)
+            => messageBox.GetType().GetFields(System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Select(f => f.GetValue(messageBox)).OfType<string>().FirstOrDefault(t => t != messageBox.Text);
 
         /// <summary>Every input's value by its path of control names.</summary>
         public static Dictionary<string, string> Snapshot(Control parent)

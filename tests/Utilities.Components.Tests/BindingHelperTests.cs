@@ -24,7 +24,7 @@ namespace Utilities.Components.Tests
             public AmountOfMoney Rent { get => rent; set { rent = value; PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(Rent))); } }
         }
 
-        [Fact]
+        [UiFact]
         public void DateAndAmount_FlowBothWays_AndABadEntryIsRejected()
         {
             Thread.CurrentThread.CurrentCulture = new CultureInfo("de-AT");
@@ -59,7 +59,7 @@ namespace Utilities.Components.Tests
             Assert.Single(messages);
         }
 
-        [Fact]
+        [UiFact]
         public void EmptyInput_IsRejectedWhenRequired_NullWhenOptional_AndACheckCanVeto()
         {
             Thread.CurrentThread.CurrentCulture = new CultureInfo("de-AT");

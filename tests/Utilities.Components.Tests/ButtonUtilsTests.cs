@@ -7,7 +7,7 @@ namespace Utilities.Components.Tests
 {
     public class ButtonUtilsTests
     {
-        [Fact]
+        [UiFact]
         public void SetTextAndImage_KeysOutTopLeftColourOnACopy_AndNullTextKeepsText()
         {
             using var bmp = new Bitmap(4, 4);

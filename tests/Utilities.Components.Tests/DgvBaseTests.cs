@@ -38,7 +38,7 @@ namespace Utilities.Components.Tests
             public DataGridView Sums => dgvSummen;
         }
 
-        [Fact]
+        [UiFact]
         public void ShowsTheEntriesAndTheirSum()
         {
             Thread.CurrentThread.CurrentCulture = new CultureInfo("de-AT");

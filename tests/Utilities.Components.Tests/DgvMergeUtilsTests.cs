@@ -10,7 +10,7 @@ namespace Utilities.Components.Tests
 {
     public class DgvMergeUtilsTests
     {
-        [Fact]
+        [UiFact]
         public void SortByDisplayIndex_KeepsTheColumnsOfAMergedHeaderTogether()
         {
             using var dgv = new DataGridView();

@@ -10,7 +10,7 @@ namespace Utilities.Components.Tests
 {
     public class ExcelExportTests
     {
-        [Fact]
+        [UiFact]
         public void GridWithMergedHeaderIsWrittenAsXlsxThatReadsBack()
         {
             using var form = new Form();

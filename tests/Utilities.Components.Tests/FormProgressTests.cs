@@ -19,7 +19,7 @@ namespace Utilities.Components.Tests
             }
         }
 
-        [Theory]
+        [UiTheory]
         [InlineData(ExecutionOutcome.Success, true)]
         [InlineData(ExecutionOutcome.Failure, false)]
         public void RunsTheJobInTheBackgroundToItsOutcome(ExecutionOutcome outcome, bool success)

@@ -7,7 +7,7 @@ namespace Utilities.Components.Tests
 {
     public class SelectorBehaviorTests
     {
-        [Fact]
+        [UiFact]
         public void StartFillsAndLimitsTheEndEntries()
         {
             using var form = new Form();

@@ -1,0 +1,159 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Cylanor.Tests
+{
+    /// <summary>The angemessen contract in its three scopes and the Geschäftsraum contract: save and load, PDF, input checks.</summary>
+    public class AngemessenGeschaeftJobTests
+    {
+        public static IEnumerable<object[]> Kinds()
+        {
+            // The scope, its file extension and a text only its PDF holds (250,00: the 25 % Befristungsabschlag of 750 fixed-term rent).
+            yield return new object[] { Anwendungsbereich.Vollanwendungsbereich, ".mvax", "250,00" };
+            yield return new object[] { Anwendungsbereich.Teilanwendungsbereich, ".mvtx", "Mitverpflichtung zu Betriebskostenanteilen" };
+            yield return new object[] { Anwendungsbereich.Vollausnahmebereich, ".mvvx", "Mitverpflichtung zu Betriebskostenanteilen" };
+            yield return new object[] { Anwendungsbereich.None, ".mvgx", "250,00" };
+        }
+
+        private static FormVertrag Create(Anwendungsbereich scope)
+            => scope == Anwendungsbereich.None ? new FormGeschaeftsraum() : (FormVertrag)new FormAngemessen(scope);
+
+        [Theory]
+        [MemberData(nameof(Kinds))]
+        public void SavedFileLoadsBackIntoAFreshForm(Anwendungsbereich scope, string extension, string _)
+        {
+            CultureInfo.CurrentCulture = new CultureInfo("de-AT");
+            var path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + extension);
+            using (var saved = Create(scope))
+            using (var loaded = Create(scope))
+            {
+                // Shown first: a new contract is dated today when it shows.
+                saved.Show();
+                ContractJobs.Fill(saved);
+                // The contract date as typed on the signature tab, which passes it on to the hidden reference.
+                Type(saved.Controls.Find("ctrlKosten", true).Single(), "edDatum", "01.02.2024");
+                var expected = ContractJobs.Snapshot(saved);
+                ClickAnsweringFileDialog(saved, "buttonSaveAs", path);
+                ClickAnsweringFileDialog(loaded, "buttonLoad", path);
+                var actual = ContractJobs.Snapshot(loaded);
+                // Not kept in the file: the fee, which loading takes from the reference, and the print option "Beiblatt".
+                var diff = expected.Where(kv => !kv.Key.EndsWith("edGebuehren") && !kv.Key.EndsWith("cbPrintBeiblatt") && actual[kv.Key] != kv.Value);
+                Assert.True(!diff.Any(), string.Join("\n", diff.Select(kv => kv.Key + ": " + kv.Value + " -> " + actual[kv.Key])));
+            }
+        }
+
+        [Theory]
+        [MemberData(nameof(Kinds))]
+        public void PdfHoldsTheEnteredAndComputedValues(Anwendungsbereich scope, string _, string scopeText)
+        {
+            CultureInfo.CurrentCulture = new CultureInfo("de-AT");
+            using (var form = Create(scope))
+            {
+                form.Controls.Find("edVermieter", true).Single().Text = "Hausherr";
+                ((RadioButton)form.Controls.Find("rbBefristet", true).Single()).Checked = true;
+                Type(form, "edMietzins", "750");
+                Type(form, "edNutzflaeche", "60");
+                Type(form, "edGesamtnutzflaeche", "240");
+                var text = ContractJobs.PrintPdf(form, Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".pdf"));
+                Assert.Contains("Hausherr", text);
+                Assert.Contains("750,00", text);
+                Assert.Contains("25,00", text); // the operating-cost share 60 of 240
+                Assert.Contains(scopeText, text);
+            }
+        }
+
+        [Fact]
+        public void FileOfAnotherScopeIsRefused()
+        {
+            CultureInfo.CurrentCulture = new CultureInfo("de-AT");
+            var path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".mvtx");
+            using (var teil = Create(Anwendungsbereich.Teilanwendungsbereich))
+            using (var voll = Create(Anwendungsbereich.Vollanwendungsbereich))
+            {
+                teil.Controls.Find("edVermieter", true).Single().Text = "Hausherr";
+                teil.SaveToFile(path);
+                string message = null;
+                using (AnswerMessageBox(text => message = text, DialogResult.OK))
+                    ClickAnsweringFileDialog(voll, "buttonLoad", path);
+                Assert.Equal("Ungültiges Dateiformat / Ungültige Dateierweiterung: " + path, message);
+                Assert.Equal("", voll.Controls.Find("edVermieter", true).Single().Text);
+            }
+        }
+
+        [Theory]
+        [InlineData(Anwendungsbereich.Teilanwendungsbereich)]
+        [InlineData(Anwendungsbereich.None)]
+        public void AreasGiveTheOperatingCostShareAndLettersAreRefused(Anwendungsbereich scope)
+        {
+            CultureInfo.CurrentCulture = new CultureInfo("de-AT");
+            using (var form = Create(scope))
+            {
+                var anteile = (CtrlMietzinsanteile)form.Controls.Find("ctrlMietzinsanteile", true).Single();
+                Assert.False(Type(form, "edNutzflaeche", "60"));
+                Assert.False(Type(form, "edGesamtnutzflaeche", "240"));
+                Assert.Equal(25m, anteile.BetriebskostenanteilProzent);
+                Assert.False(anteile.BetreibskostenanteilEnabled);
+
+                string message = null;
+                using (AnswerMessageBox(text => message = text, DialogResult.OK))
+                    Assert.True(Type(form, "edNutzflaeche", "6O"));
+                Assert.Equal("Sie müssen eine gültige Nutzfläche eingeben", message);
+                Assert.True(anteile.BetreibskostenanteilEnabled);
+            }
+        }
+
+        /// <summary>Types text into the named box and leaves it, as a user would; returns whether its check kept the focus there.</summary>
+        private static bool Type(Control parent, string name, string text)
+        {
+            var box = parent.Controls.Find(name, true).Single();
+            box.Text = text;
+            var e = new CancelEventArgs();
+            typeof(Control).GetMethod("OnValidating", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { e });
+            if (!e.Cancel)
+                typeof(Control).GetMethod("OnValidated", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { EventArgs.Empty });
+            return e.Cancel;
+        }
+
+        /// <summary>Clicks a file button of the shown form and answers Mono's file dialog with path.</summary>
+        private static void ClickAnsweringFileDialog(Form form, string button, string path)
+        {
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (sender, e) =>
+            {
+                var dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "DialogForm");
+                if (dialog == null)
+                    return;
+                timer.Dispose();
+                Ui.Find<ComboBox>(dialog, c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+                ((Button)dialog.AcceptButton).PerformClick();
+            };
+            timer.Start();
+            form.Show();
+            Ui.Click(form, button);
+        }
+
+        /// <summary>Answers the next message box, handing its text to read.</summary>
+        private static IDisposable AnswerMessageBox(Action<string> read, DialogResult answer)
+        {
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (sender, e) =>
+            {
+                var box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
+                if (box == null)
+                    return;
+                timer.Stop();
+                read((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
+                box.DialogResult = answer;
+            };
+            timer.Start();
+            return timer;
+        }
+    }
+}

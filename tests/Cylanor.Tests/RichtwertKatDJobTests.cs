@@ -1,0 +1,144 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Cylanor.Tests
+{
+    public class RichtwertKatDJobTests
+    {
+        // As at the program's start: the documents' fonts are drawn with DejaVu Sans.
+        static RichtwertKatDJobTests() => Utilities.MigraDoc.SubstituteFontResolver.Install();
+
+        public static IEnumerable<object[]> Kinds()
+        {
+            yield return new object[] { (Func<FormVertrag>)(() => new FormRichtwert()), ".mvrx" };
+            yield return new object[] { (Func<FormVertrag>)(() => new FormKategorieD()), ".mvdx" };
+        }
+
+        [Theory]
+        [MemberData(nameof(Kinds))]
+        public void EveryFieldLoadsBackAsSavedAndAWrongExtensionIsRefused(Func<FormVertrag> create, string extension)
+        {
+            CultureInfo.CurrentCulture = new CultureInfo("de-AT");
+            var file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid() + extension);
+            using (var saved = create())
+            using (var loaded = create())
+            {
+                ContractJobs.Fill(saved);
+                saved.SaveToFile(file);
+                loaded.LoadFromFile(file, extension);
+                var expected = ContractJobs.Snapshot(saved);
+                var actual = ContractJobs.Snapshot(loaded);
+                // Not kept in the file: the fee, which loading takes from the reference.
+                var diff = expected.Where(kv => !kv.Key.EndsWith("edGebuehren"))
+                    .Where(kv => actual[kv.Key] != kv.Value).Select(kv => kv.Key + ": " + kv.Value + " -> " + actual[kv.Key]);
+                Assert.True(!diff.Any(), string.Join("\n", diff));
+
+                string message = null;
+                using (Ui.OnOpen<Form>(f => { message = ContractJobs.MessageText(f); f.Close(); }))
+                    loaded.LoadFromFile(file + ".txt", extension);
+                Assert.StartsWith("Ungültiges Dateiformat", message);
+            }
+        }
+
+        [Theory]
+        [MemberData(nameof(Kinds))]
+        public void PdfHoldsTheEnteredValuesAndTheBeiblattWhenChosen(Func<FormVertrag> create, string extension)
+        {
+            CultureInfo.CurrentCulture = new CultureInfo("de-AT");
+            var path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid() + ".pdf");
+            using (var form = create())
+            {
+                form.Controls.Find("edVermieter", true).Single().Text = "Hausherr";
+                form.Controls.Find("edMieter", true).Single().Text = "Mieterin";
+                ((CtrlMietzinsZahlungUndBestandteile)form.Controls.Find("ctrlMietzinsZahlungUndBestandteile", true).Single()).Hauptmietzins = 754.5m;
+                ((CtrlBeiblatt)form.Controls.Find("ctrlBeiblatt", true).Single()).Inventar = "Kuehlschrank";
+                Assert.DoesNotContain("Kuehlschrank", ContractJobs.PrintPdf(form, path));
+                ((CtrlPrintButtons)form.Controls.Find("ctrlPrintButtons", true).Single()).PrintBeiblatt = true;
+                var text = ContractJobs.PrintPdf(form, path = path + ".pdf");
+                Assert.Contains("Inventarliste", text);
+                Assert.Contains("Kuehlschrank", text);
+                Assert.Contains("Hausherr", text);
+                Assert.Contains("Mieterin", text);
+                Assert.Contains("754,50", text);
+                // An unregistered copy is offered no RTF.
+                Assert.Equal("PDF-Dateien|Alle Dateien", ContractJobs.FileTypes);
+            }
+        }
+
+        [Theory]
+        [MemberData(nameof(Kinds))]
+        public void TheAreasGiveTheOperatingCostShareAndLettersAreRefused(Func<FormVertrag> create, string extension)
+        {
+            CultureInfo.CurrentCulture = new CultureInfo("de-AT");
+            using (var form = create())
+            {
+                var top = (CtrlTopBeschreibung)form.Controls.Find("ctrlTopBeschreibung", true).Single();
+                var anteile = (CtrlMietzinsanteile)form.Controls.Find("ctrlMietzinsanteile", true).Single();
+                top.Nutzflaeche = "75";
+                top.Gesamtnutzflaeche = "300";
+                Assert.False(Validate(top, "edNutzflaeche"));
+                Assert.Equal(25m, anteile.BetriebskostenanteilProzent);
+                Assert.Equal("75,00", top.Nutzflaeche);
+
+                top.Nutzflaeche = "75 m2";
+                string message = null;
+                using (Ui.OnOpen<Form>(f => { if (f.GetType().Name == "MessageBoxForm") { message = ContractJobs.MessageText(f); f.Close(); } }))
+                    Assert.True(Validate(top, "edNutzflaeche"));
+                Assert.Equal("Sie müssen eine gültige Nutzfläche eingeben", message);
+            }
+        }
+
+        [Fact]
+        public void AFixedTermTakesA25PercentDiscountAndTheSignatureDateReachesBeiblattAndReferenz()
+        {
+            CultureInfo.CurrentCulture = new CultureInfo("de-AT");
+            using (var form = new FormRichtwert())
+            {
+                ((RadioButton)form.Controls.Find("rbBefristet", true).Single()).Checked = true;
+                var zahlung = (CtrlMietzinsZahlungUndBestandteile)form.Controls.Find("ctrlMietzinsZahlungUndBestandteile", true).Single();
+                zahlung.Hauptmietzins = 750m;
+                Assert.False(Validate(zahlung, "edMietzins"));
+                var befristet = (CtrlBefristeterMietzins)form.Controls.Find("ctrlBefristeterMietzins", true).Single();
+                Assert.Equal(1000m, befristet.HauptmietzinsUnbefristet);
+                Assert.Equal(250m, befristet.HauptmietzinsAbschlag);
+
+                var kosten = (CtrlKosten)form.Controls.Find("ctrlKosten", true).Single();
+                kosten.Datum = new DateTime(2024, 3, 1);
+                Assert.False(Validate(kosten, "edDatum"));
+                Assert.Equal(kosten.Datum, ((CtrlReferenz)form.Controls.Find("ctrlReferenz", true).Single()).Datum);
+                Assert.Equal(kosten.Datum, ((CtrlBeiblatt)form.Controls.Find("ctrlBeiblatt", true).Single()).MietvertragGeschlossenAm);
+            }
+        }
+
+        [Theory]
+        [MemberData(nameof(ContractFormTests.ContractForms), MemberType = typeof(ContractFormTests))]
+        public void EveryTabShowsItsFields(Func<Form> create)
+        {
+            using (var form = create())
+            {
+                form.Show();
+                var tabs = (TabControl)form.Controls.Find("tabControl", true).Single();
+                foreach (TabPage page in tabs.TabPages)
+                {
+                    tabs.SelectedTab = page;
+                    Assert.Null(Ui.Find<TableLayoutPanel>(page, t => t.Visible && t.Width == 0)?.Name);
+                }
+            }
+        }
+
+        /// <summary>Raises the field's Validating and Validated as leaving it does; true when the entry is refused.</summary>
+        private static bool Validate(Control parent, string field)
+        {
+            var e = new System.ComponentModel.CancelEventArgs();
+            var control = parent.Controls.Find(field, true).Single();
+            typeof(Control).GetMethod("OnValidating", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(control, new object[] { e });
+            if (!e.Cancel)
+                typeof(Control).GetMethod("OnValidated", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
+            return e.Cancel;
+        }
+    }
+}
