@@ -38,7 +38,8 @@ namespace Utilities.Components.Tests
                 context = new WindowsFormsSynchronizationContext();
                 SynchronizationContext.SetSynchronizationContext(context);
                 ready.Set();
-                Application.Run();
+                // A test that calls Application.Exit ends the loop; the next one gets a new loop.
+                for (;;) Application.Run();
             }) { IsBackground = true, Name = "WinForms tests" };
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
