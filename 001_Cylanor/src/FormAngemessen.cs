@@ -284,7 +284,7 @@ namespace Cylanor
 			// another owner or none.
 			MainForm mainForm = Owner as MainForm;
 			string serial = mainForm != null
-				? mainForm.Registration.Seriennummer
+				? mainForm.Registration.Seriennummer ?? "______DRAVOTIX"
 				: "______DRAVOTIX";
 
 			string absatz;

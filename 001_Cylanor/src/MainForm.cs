@@ -23,11 +23,6 @@ namespace Cylanor
         /// </summary>
         public const string RegistryKeyName = @"HKEY_CURRENT_USER\Software\VALRODEX-EDV AG\CYLANOR";
 
-        /// <summary>
-        /// The serial number the contract forms print with when no registration is known.
-        /// </summary>
-        public const string KeineSeriennummer = "______DRAVOTIX";
-
         private FlowLayoutPanel flpButtons;
 
         public MainForm()
@@ -51,7 +46,7 @@ namespace Cylanor
         }
 
         /// <summary>
-        /// The registration data; never null. An unregistered copy holds KeineSeriennummer.
+        /// The registration data; never null. An unregistered copy has no serial number (null).
         /// </summary>
         public IOnlineRegistrationData Registration { get; private set; }
 
@@ -92,6 +87,10 @@ namespace Cylanor
             };
             button.Click += click;
             flpButtons.Controls.Add(button);
+            // Two buttons a row; the window takes their size, as Mono does not grow it to a wrapping panel.
+            int rows = (flpButtons.Controls.Count + 1) / 2;
+            ClientSize = new Size(2 * (button.Width + button.Margin.Horizontal) + flpButtons.Padding.Horizontal,
+                rows * (button.Height + button.Margin.Vertical) + flpButtons.Padding.Vertical);
         }
 
         public OnlineRegistrator CreateRegistrator(IOnlineRegistrationData data)
@@ -107,7 +106,7 @@ namespace Cylanor
         /// <summary>
         /// Loads the registration from the registry and checks the licence for this version. A
         /// copy whose validation code does not fit (a code made with another key throws) runs
-        /// unregistered, with the placeholder serial the contract forms use without a registration.
+        /// unregistered, without a serial number; the contract forms then print their placeholder serial.
         /// </summary>
         public void LoadRegistration()
         {
@@ -127,7 +126,7 @@ namespace Cylanor
             }
             if (!IstRegistriert)
             {
-                data.Seriennummer = KeineSeriennummer;
+                data.Seriennummer = null;
             }
             Registration = data;
             Text = IstRegistriert ? "CYLANOR" : "CYLANOR (nicht registriert)";
@@ -219,16 +218,12 @@ namespace Cylanor
             flpButtons = new FlowLayoutPanel();
             SuspendLayout();
 
-            flpButtons.AutoSize = true;
-            flpButtons.AutoSizeMode = AutoSizeMode.GrowAndShrink;
-            flpButtons.MaximumSize = new Size(330, 0);
+            flpButtons.Dock = DockStyle.Fill;
             flpButtons.Padding = new Padding(6);
             flpButtons.Name = "flpButtons";
 
             AutoScaleDimensions = new SizeF(6F, 13F);
             AutoScaleMode = AutoScaleMode.Font;
-            AutoSize = true;
-            AutoSizeMode = AutoSizeMode.GrowAndShrink;
             Controls.Add(flpButtons);
             FormBorderStyle = FormBorderStyle.FixedSingle;
             Icon = Bitmaps.IconHouse;

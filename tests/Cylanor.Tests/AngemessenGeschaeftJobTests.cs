@@ -6,6 +6,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using TestSupport;
 using Xunit;
 
 namespace Cylanor.Tests
@@ -25,7 +26,7 @@ namespace Cylanor.Tests
         private static FormVertrag Create(Anwendungsbereich scope)
             => scope == Anwendungsbereich.None ? new FormGeschaeftsraum() : (FormVertrag)new FormAngemessen(scope);
 
-        [Theory]
+        [UiTheory]
         [MemberData(nameof(Kinds))]
         public void SavedFileLoadsBackIntoAFreshForm(Anwendungsbereich scope, string extension, string _)
         {
@@ -49,7 +50,7 @@ namespace Cylanor.Tests
             }
         }
 
-        [Theory]
+        [UiTheory]
         [MemberData(nameof(Kinds))]
         public void PdfHoldsTheEnteredAndComputedValues(Anwendungsbereich scope, string _, string scopeText)
         {
@@ -69,7 +70,7 @@ namespace Cylanor.Tests
             }
         }
 
-        [Fact]
+        [UiFact]
         public void FileOfAnotherScopeIsRefused()
         {
             CultureInfo.CurrentCulture = new CultureInfo("de-AT");
@@ -87,7 +88,7 @@ namespace Cylanor.Tests
             }
         }
 
-        [Theory]
+        [UiTheory]
         [InlineData(Anwendungsbereich.Teilanwendungsbereich)]
         [InlineData(Anwendungsbereich.None)]
         public void AreasGiveTheOperatingCostShareAndLettersAreRefused(Anwendungsbereich scope)

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
+using TestSupport;
 using Xunit;
 
 // WinForms under Mono is not thread safe: the forms tests run one after the other.
@@ -22,7 +23,7 @@ namespace Cylanor.Tests
             yield return new object[] { (Func<Form>)(() => new FormGeschaeftsraum()) };
         }
 
-        [Theory]
+        [UiTheory]
         [MemberData(nameof(ContractForms))]
         public void ContractFormOpensWithMainFormAsOwnerAndCloses(Func<Form> createForm)
         {
@@ -52,7 +53,7 @@ namespace Cylanor.Tests
                 Assert.True(form.IsDisposed);
             }
         }
-            [Fact]
+            [UiFact]
         public void SavedContractLoadsBackIntoTheControls()
         {
             CultureInfo.CurrentCulture = new CultureInfo("de-AT");

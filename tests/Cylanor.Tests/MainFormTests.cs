@@ -8,6 +8,7 @@ using Org.BouncyCastle.Crypto.Generators;
 using Org.BouncyCastle.OpenSsl;
 using Org.BouncyCastle.Security;
 using Utilities.OnlineRegistration;
+using TestSupport;
 using Xunit;
 using static Cylanor.Tests.Ui;
 
@@ -22,7 +23,7 @@ namespace Cylanor.Tests
 
         public void Dispose() => Registry.CurrentUser.DeleteSubKeyTree(SubKey, false);
 
-        [Fact]
+        [UiFact]
         public void MainFormShowsAsProgramStartsIt()
         {
             Application.EnableVisualStyles();
@@ -35,7 +36,7 @@ namespace Cylanor.Tests
             }
         }
 
-        [Fact]
+        [UiFact]
         public void ACodeMadeWithAnotherKeyLeavesTheCopyUnregistered()
         {
             var generator = new RsaKeyPairGenerator();
@@ -49,12 +50,12 @@ namespace Cylanor.Tests
             using (var form = new MainForm())
             {
                 Assert.False(form.IstRegistriert);
-                Assert.Equal(MainForm.KeineSeriennummer, form.Registration.Seriennummer);
+                Assert.Null(form.Registration.Seriennummer);
                 Assert.Contains("nicht registriert", form.Text);
             }
         }
 
-        [Fact]
+        [UiFact]
         public void TheLicenceServersRefusalIsShownAndTheCopyStaysUnregistered()
         {
             using (var server = new Stub("RegistrationServer.exe"))
@@ -74,18 +75,18 @@ namespace Cylanor.Tests
                 }
                 Assert.Contains("Die Seriennummer 010000MUSTERXX ist nicht bekannt.", shown);
                 Assert.False(form.IstRegistriert);
-                Assert.Equal(MainForm.KeineSeriennummer, form.Registration.Seriennummer);
+                Assert.Null(form.Registration.Seriennummer);
             }
         }
 
-        [Fact]
+        [UiFact]
         public void FeesNeedTheGeschaeftsraumAndTheFeeCalculationSwitch()
         {
             Assert.False(MainForm.HatGebuehren(false));
             Assert.False(MainForm.HatGebuehren(true)); // no --showGebuehren here
         }
 
-        [Theory]
+        [UiTheory]
         [InlineData(false)]
         [InlineData(true)]
         public void ANewerVersionIsOfferedAtStartUnlessTurnedOffForIt(bool turnedOff)

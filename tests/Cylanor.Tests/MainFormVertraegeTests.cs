@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Utilities.MigraDoc;
+using TestSupport;
 using Xunit;
 using static Cylanor.Tests.Ui;
 
@@ -17,7 +18,7 @@ namespace Cylanor.Tests
 
         public void Dispose() => form.Dispose();
 
-        [Fact]
+        [UiFact]
         public void TheContractButtonsOpenTheirFormsOwnedByTheMainWindow()
         {
             using (OnOpen<FormSelectAnwendungsbereich>(dlg => Click(dlg, "btTeilanwendungsbereich")))
@@ -30,7 +31,7 @@ namespace Cylanor.Tests
             Assert.Equal(".mvtx", form.OwnedForms.OfType<FormAngemessen>().Single().Dateiendung);
         }
 
-        [Fact]
+        [UiFact]
         public void ClosingTheScopeDialogOpensNoContract()
         {
             using (OnOpen<FormSelectAnwendungsbereich>(dlg => dlg.Close()))
@@ -40,7 +41,7 @@ namespace Cylanor.Tests
             Assert.Empty(form.OwnedForms);
         }
 
-        [Fact]
+        [UiFact]
         public void AFileOpensInTheFormAndScopeItsExtensionNames()
         {
             var file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + Endungen.FreiVollausnahme);
@@ -65,7 +66,7 @@ namespace Cylanor.Tests
             }
         }
 
-        [Fact]
+        [UiFact]
         public void TheLicenceInformationShowsInThePrintPreview()
         {
             SubstituteFontResolver.Install();

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
+using TestSupport;
 using Xunit;
 
 namespace Cylanor.Tests
@@ -18,7 +19,7 @@ namespace Cylanor.Tests
             yield return new object[] { (Func<FormVertrag>)(() => new FormKategorieD()), ".mvdx" };
         }
 
-        [Theory]
+        [UiTheory]
         [MemberData(nameof(Kinds))]
         public void EveryFieldLoadsBackAsSavedAndAWrongExtensionIsRefused(Func<FormVertrag> create, string extension)
         {
@@ -44,7 +45,7 @@ namespace Cylanor.Tests
             }
         }
 
-        [Theory]
+        [UiTheory]
         [MemberData(nameof(Kinds))]
         public void PdfHoldsTheEnteredValuesAndTheBeiblattWhenChosen(Func<FormVertrag> create, string extension)
         {
@@ -69,7 +70,7 @@ namespace Cylanor.Tests
             }
         }
 
-        [Theory]
+        [UiTheory]
         [MemberData(nameof(Kinds))]
         public void TheAreasGiveTheOperatingCostShareAndLettersAreRefused(Func<FormVertrag> create, string extension)
         {
@@ -92,7 +93,7 @@ namespace Cylanor.Tests
             }
         }
 
-        [Fact]
+        [UiFact]
         public void AFixedTermTakesA25PercentDiscountAndTheSignatureDateReachesBeiblattAndReferenz()
         {
             CultureInfo.CurrentCulture = new CultureInfo("de-AT");
@@ -114,7 +115,7 @@ namespace Cylanor.Tests
             }
         }
 
-        [Theory]
+        [UiTheory]
         [MemberData(nameof(ContractFormTests.ContractForms), MemberType = typeof(ContractFormTests))]
         public void EveryTabShowsItsFields(Func<Form> create)
         {

@@ -18,7 +18,7 @@ namespace Cylanor.Tests
             var deadline = DateTime.Now.AddSeconds(20);
             timer.Tick += (sender, e) =>
             {
-                var form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                var form = Application.OpenForms.OfType<T>().LastOrDefault(f => f.Visible); // the newest: a dialog opens after the forms it belongs to
                 if (form == null && DateTime.Now < deadline)
                     return;
                 timer.Dispose();

@@ -8,6 +8,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Windows.Forms;
 using Utilities;
+using TestSupport;
 using Xunit;
 
 namespace Cylanor.Tests
@@ -46,7 +47,7 @@ namespace Cylanor.Tests
             CultureInfo.CurrentCulture = culture;
         }
 
-        [Fact]
+        [UiFact]
         public void DownloadFillsTheIndexChainedToTheChosenBase()
         {
             // 10.2024 has a row of another index class too, which the type filter drops.
@@ -54,7 +55,7 @@ namespace Cylanor.Tests
             Assert.Equal(Math.Round(124.2m * 1.082m, 1), ctrl.Indexzahl);
         }
 
-        [Fact]
+        [UiFact]
         public void ProvisionalMonthsAreMarked()
         {
             var codes = ctrl.GetCodesFromStatistikAt();
@@ -62,7 +63,7 @@ namespace Cylanor.Tests
             Assert.False(codes[new YearMonth(2024, 10)].Value);
         }
 
-        [Fact]
+        [UiFact]
         public void MonthNotInTheDataLeavesTheIndexEmpty()
         {
             var trace = new StringWriter();
@@ -80,7 +81,7 @@ namespace Cylanor.Tests
             Assert.Contains("!werteVPI20.ContainsKey(ym)", trace.ToString());
         }
 
-        [Fact]
+        [UiFact]
         public void BasicLicenceGetsTheUpgradeLinkInsteadOfTheDownload()
         {
             var parts = ShowFor("010000DRAVOTIX").ToList();

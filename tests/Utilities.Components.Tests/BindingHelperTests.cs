@@ -8,6 +8,7 @@ using Utilities.Booking;
 using Utilities.Components;
 using Utilities.Globalization;
 using Utilities.IO;
+using TestSupport;
 using Xunit;
 
 namespace Utilities.Components.Tests

@@ -1,6 +1,7 @@
 using System.Drawing;
 using System.Windows.Forms;
 using Utilities.Components;
+using TestSupport;
 using Xunit;
 
 namespace Utilities.Components.Tests

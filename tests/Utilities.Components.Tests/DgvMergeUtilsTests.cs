@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using Utilities.Components;
 using Utilities.Data;
 using Utilities.Optional;
+using TestSupport;
 using Xunit;
 
 namespace Utilities.Components.Tests

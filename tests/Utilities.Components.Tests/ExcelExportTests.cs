@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using ClosedXML.Excel;
 using Utilities.Components;
 using Utilities.Data;
+using TestSupport;
 using Xunit;
 
 namespace Utilities.Components.Tests

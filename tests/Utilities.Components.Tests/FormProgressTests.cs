@@ -1,6 +1,7 @@
 using System.Threading;
 using Utilities.Components;
 using Utilities.Threading;
+using TestSupport;
 using Xunit;
 
 namespace Utilities.Components.Tests

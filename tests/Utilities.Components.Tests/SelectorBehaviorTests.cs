@@ -1,6 +1,7 @@
 using System.Linq;
 using System.Windows.Forms;
 using Utilities.Components;
+using TestSupport;
 using Xunit;
 
 namespace Utilities.Components.Tests

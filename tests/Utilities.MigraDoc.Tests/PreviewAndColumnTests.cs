@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using MigraDoc.Rendering.Forms;
 using MigraDocCore.DocumentObjectModel;
 using MigraDocCore.DocumentObjectModel.Tables;
+using TestSupport;
 using Xunit;
 
 namespace Utilities.MigraDoc.Tests
@@ -12,7 +13,7 @@ namespace Utilities.MigraDoc.Tests
     {
         static PreviewAndColumnTests() => SubstituteFontResolver.Install();
 
-        [Fact]
+        [UiFact]
         public void Preview_PagesForwardAndBack()
         {
             var seen = new List<int>();
@@ -54,7 +55,7 @@ namespace Utilities.MigraDoc.Tests
             Assert.Equal(new[] { 2, 2, 2, 2, 2, 1, 1, 2, 2 }, seen);
         }
 
-        [Fact]
+        [UiFact]
         public void AutoSizeColumns_SharesTheRestByPercentAndKeepsTheOthers()
         {
             var table = new Table();
@@ -71,7 +72,7 @@ namespace Utilities.MigraDoc.Tests
             Assert.Equal(new[] { 3.0, 2.0, 3.0, 9.0 }, cols.Select(c => System.Math.Round(c.Width.Centimeter, 2)));
         }
 
-        [Fact]
+        [UiFact]
         public void SubstituteCharacters_KeepsAutosizedTextOnOneLine()
         {
             // The program's flags for autosized cells.

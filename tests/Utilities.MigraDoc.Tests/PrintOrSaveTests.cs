@@ -9,6 +9,7 @@ using MigraDoc.RtfRendering;
 using MigraDocCore.DocumentObjectModel;
 using Utilities.MigraDoc;
 using Utilities.Resources;
+using TestSupport;
 using Xunit;
 
 // The tests open forms and dialogs on their threads; Mono's WinForms wants one at a time.
@@ -87,7 +88,7 @@ namespace Utilities.MigraDoc.Tests
             return Enumerable.Range(0, bmp.Width * bmp.Height).Any(i => bmp.GetPixel(i % bmp.Width, i / bmp.Width).GetBrightness() < 0.6f);
         }
 
-        [Fact]
+        [UiFact]
         public void Save_WritesPdfWithParagraphsAndFooterPageNumbers()
         {
             string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".pdf");
@@ -105,7 +106,7 @@ namespace Utilities.MigraDoc.Tests
             Assert.Contains((Labels.page + "2" + Labels.printFooterPageOf + "2").Replace(" ", ""), flat);
         }
 
-        [Fact]
+        [UiFact]
         public void None_DoesNothing()
         {
             string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".pdf");
@@ -114,7 +115,7 @@ namespace Utilities.MigraDoc.Tests
             Assert.False(File.Exists(file));
         }
 
-        [Fact]
+        [UiFact]
         public void Quick_PrintsAllPagesOnDefaultPrinter()
         {
             // Without a default printer PrintOrSave would stop on its error message box.
@@ -128,7 +129,7 @@ namespace Utilities.MigraDoc.Tests
             Assert.True(Printed(since, 2));
         }
 
-        [Fact]
+        [UiFact]
         public void PrintDialog_PrintsWithTheDialogsPrinterSettings()
         {
             // Without a default printer PrintOrSave would stop on its error message box.
@@ -158,7 +159,7 @@ namespace Utilities.MigraDoc.Tests
             Assert.True(Printed(since, 1));
         }
 
-        [Fact]
+        [UiFact]
         public void RtfRenderer_WritesTheTextReadBackByRichTextBox()
         {
             string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".rtf");

@@ -7,15 +7,15 @@ using Xunit;
 using Xunit.Abstractions;
 using Xunit.Sdk;
 
-namespace Utilities.Components.Tests
+namespace TestSupport
 {
     /// <summary>
     /// A test that uses WinForms or System.Drawing runs on <see cref="UiThread"/>, as a [Fact] or [Theory] would.
     /// </summary>
-    [XunitTestCaseDiscoverer("Utilities.Components.Tests.UiFactDiscoverer", "Utilities.Components.Tests")]
+    [XunitTestCaseDiscoverer("TestSupport.UiFactDiscoverer", "TestSupport")]
     public sealed class UiFactAttribute : FactAttribute { }
 
-    [XunitTestCaseDiscoverer("Utilities.Components.Tests.UiTheoryDiscoverer", "Utilities.Components.Tests")]
+    [XunitTestCaseDiscoverer("TestSupport.UiTheoryDiscoverer", "TestSupport")]
     public sealed class UiTheoryAttribute : TheoryAttribute { }
 
     /// <summary>
