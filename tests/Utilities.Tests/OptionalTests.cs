@@ -6,6 +6,10 @@ using Utilities.Optional;
 using Utilities.Threading;
 using Xunit;
 
+// Mono 6.8 on arm64 loads types racily when test classes run side by side (SIGSEGV in
+// mono_class_from_typeref_checked), so this assembly runs its tests one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Utilities.Tests
 {
     public class OptionalTests
