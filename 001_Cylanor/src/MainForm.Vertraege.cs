@@ -47,7 +47,7 @@ namespace Cylanor
 
         /// <summary>
         /// Opens the contract form that the file's extension names (the angemessen contract in the
-        /// extension's scope) and lets it load the file.
+        /// extension's scope) and lets it load the file, which its Save then writes to.
         /// </summary>
         public FormVertrag OpenVertrag(string fileName)
         {
@@ -67,6 +67,8 @@ namespace Cylanor
             }
             form.Show(this);
             form.LoadFromFile(fileName, extension);
+            // As after the form's own Load button, Save writes back to the opened file.
+            foreach (FileOperationsButtons buttons in form.Controls.Find("fileOperationsButtons", true)) { buttons.CurrentFile = fileName; }
             return form;
         }
     }

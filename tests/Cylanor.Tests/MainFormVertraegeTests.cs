@@ -59,6 +59,14 @@ namespace Cylanor.Tests
                 Assert.Same(form, opened.Owner);
                 Assert.Equal(Endungen.FreiVollausnahme, opened.Dateiendung);
                 Assert.Equal(saved, opened.SaveToXml().OuterXml);
+
+                // Save writes to the opened file; a file dialog would be closed unanswered.
+                opened.Controls.Find("edAufschreibungsnummer", true).Single().Text = "B-815";
+                using (OnOpen<FormSelectAnwendungsbereich>(dlg => { }))
+                {
+                    Find<Button>(opened, b => b.Name == "buttonSave").PerformClick();
+                }
+                Assert.Contains("B-815", File.ReadAllText(file));
             }
             finally
             {

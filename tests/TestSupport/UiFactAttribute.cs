@@ -32,18 +32,25 @@ namespace TestSupport
         private static SynchronizationContext Start()
         {
             SynchronizationContext context = null;
+            Exception failure = null;
             using var ready = new ManualResetEventSlim();
             var thread = new Thread(() =>
             {
-                context = new WindowsFormsSynchronizationContext();
-                SynchronizationContext.SetSynchronizationContext(context);
-                ready.Set();
+                // A failure here fails the tests instead of leaving them waiting for the thread.
+                try
+                {
+                    context = new WindowsFormsSynchronizationContext();
+                    SynchronizationContext.SetSynchronizationContext(context);
+                }
+                catch (Exception e) { failure = e; }
+                finally { ready.Set(); }
                 // A test that calls Application.Exit ends the loop; the next one gets a new loop.
                 for (;;) Application.Run();
             }) { IsBackground = true, Name = "WinForms tests" };
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
             ready.Wait();
+            if (failure != null) throw new InvalidOperationException("The WinForms test thread did not start", failure);
             return context;
         }
 
