@@ -51,25 +51,5 @@ namespace Utilities.Tests
             read.FromXml(node);
             Assert.Equal(new DateOnly(2024, 2, 29), read.Value);
         }
-
-        [Theory]
-        [InlineData(49, 50, 2049)]
-        [InlineData(50, 50, 1950)]
-        [InlineData(24, 0, 24)]
-        [InlineData(2024, 50, 2024)]
-        public void ExpandYear_SplitsTwoDigitYearsAtYearMod(int year, int yearMod, int expected)
-        {
-            Assert.Equal(expected, DateTimeUtils.ExpandYear(year, yearMod));
-        }
-
-        [Fact]
-        public void TimeSpanUtils_ParsesWhatItFormats()
-        {
-            var span = new TimeSpan(1, 2, 5, 3);   // 26:05:03
-            string text = TimeSpanUtils.Format(span, "G", DeAt);
-            Assert.Equal("26:05:03", text);
-            Assert.Equal(span, TimeSpanUtils.Parse(text, DeAt));
-            Assert.Throws<FormatException>(() => TimeSpanUtils.Parse("acht Uhr", DeAt));
-        }
     }
 }

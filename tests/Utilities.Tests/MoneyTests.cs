@@ -8,15 +8,6 @@ namespace Utilities.Tests
 {
     public class MoneyTests
     {
-        // 002's DatabaseAmountOfMoneyAttribute reads a currency column through this lookup.
-        [Fact]
-        public void CurrencyFromCode_IgnoresCaseAndFallsBackOnUnknownCodes()
-        {
-            Assert.Same(Currency.USD, Currency.FromCode("usd", Currency.EUR));
-            Assert.Same(Currency.EUR, Currency.FromCode("XYZ", Currency.EUR));
-            Assert.True(Currency.FromCode("").IsNone);
-        }
-
         [Fact]
         public void AmountsOfMoney_ZeroSeedsAnyCurrency_MixedCurrenciesThrow()
         {

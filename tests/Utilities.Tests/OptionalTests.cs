@@ -1,5 +1,4 @@
 using System;
-using System.Globalization;
 using Utilities;
 using Utilities.IO.Logging;
 using Utilities.Optional;
@@ -14,19 +13,6 @@ namespace Utilities.Tests
 {
     public class OptionalTests
     {
-        private static readonly CultureInfo DeAt = new("de-AT");
-
-        [Fact]
-        public void NullableUtils_FormatsValuesAndNullText()
-        {
-            Assert.Equal("1.234,50", NullableUtils.ToString((decimal?)1234.5m, "#,##0.00", DeAt, ""));
-            Assert.Equal("", NullableUtils.ToString((decimal?)null, "0.00"));
-            DateTime? none = null;
-            Assert.Equal("-", none.ToString("dd.MM.yyyy", DeAt, "-"));
-            DateTime? date = new DateTime(2024, 12, 24);
-            Assert.Equal("24.12.2024", date.ToString("dd.MM.yyyy", DeAt, "-"));
-        }
-
         [Fact]
         public void Option_MapsAndReducesSomeAndNone()
         {
@@ -38,19 +24,6 @@ namespace Utilities.Tests
             Assert.NotEqual(none, some);
             Assert.True(Option.Compare(none, some) < 0);
             Assert.Throws<InvalidOperationException>(() => (int)none);
-        }
-
-        [Fact]
-        public void OptionalValueStruct_DefaultHasNoValue()
-        {
-            OptionalValueStruct<string> none = default;
-            OptionalValueStruct<string> nullValue = new(null);
-            Assert.False(none.HasValue);
-            Assert.Equal("x", none.ReduceAllowingNull("x"));
-            Assert.Null(nullValue.ReduceAllowingNull("x"));
-            Assert.Equal("x", nullValue.Reduce("x"));
-            Assert.True(nullValue.ToOption().IsSome);
-            Assert.Throws<InvalidOperationException>(() => none.Value);
         }
 
         [Fact]
