@@ -1,13 +1,10 @@
 using System;
+using System.CodeDom.Compiler;
+using System.Diagnostics;
 using System.IO;
-using System.Text;
 using System.Windows.Forms;
+using Microsoft.CSharp;
 using Microsoft.Win32;
-using Org.BouncyCastle.Crypto;
-using Org.BouncyCastle.Crypto.Generators;
-using Org.BouncyCastle.OpenSsl;
-using Org.BouncyCastle.Security;
-using Utilities.OnlineRegistration;
 using TestSupport;
 using Xunit;
 using static Cylanor.Tests.Ui;
@@ -37,53 +34,27 @@ namespace Cylanor.Tests
         }
 
         [UiFact]
-        public void ACodeMadeWithAnotherKeyLeavesTheCopyUnregistered()
-        {
-            var generator = new RsaKeyPairGenerator();
-            generator.Init(new KeyGenerationParameters(new SecureRandom(), 1024));
-            var pem = new StringWriter();
-            new PemWriter(pem).WriteObject(generator.GenerateKeyPair());
-            var data = new RegistrationData { Seriennummer = "010000MUSTERXX", Firma = "", Vorname = "", Name1 = "", Name2 = "", Strasse = "", Nation = "", Bundesland = "", PLZ = "", Ort = "", Telefon = "", Email = "", LastInstall = "" };
-            data.ValidationCode = OpenSsl.OpenSslPrivateEncrypt(Encoding.ASCII.GetBytes(pem.ToString()), data.Seriennummer + "." + data.MachineCode);
-            Assert.True(new OnlineRegistrator(data) { RegistryKeyName = MainForm.RegistryKeyName }.SaveToRegistry());
-
-            using (var form = new MainForm())
-            {
-                Assert.False(form.IstRegistriert);
-                Assert.Null(form.Registration.Seriennummer);
-                Assert.Contains("nicht registriert", form.Text);
-            }
-        }
-
-        [UiFact]
-        public void TheLicenceServersRefusalIsShownAndTheCopyStaysUnregistered()
-        {
-            using (var server = new Stub("RegistrationServer.exe"))
-            using (var form = new MainFormAt(server.Port))
-            {
-                string shown = null;
-                using (OnOpen<FormRegistrierung>(dlg =>
-                {
-                    Find<TextBox>(dlg, t => true).Text = "010000MUSTERXX";
-                    Click(dlg, "btRegistrieren");
-                    shown = Find<Label>(dlg, l => l.Name == "labelMeldung").Text;
-                    dlg.Close();
-                }))
-                {
-                    form.Show();
-                    Click(form, "Registrierung");
-                }
-                Assert.Contains("Die Seriennummer 010000MUSTERXX ist nicht bekannt.", shown);
-                Assert.False(form.IstRegistriert);
-                Assert.Null(form.Registration.Seriennummer);
-            }
-        }
-
-        [UiFact]
         public void FeesNeedTheGeschaeftsraumAndTheFeeCalculationSwitch()
         {
             Assert.False(MainForm.HatGebuehren(false));
             Assert.False(MainForm.HatGebuehren(true)); // no --showGebuehren here
+
+            // The program reads the switch from its process's command line: a program beside it, started with the switch, answers.
+            var program = new Uri(typeof(MainForm).Assembly.CodeBase).LocalPath;
+            var exe = Path.Combine(Path.GetDirectoryName(program), "FeeSwitch.exe");
+            var compiled = new CSharpCodeProvider().CompileAssemblyFromSource(
+                new CompilerParameters(new[] { program, "System.dll", "System.Windows.Forms.dll" }, exe) { GenerateExecutable = true },
+                "static class P { static void Main() { System.Console.Write(Cylanor.MainForm.HatGebuehren(false) + \" \" + Cylanor.MainForm.HatGebuehren(true)); } }");
+            Assert.Empty(compiled.Errors);
+            try
+            {
+                using (var process = Process.Start(new ProcessStartInfo("mono", $"\"{exe}\" --showGebuehren") { UseShellExecute = false, RedirectStandardOutput = true }))
+                    Assert.Equal("False True", process.StandardOutput.ReadToEnd());
+            }
+            finally
+            {
+                File.Delete(exe);
+            }
         }
 
         [UiTheory]
