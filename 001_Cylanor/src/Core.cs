@@ -567,8 +567,23 @@ namespace Cylanor
         /// </summary>
         protected override void OnLoad(EventArgs e)
         {
-            if (Type.GetType("Mono.Runtime") != null) { UndockGroupBoxChildren(this); }
+            if (Type.GetType("Mono.Runtime") != null) { UndockGroupBoxChildren(this); ClearChangingTextOnKeyDown(this); }
             base.OnLoad(e);
+        }
+
+        /// <summary>
+        /// Mono's UpDownBase, unlike .NET's, leaves ChangingText set when it writes a spinner's text
+        /// unchanged (from the start, and after Enter or a validation), so the next typed change is
+        /// taken for its own: UserEdit stays false and Value keeps the old number. Cleared on every
+        /// key, before the key reaches the text, as .NET clears it after every write.
+        /// </summary>
+        private static void ClearChangingTextOnKeyDown(Control parent)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                if (c is NumericUpDown) { c.KeyDown += (sender, args) => typeof(UpDownBase).GetProperty("ChangingText", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(sender, false); }
+                ClearChangingTextOnKeyDown(c);
+            }
         }
 
         private static void UndockGroupBoxChildren(Control parent)

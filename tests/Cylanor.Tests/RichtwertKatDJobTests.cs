@@ -115,6 +115,37 @@ namespace Cylanor.Tests
             }
         }
 
+        [UiFact]
+        public void AFixedTermTypedIntoTheSpinnersReachesTheFileTheReloadedFormAndThePdf()
+        {
+            CultureInfo.CurrentCulture = new CultureInfo("de-AT");
+            var file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid() + ".mvrx");
+            using (var form = new FormRichtwert())
+            using (var loaded = new FormRichtwert())
+            {
+                form.Show();
+                ((RadioButton)form.Controls.Find("rbBefristet", true).Single()).Checked = true;
+                Type((NumericUpDown)form.Controls.Find("edBefristetDauerJahre", true).Single(), Keys.D5, '5');
+                Type((NumericUpDown)form.Controls.Find("edBefristetDauerTage", true).Single(), Keys.D3, '3');
+                form.SaveToFile(file);
+                loaded.LoadFromFile(file, ".mvrx");
+                var dauer = (CtrlVertragsdauer)loaded.Controls.Find("ctrlVertragsdauer", true).Single();
+                Assert.Equal((5, 3), (dauer.BefristetDauerJahre, dauer.BefristetDauerTage));
+                Assert.Contains("5 Jahre und 3 Tage", ContractJobs.PrintPdf(form, file + ".pdf"));
+            }
+        }
+
+        /// <summary>Types a key over the spinner's selected text as the keyboard does: key down, its character, key up.</summary>
+        private static void Type(NumericUpDown spinner, Keys key, char c)
+        {
+            spinner.Select(0, spinner.Text.Length);
+            foreach (var (msg, param) in new[] { (0x100, (int)key), (0x102, (int)c), (0x101, (int)key) }) // WM_KEYDOWN, WM_CHAR, WM_KEYUP
+            {
+                var m = Message.Create(spinner.Handle, msg, (IntPtr)param, IntPtr.Zero);
+                spinner.WindowTarget.OnMessage(ref m);
+            }
+        }
+
         [UiTheory]
         [MemberData(nameof(ContractFormTests.ContractForms), MemberType = typeof(ContractFormTests))]
         public void EveryTabShowsItsFields(Func<Form> create)
