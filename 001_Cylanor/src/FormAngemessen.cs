@@ -284,7 +284,7 @@ namespace Cylanor
 			// another owner or none.
 			MainForm mainForm = Owner as MainForm;
 			string serial = mainForm != null
-				? mainForm.Registration.Seriennummer ?? "______DRAVOTIX"
+				? mainForm.Registration.Seriennummer
 				: "______DRAVOTIX";
 
 			string absatz;

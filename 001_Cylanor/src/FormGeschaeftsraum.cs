@@ -187,7 +187,7 @@ namespace Cylanor
             // main form; otherwise a fixed placeholder is printed.
             if (this.Owner is MainForm mainForm)
             {
-                seriennummer = mainForm.Registration.Seriennummer ?? "______DRAVOTIX";
+                seriennummer = mainForm.Registration.Seriennummer;
             }
             else
             {

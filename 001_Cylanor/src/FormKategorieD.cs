@@ -218,7 +218,7 @@ namespace Cylanor
         {
             // Without an owning main window a fixed placeholder stands in for the registration
             // serial.
-            var serial = Owner is MainForm mainForm ? mainForm.Registration.Seriennummer ?? "______DRAVOTIX" : "______DRAVOTIX";
+            var serial = Owner is MainForm mainForm ? mainForm.Registration.Seriennummer : "______DRAVOTIX";
             // The rent-increase clause refers to sub-paragraph b) for a fixed-term contract and a)
             // otherwise.
             var abstaz = ctrlVertragsdauer.IstBefristet ? @"b)" : @"a)";

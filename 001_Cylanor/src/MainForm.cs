@@ -46,7 +46,8 @@ namespace Cylanor
         }
 
         /// <summary>
-        /// The registration data; never null. An unregistered copy has no serial number (null).
+        /// The registration data; never null. An unregistered copy holds the placeholder
+        /// serial "______DRAVOTIX" and so runs as the basic licence.
         /// </summary>
         public IOnlineRegistrationData Registration { get; private set; }
 
@@ -106,7 +107,7 @@ namespace Cylanor
         /// <summary>
         /// Loads the registration from the registry and checks the licence for this version. A
         /// copy whose validation code does not fit (a code made with another key throws) runs
-        /// unregistered, without a serial number; the contract forms then print their placeholder serial.
+        /// unregistered, with the placeholder serial of the basic licence.
         /// </summary>
         public void LoadRegistration()
         {
@@ -126,7 +127,7 @@ namespace Cylanor
             }
             if (!IstRegistriert)
             {
-                data.Seriennummer = null;
+                data.Seriennummer = "______DRAVOTIX";
             }
             Registration = data;
             Text = IstRegistriert ? "CYLANOR" : "CYLANOR (nicht registriert)";

@@ -82,14 +82,15 @@ namespace Cylanor.Tests
         }
 
         [UiFact]
-        public void BasicLicenceGetsTheUpgradeLinkInsteadOfTheDownload()
+        public void AnUnregisteredCopyGetsTheUpgradeLinkInsteadOfTheDownload()
         {
-            var parts = ShowFor("010000DRAVOTIX").ToList();
+            form.Show();
+            var parts = Parts(ctrl).ToList();
             Assert.Empty(parts.OfType<Button>());
             Assert.Contains("Upgrade", parts.OfType<LinkLabel>().Single().Text);
         }
 
-        /// <summary>Shows the contract form for a copy with the given serial number (null: unregistered) and gives the control's parts.</summary>
+        /// <summary>Shows the contract form for a copy with the given serial number and gives the control's parts.</summary>
         private IEnumerable<Control> ShowFor(string serial)
         {
             owner.Registration.Seriennummer = serial;
@@ -99,13 +100,14 @@ namespace Cylanor.Tests
 
         private static IEnumerable<Control> Parts(Control control) => control.Controls.Cast<Control>().SelectMany(c => Parts(c).Prepend(c));
 
-        /// <summary>Clicks the download button of an unregistered copy as a de-AT user, as the data's decimal comma needs.</summary>
+        /// <summary>Clicks the download button as a de-AT user, as the data's decimal comma needs. The download lies behind
+        /// the licence check: the main window is given the registration of a full licence, as a copy that passed it has.</summary>
         private void Download(string index, YearMonth month)
         {
             CultureInfo.CurrentCulture = new CultureInfo("de-AT");
             ctrl.Indexbezeichnung = index;
             ctrl.Bezugsmonat = month;
-            ShowFor(null).OfType<Button>().Single().PerformClick();
+            ShowFor("010000MUSTERXX").OfType<Button>().Single().PerformClick();
         }
 
         /// <summary>Points the download addresses, which the program takes from its .config, at the stand-in.</summary>
