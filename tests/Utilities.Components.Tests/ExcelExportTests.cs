@@ -49,5 +49,36 @@ namespace Utilities.Components.Tests
                 File.Delete(path);
             }
         }
+
+        [UiFact]
+        public void GridWithoutMergedHeaderWritesTheHeaderTexts()
+        {
+            using var form = new Form();
+            var dgv = new DataGridView { AllowUserToAddRows = false };
+            form.Controls.Add(dgv);
+            dgv.Columns.Add("Top", "Top");
+            dgv.Columns.Add("Einheit", "Einheit");
+            dgv.Rows.Add("1", "Wohnung");
+            form.Show();
+            var path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xlsx");
+            try
+            {
+                using (var stream = File.Create(path))
+                using (var export = new DgvExportSource(dgv, null).CreateExporter(stream, ".xlsx", "Mieten"))
+                {
+                    export.Export();
+                }
+
+                using var book = new XLWorkbook(path);
+                var sheet = book.Worksheet("Mieten");
+                Assert.Equal("Top", sheet.Cell(1, 1).GetString());
+                Assert.Equal("Einheit", sheet.Cell(1, 2).GetString());
+                Assert.Equal("Wohnung", sheet.Cell(2, 2).GetString());
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
     }
 }

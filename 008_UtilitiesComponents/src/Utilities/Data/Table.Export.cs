@@ -188,7 +188,7 @@ namespace Utilities.Data
 			}
 
 			Worksheet.Cell(HeaderRowsStartIndex, ColumnsStartIndex)
-				.InsertData(EnumerableUtils.AsSingleton(headerTexts));
+				.InsertData(EnumerableUtils.AsSingleton(headerTexts.ToArray()));
 
 		}
 
