@@ -20,7 +20,7 @@ namespace Utilities.Kontaktdaten {
 			// Country code needs a leading "+", area code must be in parentheses and the extension
 			// follows a "/". The match is not anchored, so the first number-like run anywhere in
 			// the input is taken.
-			var rgx = Regex.Match(input, @"(?:\+(\d+))?\s*(?:\((\d+)\))?\s*(\d[1234567890-. ]+\d)(?:\s*/\s*(\d+))?");
+			var rgx = Regex.Match(input, @"(?:\+(\d+))?\s*(?:\((\d+)\))?\s*(\d[1234567890\-. ]+\d)(?:\s*/\s*(\d+))?");
 			if (!rgx.Success) { throw new FormatException(input + " is not a valid phone number"); }
 			CountryCode = rgx.Groups[1].Value;
 			// Leading zeros are trimmed so "(01)" and "(1)" store the same area code, which keeps
