@@ -403,10 +403,14 @@ public sealed class TimeSpanPicker : UserControl, INotifyPropertyChanged {
         var minBinding = this.edMinutes.DataBindings.Add(nameof(this.edMinutes.Text), this, nameof(this.Minutes), true, DataSourceUpdateMode.OnValidation, 0, "00", System.Globalization.CultureInfo.CurrentCulture);
         var secBinding = this.edSeconds.DataBindings.Add(nameof(this.edSeconds.Text), this, nameof(this.Seconds), true, DataSourceUpdateMode.OnValidation, 0, "00", System.Globalization.CultureInfo.CurrentCulture);
         // After each write to the source the box is read back, so a carried or normalized value
-        // such as 75 minutes shows as 15.
-        hoursBinding.BindingComplete += (sender, e) => e.Binding.ReadValue();
-        minBinding.BindingComplete += (sender, e) => e.Binding.ReadValue();
-        secBinding.BindingComplete += (sender, e) => e.Binding.ReadValue();
+        // such as 75 minutes shows as 15. Mono raises BindingComplete again from inside ReadValue
+        // (.NET skips that nested raise), so there only a write to the source is read back.
+        bool mono = Type.GetType("Mono.Runtime") != null;
+        hoursBinding.BindingComplete += (sender, e) => { if(!mono || e.BindingCompleteContext == BindingCompleteContext.DataSourceUpdate) e.Binding.ReadValue(); };
+        minBinding.BindingComplete += (sender, e) => { if(!mono || e.BindingCompleteContext == BindingCompleteContext.DataSourceUpdate) e.Binding.ReadValue(); };
+        secBinding.BindingComplete += (sender, e) => { if(!mono || e.BindingCompleteContext == BindingCompleteContext.DataSourceUpdate) e.Binding.ReadValue(); };
+        // Mono's bindings do not follow PropertyChanged, so there each change reads the boxes anew.
+        if(mono) PropertyChanged += (sender, e) => { hoursBinding.ReadValue(); minBinding.ReadValue(); secBinding.ReadValue(); };
     }
 
     protected override void Dispose(bool disposing) {
