@@ -498,6 +498,8 @@ namespace Utilities.Components {
       // read-only text cell.
       if ((e.RowIndex == 0) && (Rows.Count > 0) && (colLogic != null)) {
         this[colLogic.Index, 0] = new DataGridViewTextBoxCell();
+        // Mono's cell setter inserts the new cell before the old one instead of replacing it.
+        if (Type.GetType("Mono.Runtime") != null) { Rows[0].Cells.RemoveAt(colLogic.Index + 1); }
         this[colLogic.Index, 0].ReadOnly = true;
         this[colLogic.Index, 0].Value = string.Empty;
       }
