@@ -76,6 +76,9 @@ namespace Utilities.Components
                 DisplayFormat = displayFormat
             };
             this.mEmptyValue = emptyValue;
+            // On a control that is already shown the base pushed the value before Options was
+            // set, so it showed empty text; it is pushed again now.
+            if (CtrlBinding.IsBinding) CtrlBinding.ReadValue();
         }
 
         [SecurityPermission(SecurityAction.LinkDemand, Flags = SecurityPermissionFlag.UnmanagedCode)]
@@ -85,6 +88,7 @@ namespace Utilities.Components
         {
             Options = options;
             this.mEmptyValue = options.EmptyValue;
+            if (CtrlBinding.IsBinding) CtrlBinding.ReadValue();
         }
 
         [SecurityPermission(SecurityAction.LinkDemand, Flags = SecurityPermissionFlag.UnmanagedCode)]
@@ -95,6 +99,7 @@ namespace Utilities.Components
         {
             Options = options;
             this.mEmptyValue = options.EmptyValue;
+            if (CtrlBinding.IsBinding) CtrlBinding.ReadValue();
         }
 
         [SecurityPermission(SecurityAction.LinkDemand, Flags = SecurityPermissionFlag.UnmanagedCode)]
@@ -106,6 +111,7 @@ namespace Utilities.Components
         {
             this.Options = options;
             this.mEmptyValue = options.EmptyValue;
+            if (CtrlBinding.IsBinding) CtrlBinding.ReadValue();
         }
 
         [SecurityPermission(SecurityAction.LinkDemand, Flags = SecurityPermissionFlag.UnmanagedCode)]

@@ -89,5 +89,20 @@ namespace Utilities.Components.Tests
             Assert.Null(contract.End);
             Assert.Equal(new[] { "Sie müssen einen Wert eingeben", "Wert entspricht nicht den Eingabekriterien" }, messages);
         }
+
+        [UiFact]
+        public void AHelperMadeForAShownTextBoxShowsTheValueAtOnce()
+        {
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-AT");
+            var contract = new Contract { Begin = new DateTime(2026, 12, 1) };
+            using var form = new Form();
+            var tbBegin = new TextBox();
+            form.Controls.Add(tbBegin);
+            form.Show();
+
+            using var begin = BindingHelper.CreateDate(() => tbBegin.Text, () => contract.Begin);
+
+            Assert.Equal("01.12.2026", tbBegin.Text);
+        }
     }
 }
