@@ -13,7 +13,9 @@ namespace Cylanor
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            Utilities.MigraDoc.SubstituteFontResolver.Install();
+            // The documents' fonts (Trebuchet MS, Arial Unicode MS) are Windows fonts; under Mono they
+            // are drawn with DejaVu Sans.
+            if (Type.GetType("Mono.Runtime") != null) { Utilities.MigraDoc.SubstituteFontResolver.Install(); }
             Application.Run(new MainForm());
         }
     }
