@@ -260,9 +260,11 @@ namespace Utilities.MigraDoc
 
 					return true;
 				}
-				// The window under the pointer gets the wheel message even when it has no focus;
-				// it is looked up among this form's controls (Mono has no WindowFromPoint).
-				var hWnd = FindControlAtCursor(this, null).MapAndReduce(ctl => ctl.Handle, IntPtr.Zero);
+				// LParam carries screen coordinates, low word X and high word Y; the window under
+				// the pointer gets the wheel message even when it has no focus.
+				var hWnd = Type.GetType("Mono.Runtime") == null ? NativeMethods.WindowFromPoint(pos)
+					// Mono has no WindowFromPoint: the window is looked up among this form's controls.
+					: FindControlAtCursor(this, null).MapAndReduce(ctl => ctl.Handle, IntPtr.Zero);
 				// Only windows owned by this process's WinForms controls are targeted, and not the
 				// window that already received the message, so the resend does not loop back into
 				// the same window.
