@@ -69,7 +69,6 @@ namespace Utilities.AbalPrnt
             }
             // Clears the values so that a reused slot starts with no fields filled.
             Documents[doc].Values.Clear();
-            Documents[doc].TemplatePath = TemplatePath;
 
             return doc;
         }

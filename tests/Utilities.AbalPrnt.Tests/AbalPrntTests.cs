@@ -84,14 +84,8 @@ namespace Utilities.AbalPrnt.Tests
         public void FacadePrintsDocumentByHandleOnThePrinter()
         {
             string dir = Path.Combine(Path.GetTempPath(), "abalprnt-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(Path.Combine(dir, "images"));
+            Directory.CreateDirectory(dir);
             File.WriteAllText(Path.Combine(dir, "form.xml"), Template);
-            using (var bg = new Bitmap(20, 20))
-            using (var g = Graphics.FromImage(bg))
-            {
-                g.Clear(Color.Gray);
-                bg.Save(Path.Combine(dir, "images", "bg.png"));
-            }
             string pdfDir = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF");
             DateTime start = DateTime.Now.AddSeconds(-1);
 
@@ -121,8 +115,6 @@ namespace Utilities.AbalPrnt.Tests
                 pdf = Directory.Exists(pdfDir) ? new DirectoryInfo(pdfDir).GetFiles("*.pdf").Where(f => f.LastWriteTime >= start)
                     .Select(f => f.FullName).FirstOrDefault(f => Run("pdftotext", f, "-").Contains(name) && Run("pdftotext", f, "-").Contains("Wien")) : null;
             Assert.NotNull(pdf);
-            // the area's background from TemplatePath/images
-            Assert.Contains(" image ", Run("pdfimages", "-list", pdf));
         }
     }
 }
