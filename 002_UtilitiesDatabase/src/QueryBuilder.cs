@@ -968,32 +968,32 @@ namespace Utilities.Database
             bool vonEmpty = string.IsNullOrEmpty(range.Start);
             bool bisEmpty = string.IsNullOrEmpty(range.End);
 
-            // BETWEEN is used only when both ends are present and both are Inclusive
+            // BETWEEN is used only when both ends are present and both are Standard (inclusive)
             // bounds.
             if (!vonEmpty && !bisEmpty
-                && range.LowerBoundType == BoundType.Inclusive
-                && range.UpperBoundType == BoundType.Inclusive)
+                && range.LowerBoundType == BoundType.Standard
+                && range.UpperBoundType == BoundType.Standard)
             {
                 parameterValues.Add(caseSensitive ? range.Start : range.Start.ToUpper(culture));
                 parameterValues.Add(caseSensitive ? range.End : range.End.ToUpper(culture));
                 return " " + string.Format(cul, func, colName) + " BETWEEN ? AND ? ";
             }
-            else if (vonEmpty || range.LowerBoundType == BoundType.Unbounded)
+            else if (vonEmpty || range.LowerBoundType == BoundType.Unbouded)
             {
-                if (bisEmpty || range.UpperBoundType == BoundType.Unbounded)
+                if (bisEmpty || range.UpperBoundType == BoundType.Unbouded)
                     return string.Empty;
             }
 
-            // A present lower bound is inclusive ">=" for Inclusive and exclusive ">" otherwise.
-            if (!vonEmpty && range.LowerBoundType != BoundType.Unbounded)
+            // A present lower bound is inclusive ">=" for Standard and exclusive ">" otherwise.
+            if (!vonEmpty && range.LowerBoundType != BoundType.Unbouded)
             {
                 parameterValues.Add(caseSensitive ? range.Start : range.Start.ToUpper(culture));
-                return " " + string.Format(cul, func, colName) + (range.LowerBoundType == BoundType.Inclusive ? " >= ? " : " > ? ");
+                return " " + string.Format(cul, func, colName) + (range.LowerBoundType == BoundType.Standard ? " >= ? " : " > ? ");
             }
-            else if (!bisEmpty && range.UpperBoundType != BoundType.Unbounded)
+            else if (!bisEmpty && range.UpperBoundType != BoundType.Unbouded)
             {
                 parameterValues.Add(caseSensitive ? range.End : range.End.ToUpper(culture));
-                return " " + string.Format(cul, func, colName) + (range.UpperBoundType == BoundType.Inclusive ? " <= ? " : " < ? ");
+                return " " + string.Format(cul, func, colName) + (range.UpperBoundType == BoundType.Standard ? " <= ? " : " < ? ");
             }
             return string.Empty;
         }
@@ -1034,9 +1034,9 @@ namespace Utilities.Database
             // Returns early, with no doFmt calls, when neither end carries a usable bound.
             if (range is null)
                 throw new ArgumentNullException(nameof(range));
-            else if (!range!.Start.HasValue || range.LowerBoundType == BoundType.Unbounded)
+            else if (!range!.Start.HasValue || range.LowerBoundType == BoundType.Unbouded)
             {
-                if (!range.End.HasValue || range.UpperBoundType == BoundType.Unbounded)
+                if (!range.End.HasValue || range.UpperBoundType == BoundType.Unbouded)
                     return string.Empty;
             }
 
@@ -1047,26 +1047,26 @@ namespace Utilities.Database
             if (range.End.HasValue)
                 bTmp = doFmt(range.End.Value);
 
-            // BETWEEN again requires both values and both bounds to be Inclusive. The lower value
+            // BETWEEN again requires both values and both bounds to be Standard. The lower value
             // is added before the upper.
             if (range.Start.HasValue
                 && range.End.HasValue
-                && range.LowerBoundType == BoundType.Inclusive
-                && range.UpperBoundType == BoundType.Inclusive)
+                && range.LowerBoundType == BoundType.Standard
+                && range.UpperBoundType == BoundType.Standard)
             {
                 parameterValues.Add(vTmp);
                 parameterValues.Add(bTmp);
                 return " " + colName + " BETWEEN ? AND ? ";
             }
-            else if (range.Start.HasValue && range.LowerBoundType != BoundType.Unbounded)
+            else if (range.Start.HasValue && range.LowerBoundType != BoundType.Unbouded)
             {
                 parameterValues.Add(vTmp);
-                return " " + colName + (range.LowerBoundType == BoundType.Inclusive ? " >= ? " : " > ? ");
+                return " " + colName + (range.LowerBoundType == BoundType.Standard ? " >= ? " : " > ? ");
             }
-            else if (range.End.HasValue && range.UpperBoundType != BoundType.Unbounded)
+            else if (range.End.HasValue && range.UpperBoundType != BoundType.Unbouded)
             {
                 parameterValues.Add(bTmp);
-                return " " + colName + (range.UpperBoundType == BoundType.Inclusive ? " <= ? " : " < ? ");
+                return " " + colName + (range.UpperBoundType == BoundType.Standard ? " <= ? " : " < ? ");
             }
             return string.Empty;
         }

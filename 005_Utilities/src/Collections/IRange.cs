@@ -4,7 +4,10 @@ namespace Utilities.Collections
    {
       Unbounded,
       Inclusive,
-      Exclusive
+      Exclusive,
+      // The names QueryBuilder uses.
+      Standard = Inclusive,
+      Unbouded = Unbounded
    }
 
    public interface IRange<T>
