@@ -78,7 +78,7 @@ namespace Cylanor
             this.buttonLoad.AutoSize = true;
             this.buttonLoad.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.buttonLoad.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.buttonLoad.Image = Bitmaps.ButtonLoad;
+            this.buttonLoad.Image = Bitmaps.ButtonSave;
             this.buttonLoad.ImageAlign = System.Drawing.ContentAlignment.TopCenter;
             this.buttonLoad.Location = new System.Drawing.Point(3, 3);
             this.buttonLoad.Name = "buttonLoad";
