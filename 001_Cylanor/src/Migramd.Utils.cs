@@ -43,7 +43,7 @@ namespace Cylanor
 		}
 		/// <summary>
 		/// Input cells get a dotted light gray bottom border and the "CV_Eingaben" style; printed
-		/// text uses "CV_Vordruck".
+		/// text uses "CV_Vordruck", bold printed text "CV_VordruckFett", so autosize measures it bold.
 		/// </summary>
 		/// <remarks>
 		/// The callers name some settings differently: inputTextMode and formatNumber (amounts)
@@ -69,7 +69,7 @@ namespace Cylanor
 				cell.Borders.Bottom.Style = BorderStyle.Dot;
 				cell.Borders.Bottom.Color = Colors.LightGray;
 			}
-			Paragraph p = Utilities.MigraDoc.Utils.AddFormattedText(cell, text, isInputText ? "CV_Eingaben" : "CV_Vordruck", autosize, autosize ? StandardSubstituteFlags : 0);
+			Paragraph p = Utilities.MigraDoc.Utils.AddFormattedText(cell, text, isInputText ? "CV_Eingaben" : isBold || bold ? "CV_VordruckFett" : "CV_Vordruck", autosize, autosize ? StandardSubstituteFlags : 0);
 			cell.Format.Alignment = alignment;
 			if (isBold || bold) p.Format.Font.Bold = true;
 			if (italic) p.Format.Font.Italic = true;

@@ -61,11 +61,11 @@ namespace Cylanor
             // as Auto so the autosizer can respect it.
             tbl.Columns[2].Width = Unit.FromMillimeter(25d);
 
-            // Column 3 holds only the unit "m²" and is sized absolutely to its text. Column 1 is
-            // the fixed indent set above.
+            // Column 3 holds only the unit "m²" and is sized absolutely to its text. Column 1
+            // holds the label and takes the rest of the print width.
             new ColumnAttributesList()
                 .Append(tbl.Columns[0], SizeType.Auto)
-                .Append(tbl.Columns[1], SizeType.Fixed)
+                .Append(tbl.Columns[1], SizeType.Fill)
                 .Append(tbl.Columns[2], SizeType.Auto, approxCharPerLine: 1)
                 .Append(tbl.Columns[3], SizeType.Absolute)
                 .AutoSizeColumns(sec.PageSetup.GetPrintAreaWidth());

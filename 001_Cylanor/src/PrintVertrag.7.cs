@@ -224,7 +224,7 @@ namespace Cylanor
                 tableZuschlag.AddRow(
                     (row) =>
                     {
-                        row.SetCellText(1, zuschlag.Key, bold: true);
+                        row.SetCellText(1, zuschlag.Key, true, bold: true);
                         // The entered text is printed in italics to set it apart from the bold
                         // fixed label.
                         row.SetCellText(2, zuschlag.Value, italic: true);

@@ -166,7 +166,7 @@ namespace Cylanor
                 _ = table.AddRow(row =>
                 {
                     _ = row.SetCellText(1, versicherungen.BestehendeVersicherungen, alignLRJ: true);
-                    _ = row.SetCellText(2, "Jahresprämie: EUR", alignLJ: true);
+                    _ = row.SetCellText(2, "Jahresprämie: EUR", true, alignLJ: true);
                     _ = row.SetCellText(3, versicherungen.Jahrespraemie.ToString("#,##0.00", CultureInfo.CurrentCulture), alignLRJ: true);
                 });
                 // Column 3 is given a start width of 20 mm before auto-sizing, which the size type

@@ -391,7 +391,7 @@ namespace Cylanor
 
 			new ColumnAttributesList()
 				.Append(tbl.Columns[0], Unit.Zero, Unit.Zero, SizeType.AutoFit)
-				.Append(tbl.Columns[1], Unit.Zero, Unit.Zero, SizeType.Fixed)
+				.Append(tbl.Columns[1], Unit.Zero, Unit.Zero, SizeType.Fill)
 				.AutoSizeColumns(sec.PageSetup.GetPrintAreaWidth());
 
 			tbl = sec.CreateTable(logicalCols: 2, spaceBefore: Unit.FromMillimeter(1.5));
@@ -430,7 +430,7 @@ namespace Cylanor
 
 			new ColumnAttributesList()
 				.Append(tbl.Columns[0], Unit.Zero, Unit.Zero, SizeType.AutoFit)
-				.Append(tbl.Columns[1], Unit.Zero, Unit.Zero, SizeType.Fixed)
+				.Append(tbl.Columns[1], Unit.Zero, Unit.Zero, SizeType.Fill)
 				.AutoSizeColumns(sec.PageSetup.GetPrintAreaWidth());
 
 			tbl = sec.CreateTable(logicalCols: 2, spaceBefore: Unit.FromMillimeter(1.5));
@@ -450,7 +450,7 @@ namespace Cylanor
 
 			new ColumnAttributesList()
 				.Append(tbl.Columns[0], Unit.Zero, Unit.Zero, SizeType.AutoFit)
-				.Append(tbl.Columns[1], Unit.Zero, Unit.Zero, SizeType.Fixed)
+				.Append(tbl.Columns[1], Unit.Zero, Unit.Zero, SizeType.Fill)
 				.AutoSizeColumns(sec.PageSetup.GetPrintAreaWidth());
 
 			return this;

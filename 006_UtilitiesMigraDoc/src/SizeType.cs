@@ -16,7 +16,6 @@ namespace Utilities.MigraDoc
         Fixed = Absolute,
         FixedWidth = Absolute,
         Sized = Absolute,
-        Base = Absolute,
         FmtWidth = Absolute,
         NoWrap = Absolute,
 
@@ -30,6 +29,7 @@ namespace Utilities.MigraDoc
         MaximumWidth30 = Percent,
 
         Auto = AutoSize,
+        Base = AutoSize,
         AutoFit = AutoSize,
         AutomaticallyAdjusted = AutoSize,
         Minimum = AutoSize,

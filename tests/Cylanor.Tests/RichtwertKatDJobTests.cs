@@ -70,6 +70,24 @@ namespace Cylanor.Tests
             }
         }
 
+        [UiFact]
+        public void PdfPrintsTheLandlordOnOneLineAndEachSurchargeBesideItsLabel()
+        {
+            CultureInfo.CurrentCulture = new CultureInfo("de-AT");
+            var path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid() + ".pdf");
+            using (var form = new FormRichtwert())
+            {
+                form.Controls.Find("edVermieter", true).Single().Text = "Hausverwaltung Brunnhuber GmbH";
+                form.Controls.Find("edLageUndWohnumgebung", true).Single().Text = "ruhige Wohngegend";
+                ContractJobs.PrintPdf(form, path);
+                string layout;
+                using (var pdftotext = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("pdftotext", $"-layout \"{path}\" -") { UseShellExecute = false, RedirectStandardOutput = true }))
+                    layout = pdftotext.StandardOutput.ReadToEnd();
+                Assert.Contains("Hausverwaltung Brunnhuber GmbH", layout);
+                Assert.Matches(System.Text.RegularExpressions.Regex.Escape(MigraDocPrintTexte.MietzinsRichtwertZuschlag1) + " +ruhige Wohngegend", layout);
+            }
+        }
+
         [UiTheory]
         [MemberData(nameof(Kinds))]
         public void TheAreasGiveTheOperatingCostShareAndLettersAreRefused(Func<FormVertrag> create, string extension)
