@@ -246,6 +246,16 @@ namespace Cylanor {
 					// client.
 					Process.Start(args.Link.LinkData.ToString());
 				};
+				// Mono's LinkLabel shifts the clip of its text by the padding twice, which cuts the text's
+				// left and top edge, so the panel takes the padding. Mono's TableLayout leaves a control
+				// that spans all rows out of the row heights, so the rows get the height the text needs
+				// with Mono's fonts (plus the panel's padding and border).
+				if(Type.GetType("Mono.Runtime") != null) {
+					panelInfo.Padding = linkLabel1.Padding;
+					linkLabel1.MinimumSize = new Size(linkLabel1.MinimumSize.Width - linkLabel1.Padding.Horizontal, 0);
+					linkLabel1.Padding = Padding.Empty;
+					tableLayoutPanel1.MinimumSize = new Size(0, linkLabel1.GetPreferredSize(linkLabel1.MinimumSize).Height + panelInfo.Padding.Vertical + 2);
+				}
 				return;
 			}
 			// For all other licences the info panel is emptied, drawn neutral, and gets only the

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Drawing;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -87,7 +88,11 @@ namespace Cylanor.Tests
             form.Show();
             var parts = Parts(ctrl).ToList();
             Assert.Empty(parts.OfType<Button>());
-            Assert.Contains("Upgrade", parts.OfType<LinkLabel>().Single().Text);
+            var link = parts.OfType<LinkLabel>().Single();
+            Assert.Contains("Upgrade", link.Text);
+            // The whole text, down to the link on its last line, lies inside the control.
+            var bottom = ctrl.PointToClient(link.PointToScreen(new Point(0, link.GetPreferredSize(new Size(link.ClientSize.Width, 0)).Height))).Y;
+            Assert.InRange(bottom, 0, ctrl.ClientSize.Height);
         }
 
         /// <summary>Shows the contract form for a copy with the given serial number and gives the control's parts.</summary>
