@@ -24,8 +24,7 @@ namespace Utilities.Numerics
             decimal i = Math.Truncate(value);
             decimal f = value - i;
             decimal p = decimals < pow10.Length ? pow10[decimals] : (decimal)Math.Pow(10d, decimals);
-            decimal p1 = decimals + 1 < pow10.Length ? pow10[decimals + 1] : (decimal)Math.Pow(10d, decimals + 1);
-            if (Math.Truncate(f * p1) % 10m == decimal.Zero)
+            if (Math.Truncate(f * p) == f * p)
                 return value;
 
             // Adding one before truncating raises the last kept digit. For 1.234 at 2 places:
@@ -45,8 +44,7 @@ namespace Utilities.Numerics
             decimal i = Math.Truncate(value);
             decimal f = Math.Abs(value - i);
             decimal p = decimals < pow10.Length ? pow10[decimals] : (decimal)Math.Pow(10d, decimals);
-            decimal p1 = decimals + 1 < pow10.Length ? pow10[decimals + 1] : (decimal)Math.Pow(10d, decimals + 1);
-            if (Math.Truncate(f * p1) % 10m == decimal.Zero)
+            if (Math.Truncate(f * p) == f * p)
                 return value;
 
             // This mirrors RoundUp on the magnitude and then subtracts. For -1.234 at 2 places:
@@ -243,7 +241,7 @@ namespace Utilities.Numerics
         /// <summary>
         /// After preferred rounding, items are flipped to their opposite rounding direction one at
         /// a time until the items add up to the rounded total. They are taken in ascending
-        /// Remainder order.
+        /// Remainder order when the items are too high, in descending order when too low.
         /// </summary>
         public static IEnumerable<decimal> RoundFlipDirection(IEnumerable<decimal> values, int decimals, RoundingMethod preferredRoundingMethod, out decimal roundedSum)
         {
@@ -265,7 +263,7 @@ namespace Utilities.Numerics
             foreach (decimal v in values)
                 infos.Add(new IndexedRoundingInfo(infos.Count, v, rounded[infos.Count], decimals));
 
-            infos = infos.OrderBy(r => r.Remainder).ToList();
+            infos = (roundedSum < totalRounded ? infos.OrderBy(r => r.Remainder) : infos.OrderByDescending(r => r.Remainder)).ToList();
             foreach (IndexedRoundingInfo info in infos)
             {
                 if (roundedSum == totalRounded)
