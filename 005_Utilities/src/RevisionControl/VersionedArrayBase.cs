@@ -137,8 +137,7 @@ namespace Utilities.RevisionControl
         // This message dereferences mOwner, so it needs a non-null owner.
         throw new InvalidOperationException("The properties of this instance of " + mOwner.GetType().Name + " are currently in read-only mode");
       }
-      // This compares the Versioned element itself, not its value, against the new value.
-      if (!Equals(mItems[pos], value)) {
+      if (!Equals(mItems[pos].ToValue(), value)) {
         // Without a revision, the element moves to its own version plus one, whatever its
         // AutoIncrementVersion is.
         mItems[pos].SetValue(value, (revision != null) ? revision.Version : mItems[pos].Version + 1);

@@ -120,7 +120,7 @@ namespace Utilities.XmlRpc
 
     private static XmlElement AddValue(XmlNode parent, bool bValue)
     {
-      return CreateElement(parent, "value/boolean", bValue ? "true" : "false");
+      return CreateElement(parent, "value/boolean", bValue ? "1" : "0");
     }
 
     private static XmlElement AddValue(XmlNode parent, DateTime dtValue)
