@@ -29,7 +29,34 @@ namespace Cylanor.Tests
                 form.Show();
                 Application.DoEvents();
                 Assert.True(form.Visible);
+                // With no registration stored, the check at start leaves the copy unregistered, as the basic licence.
+                Assert.Equal("CYLANOR (nicht registriert)", form.Text);
+                Assert.Equal("______DRAVOTIX", form.Registration.Seriennummer);
                 form.Close();
+            }
+        }
+
+        [UiFact]
+        public void TheLicenceServersRefusalIsShownAndTheCopyStaysUnregistered()
+        {
+            using (var server = new Stub("RegistrationServer.exe"))
+            using (var form = new MainFormAt(server.Port))
+            {
+                string shown = null;
+                using (OnOpen<FormRegistrierung>(dlg =>
+                {
+                    Find<TextBox>(dlg, t => true).Text = "010000MUSTERXX";
+                    Click(dlg, "btRegistrieren");
+                    shown = Find<Label>(dlg, l => l.Name == "labelMeldung").Text;
+                    dlg.Close();
+                }))
+                {
+                    form.Show();
+                    Click(form, "Registrierung");
+                }
+                Assert.Equal("Fehler beim Registrieren: Die Seriennummer 010000MUSTERXX ist nicht bekannt.", shown);
+                Assert.False(form.IstRegistriert);
+                Assert.Equal("______DRAVOTIX", form.Registration.Seriennummer);
             }
         }
 

@@ -5,45 +5,27 @@ using System.Drawing;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Windows.Forms;
 using Utilities;
 using TestSupport;
 using Xunit;
+using static Cylanor.Tests.Ui;
 
 namespace Cylanor.Tests
 {
     /// <summary>The index download against stubs/VpiServer (made-up data for 2020 to 2024).</summary>
     public sealed class VpiDownloadTests : IDisposable
     {
-        private readonly Process server;
-        private readonly CtrlIndexierungAt ctrl;
+        private readonly Stub server = new Stub("VpiServer.exe");
         private readonly MainForm owner = new MainForm();
-        private readonly Form form;
         private readonly CultureInfo culture = CultureInfo.CurrentCulture;
+        private CtrlIndexierung ctrl;
 
-        public VpiDownloadTests()
-        {
-            var free = new TcpListener(IPAddress.Loopback, 0);
-            free.Start();
-            var port = ((IPEndPoint)free.LocalEndpoint).Port;
-            free.Stop();
-
-            var exe = Path.Combine(Path.GetDirectoryName(new Uri(typeof(VpiDownloadTests).Assembly.CodeBase).LocalPath), "VpiServer.exe");
-            server = Process.Start(new ProcessStartInfo("mono", $"\"{exe}\" {port}") { UseShellExecute = false, RedirectStandardOutput = true });
-            server.StandardOutput.ReadLine(); // "listening on …" once it accepts connections
-            ctrl = new CtrlIndexierungAt(port);
-            // The control offers the download only inside a contract form owned by the main window.
-            form = new Form { Owner = owner };
-            form.Controls.Add(ctrl);
-        }
+        public VpiDownloadTests() => owner.Show();
 
         public void Dispose()
         {
-            server.Kill();
             server.Dispose();
-            form.Dispose();
             owner.Dispose();
             CultureInfo.CurrentCulture = culture;
         }
@@ -59,6 +41,7 @@ namespace Cylanor.Tests
         [UiFact]
         public void ProvisionalMonthsAreMarked()
         {
+            Open(null);
             var codes = ctrl.GetCodesFromStatistikAt();
             Assert.True(codes[new YearMonth(2024, 11)].Value);
             Assert.False(codes[new YearMonth(2024, 10)].Value);
@@ -85,8 +68,7 @@ namespace Cylanor.Tests
         [UiFact]
         public void AnUnregisteredCopyGetsTheUpgradeLinkInsteadOfTheDownload()
         {
-            form.Show();
-            var parts = Parts(ctrl).ToList();
+            var parts = Open(null).ToList();
             Assert.Empty(parts.OfType<Button>());
             var link = parts.OfType<LinkLabel>().Single();
             Assert.Contains("Upgrade", link.Text);
@@ -95,11 +77,20 @@ namespace Cylanor.Tests
             Assert.InRange(bottom, 0, ctrl.ClientSize.Height);
         }
 
-        /// <summary>Shows the contract form for a copy with the given serial number and gives the control's parts.</summary>
-        private IEnumerable<Control> ShowFor(string serial)
+        /// <summary>Opens the Richtwert contract with the main window's button, for a copy with the given serial number
+        /// (null: as the check at start left it), and gives its indexation part's parts.</summary>
+        private IEnumerable<Control> Open(string serial)
         {
-            owner.Registration.Seriennummer = serial;
-            form.Show();
+            if (serial != null)
+                owner.Registration.Seriennummer = serial;
+            Click(owner, "Richtwertmietzins");
+            ctrl = (CtrlIndexierung)owner.OwnedForms.Single().Controls.Find("ctrlIndexierung", true).Single();
+            // The user turns to the tab that holds it, where it loads.
+            var tab = (TabPage)ctrl.Parent.Parent;
+            ((TabControl)tab.Parent).SelectedTab = tab;
+            // The download addresses, which the program takes from its .config, point at the stand-in.
+            typeof(CtrlIndexierung).GetProperty(nameof(ctrl.DownloadUrlVPI20)).SetValue(ctrl, new Uri($"http://127.0.0.1:{server.Port}/OGD_vpi20_VPI_2020_1.csv"));
+            typeof(CtrlIndexierung).GetProperty(nameof(ctrl.DownloadCodesUrl)).SetValue(ctrl, new Uri($"http://127.0.0.1:{server.Port}/OGD_vpi10_VPI_2010_1_C-VPIZR-0.csv"));
             return Parts(ctrl);
         }
 
@@ -110,19 +101,10 @@ namespace Cylanor.Tests
         private void Download(string index, YearMonth month)
         {
             CultureInfo.CurrentCulture = new CultureInfo("de-AT");
+            var button = Open("010000MUSTERXX").OfType<Button>().Single();
             ctrl.Indexbezeichnung = index;
             ctrl.Bezugsmonat = month;
-            ShowFor("010000MUSTERXX").OfType<Button>().Single().PerformClick();
-        }
-
-        /// <summary>Points the download addresses, which the program takes from its .config, at the stand-in.</summary>
-        private sealed class CtrlIndexierungAt : CtrlIndexierung
-        {
-            public CtrlIndexierungAt(int port)
-            {
-                DownloadUrlVPI20 = new Uri($"http://127.0.0.1:{port}/OGD_vpi20_VPI_2020_1.csv");
-                DownloadCodesUrl = new Uri($"http://127.0.0.1:{port}/OGD_vpi10_VPI_2010_1_C-VPIZR-0.csv");
-            }
+            button.PerformClick();
         }
     }
 }
