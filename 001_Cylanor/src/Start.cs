@@ -14,7 +14,7 @@ namespace Cylanor
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             // The documents' fonts (Trebuchet MS, Arial Unicode MS) are Windows fonts; under Mono they
-            // are drawn with DejaVu Sans.
+            // are drawn with DejaVu Sans Condensed.
             if (Type.GetType("Mono.Runtime") != null) { Utilities.MigraDoc.SubstituteFontResolver.Install(); }
             Application.Run(new MainForm());
         }

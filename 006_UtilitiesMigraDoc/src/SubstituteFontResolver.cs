@@ -7,7 +7,7 @@ namespace Utilities.MigraDoc
 {
     /// <summary>
     /// Font resolver for rendering and measuring documents on systems without the font families the
-    /// documents name (Trebuchet MS, Arial Unicode MS): those are drawn with DejaVu Sans, in its bold
+    /// documents name (Trebuchet MS, Arial Unicode MS): those are drawn with DejaVu Sans Condensed, in its bold
     /// and italic faces, which also has the ballot-box glyphs. Other families go to the system
     /// fonts. Install it once at start, before any document is measured or rendered.
     /// </summary>
@@ -35,7 +35,7 @@ namespace Utilities.MigraDoc
         {
             if (Array.Exists(substitutedFamilies, f => string.Equals(f, familyName, StringComparison.OrdinalIgnoreCase)))
             {
-                string face = "DejaVuSans" + (isBold && isItalic ? "-BoldOblique" : isBold ? "-Bold" : isItalic ? "-Oblique" : string.Empty);
+                string face = "DejaVuSansCondensed" + (isBold && isItalic ? "-BoldOblique" : isBold ? "-Bold" : isItalic ? "-Oblique" : string.Empty);
                 return new FontResolverInfo(face);
             }
             return systemFonts.ResolveTypeface(familyName, isBold, isItalic);

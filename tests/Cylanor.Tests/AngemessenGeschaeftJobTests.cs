@@ -62,11 +62,24 @@ namespace Cylanor.Tests
                 Type(form, "edMietzins", "750");
                 Type(form, "edNutzflaeche", "60");
                 Type(form, "edGesamtnutzflaeche", "240");
-                var text = ContractJobs.PrintPdf(form, Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".pdf"));
+                Utilities.MigraDoc.SubstituteFontResolver.Install(); // as at the program's start under Mono
+                Type(form, "edAnzahlZimmer", "12");
+                Type(form, "edAnzahlKabinette", "2");
+                form.Controls.Find("ctrlKosten", true).Single().Controls.Find("edOrt", true).Single().Text = "St. Johann im Pongau";
+                var pdf = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".pdf");
+                var text = ContractJobs.PrintPdf(form, pdf);
                 Assert.Contains("Hausherr", text);
                 Assert.Contains("750,00", text);
                 Assert.Contains("25,00", text); // the operating-cost share 60 of 240
                 Assert.Contains(scopeText, text);
+                // The place and the counts print apart from their neighbours only in a face as narrow as the documents' own.
+                using (var layout = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("pdftotext", $"-layout \"{pdf}\" -") { UseShellExecute = false, RedirectStandardOutput = true }))
+                {
+                    var lines = System.Text.RegularExpressions.Regex.Replace(layout.StandardOutput.ReadToEnd(), " +", " ");
+                    Assert.Contains("St. Johann im Pongau am", lines);
+                    if (scope == Anwendungsbereich.Vollausnahmebereich)
+                        Assert.Contains("aus 12 Zimmer(n), 2 Kabinett(en)", lines);
+                }
             }
         }
 

@@ -10,7 +10,7 @@ namespace Cylanor.Tests
 {
     public class RichtwertKatDJobTests
     {
-        // As at the program's start: the documents' fonts are drawn with DejaVu Sans.
+        // As at the program's start: the documents' fonts are drawn with DejaVu Sans Condensed.
         static RichtwertKatDJobTests() => Utilities.MigraDoc.SubstituteFontResolver.Install();
 
         public static IEnumerable<object[]> Kinds()
