@@ -571,6 +571,9 @@ namespace Cylanor
             base.OnLoad(e);
         }
 
+        private static readonly System.Reflection.PropertyInfo changingText = typeof(UpDownBase).GetProperty("ChangingText",
+            System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+
         /// <summary>
         /// Mono's UpDownBase, unlike .NET's, leaves ChangingText set when it writes a spinner's text
         /// unchanged (from the start, and after Enter or a validation), so the next typed change is
@@ -581,7 +584,10 @@ namespace Cylanor
         {
             foreach (Control c in parent.Controls)
             {
-                if (c is NumericUpDown) { c.KeyDown += (sender, args) => typeof(UpDownBase).GetProperty("ChangingText", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(sender, false); }
+                if (c is NumericUpDown)
+                {
+                    c.KeyDown += (sender, args) => changingText.SetValue(sender, false);
+                }
                 ClearChangingTextOnKeyDown(c);
             }
         }

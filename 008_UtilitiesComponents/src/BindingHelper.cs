@@ -78,7 +78,10 @@ namespace Utilities.Components
             this.mEmptyValue = emptyValue;
             // On a control that is already shown the base pushed the value before Options was
             // set, so it showed empty text; it is pushed again now.
-            if (CtrlBinding.IsBinding) CtrlBinding.ReadValue();
+            if (CtrlBinding.IsBinding)
+            {
+                CtrlBinding.ReadValue();
+            }
         }
 
         [SecurityPermission(SecurityAction.LinkDemand, Flags = SecurityPermissionFlag.UnmanagedCode)]
@@ -88,7 +91,10 @@ namespace Utilities.Components
         {
             Options = options;
             this.mEmptyValue = options.EmptyValue;
-            if (CtrlBinding.IsBinding) CtrlBinding.ReadValue();
+            if (CtrlBinding.IsBinding)
+            {
+                CtrlBinding.ReadValue();
+            }
         }
 
         [SecurityPermission(SecurityAction.LinkDemand, Flags = SecurityPermissionFlag.UnmanagedCode)]
@@ -99,7 +105,10 @@ namespace Utilities.Components
         {
             Options = options;
             this.mEmptyValue = options.EmptyValue;
-            if (CtrlBinding.IsBinding) CtrlBinding.ReadValue();
+            if (CtrlBinding.IsBinding)
+            {
+                CtrlBinding.ReadValue();
+            }
         }
 
         [SecurityPermission(SecurityAction.LinkDemand, Flags = SecurityPermissionFlag.UnmanagedCode)]
@@ -111,7 +120,10 @@ namespace Utilities.Components
         {
             this.Options = options;
             this.mEmptyValue = options.EmptyValue;
-            if (CtrlBinding.IsBinding) CtrlBinding.ReadValue();
+            if (CtrlBinding.IsBinding)
+            {
+                CtrlBinding.ReadValue();
+            }
         }
 
         [SecurityPermission(SecurityAction.LinkDemand, Flags = SecurityPermissionFlag.UnmanagedCode)]
