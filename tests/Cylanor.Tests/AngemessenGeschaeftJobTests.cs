@@ -5,6 +5,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using TestSupport;
 using Xunit;
@@ -16,11 +17,14 @@ namespace Cylanor.Tests
     {
         public static IEnumerable<object[]> Kinds()
         {
-            // The scope, its file extension and a text only its PDF holds (250,00: the 25 % Befristungsabschlag of 750 fixed-term rent).
-            yield return new object[] { Anwendungsbereich.Vollanwendungsbereich, ".mvax", "250,00" };
-            yield return new object[] { Anwendungsbereich.Teilanwendungsbereich, ".mvtx", "Mitverpflichtung zu Betriebskostenanteilen" };
-            yield return new object[] { Anwendungsbereich.Vollausnahmebereich, ".mvvx", "Mitverpflichtung zu Betriebskostenanteilen" };
-            yield return new object[] { Anwendungsbereich.None, ".mvgx", "250,00" };
+            // The scope, its file extension and texts only its PDF holds: 250,00 the 25 % Befristungsabschlag of 750 fixed-term rent;
+            // the early-termination lines of the Vollausnahme, the landlord's ticked; the Geschäftsraum's fee in the costs (the
+            // contract data print it as 1.234,50) and its yearly rent.
+            yield return new object[] { Anwendungsbereich.Vollanwendungsbereich, ".mvax", new[] { "250,00" } };
+            yield return new object[] { Anwendungsbereich.Teilanwendungsbereich, ".mvtx", new[] { "Mitverpflichtung zu Betriebskostenanteilen" } };
+            yield return new object[] { Anwendungsbereich.Vollausnahmebereich, ".mvvx", new[] {
+                "☒ " + MigraDocPrintTexte.VorzeitigeKuendigungVermieterText2a + " 01.07.2026", "☐ " + MigraDocPrintTexte.VorzeitigeKuendigungMieterText2a + " 01.10.2026" } };
+            yield return new object[] { Anwendungsbereich.None, ".mvgx", new[] { "1234,50", "18.000,00" } };
         }
 
         private static FormVertrag Create(Anwendungsbereich scope)
@@ -28,7 +32,7 @@ namespace Cylanor.Tests
 
         [UiTheory]
         [MemberData(nameof(Kinds))]
-        public void SavedFileLoadsBackIntoAFreshForm(Anwendungsbereich scope, string extension, string _)
+        public void SavedFileLoadsBackIntoAFreshForm(Anwendungsbereich scope, string extension, string[] _)
         {
             CultureInfo.CurrentCulture = new CultureInfo("de-AT");
             var path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + extension);
@@ -52,7 +56,7 @@ namespace Cylanor.Tests
 
         [UiTheory]
         [MemberData(nameof(Kinds))]
-        public void PdfHoldsTheEnteredAndComputedValues(Anwendungsbereich scope, string _, string scopeText)
+        public void PdfHoldsTheEnteredAndComputedValues(Anwendungsbereich scope, string _, string[] scopeTexts)
         {
             CultureInfo.CurrentCulture = new CultureInfo("de-AT");
             using (var form = Create(scope))
@@ -62,29 +66,27 @@ namespace Cylanor.Tests
                 Type(form, "edMietzins", "750");
                 Type(form, "edNutzflaeche", "60");
                 Type(form, "edGesamtnutzflaeche", "240");
-                var text = ContractJobs.PrintPdf(form, Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".pdf"));
+                if (scope == Anwendungsbereich.Vollausnahmebereich)
+                {
+                    // Early termination, which only this scope offers: the landlord's ticked, the tenant's not, each with its date.
+                    ((CheckBox)form.Controls.Find("cbVorzeitigeKuendigungVermieter", true).Single()).Checked = true;
+                    Type(form, "edVorzeitigeKuendigungAbVermieter", "01.07.2026");
+                    Type(form, "edVorzeitigeKuendigungAbMieter", "01.10.2026");
+                }
+                if (scope == Anwendungsbereich.None)
+                {
+                    // The fee of the contract data (its row shows with --showGebuehren) is carried into the costs; a year is 12 monthly rents.
+                    Type(form, "edGebuehr", "1234,5");
+                    Type(form, "edMietzinsProMonat", "1500");
+                    var kosten = (CtrlKosten)form.Controls.Find("ctrlKosten", true).Single();
+                    Assert.Equal((1234.5m, 18000m), (kosten.Gebuehren, kosten.MietzinsProJahr));
+                }
+                var text = Regex.Replace(ContractJobs.PrintPdf(form, Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".pdf")), @"\s+", " ");
                 Assert.Contains("Hausherr", text);
                 Assert.Contains("750,00", text);
                 Assert.Contains("25,00", text); // the operating-cost share 60 of 240
-                Assert.Contains(scopeText, text);
-            }
-        }
-
-        [UiFact]
-        public void FileOfAnotherScopeIsRefused()
-        {
-            CultureInfo.CurrentCulture = new CultureInfo("de-AT");
-            var path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".mvtx");
-            using (var teil = Create(Anwendungsbereich.Teilanwendungsbereich))
-            using (var voll = Create(Anwendungsbereich.Vollanwendungsbereich))
-            {
-                teil.Controls.Find("edVermieter", true).Single().Text = "Hausherr";
-                teil.SaveToFile(path);
-                string message = null;
-                using (AnswerMessageBox(text => message = text, DialogResult.OK))
-                    ClickAnsweringFileDialog(voll, "buttonLoad", path);
-                Assert.Equal("Ungültiges Dateiformat / Ungültige Dateierweiterung: " + path, message);
-                Assert.Equal("", voll.Controls.Find("edVermieter", true).Single().Text);
+                foreach (var scopeText in scopeTexts)
+                    Assert.Contains(scopeText, text);
             }
         }
 

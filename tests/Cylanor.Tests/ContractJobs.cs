@@ -30,7 +30,8 @@ namespace Cylanor.Tests
         /// <summary>The file types the last PDF save dialog offered.</summary>
         public static string FileTypes;
 
-        /// <summary>Presses the form's PDF button and answers Mono's save dialog with path; returns the PDF's text.</summary>
+        /// <summary>Presses the form's PDF/RTF button and answers Mono's save dialog with path; returns the text of the PDF, or of the RTF file
+        /// for an .rtf path, as RichTextBox reads it.</summary>
         public static string PrintPdf(Form form, string path)
         {
             var timer = new Timer { Interval = 100 };
@@ -47,6 +48,9 @@ namespace Cylanor.Tests
             timer.Start();
             form.Show();
             Ui.Click(form, "btPDF");
+            if (path.EndsWith(".rtf"))
+                using (var box = new RichTextBox { Rtf = System.IO.File.ReadAllText(path) })
+                    return box.Text;
             using (var pdftotext = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("pdftotext", $"\"{path}\" -") { UseShellExecute = false, RedirectStandardOutput = true }))
                 return pdftotext.StandardOutput.ReadToEnd();
         }

@@ -51,11 +51,12 @@ namespace Cylanor.Tests
         {
             CultureInfo.CurrentCulture = new CultureInfo("de-AT");
             var path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid() + ".pdf");
+            using (var main = new MainForm())
             using (var form = create())
             {
-                form.Controls.Find("edVermieter", true).Single().Text = "Hausherr";
-                form.Controls.Find("edMieter", true).Single().Text = "Mieterin";
-                ((CtrlMietzinsZahlungUndBestandteile)form.Controls.Find("ctrlMietzinsZahlungUndBestandteile", true).Single()).Hauptmietzins = 754.5m;
+                // Opened as the main window's buttons open it, owned by the main window, whose registration is an unregistered copy's.
+                form.Show(main);
+                Enter(form);
                 ((CtrlBeiblatt)form.Controls.Find("ctrlBeiblatt", true).Single()).Inventar = "Kuehlschrank";
                 Assert.DoesNotContain("Kuehlschrank", ContractJobs.PrintPdf(form, path));
                 ((CtrlPrintButtons)form.Controls.Find("ctrlPrintButtons", true).Single()).PrintBeiblatt = true;
@@ -68,6 +69,33 @@ namespace Cylanor.Tests
                 // An unregistered copy is offered no RTF.
                 Assert.Equal("PDF-Dateien|Alle Dateien", ContractJobs.FileTypes);
             }
+        }
+
+        [UiFact]
+        public void ALicensedCopySavesTheContractAsRtf()
+        {
+            CultureInfo.CurrentCulture = new CultureInfo("de-AT");
+            using (var main = new MainForm())
+            using (var form = new FormRichtwert())
+            {
+                // The registration of a full licence, as a copy that passed the licence check has.
+                main.Registration.Seriennummer = "010000MUSTERXX";
+                form.Show(main);
+                Enter(form);
+                var text = ContractJobs.PrintPdf(form, System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid() + ".rtf"));
+                Assert.Equal("PDF-Dateien|RTF-Dateien|Alle Dateien", ContractJobs.FileTypes);
+                Assert.Contains("Hausherr", text);
+                Assert.Contains("Mieterin", text);
+                Assert.Contains("754,50", text);
+            }
+        }
+
+        /// <summary>Enters the landlord, the tenant and the rent, which the printed contract holds.</summary>
+        private static void Enter(FormVertrag form)
+        {
+            form.Controls.Find("edVermieter", true).Single().Text = "Hausherr";
+            form.Controls.Find("edMieter", true).Single().Text = "Mieterin";
+            ((CtrlMietzinsZahlungUndBestandteile)form.Controls.Find("ctrlMietzinsZahlungUndBestandteile", true).Single()).Hauptmietzins = 754.5m;
         }
 
         [UiFact]

@@ -5,7 +5,6 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
-using MigraDoc.RtfRendering;
 using MigraDocCore.DocumentObjectModel;
 using Utilities.MigraDoc;
 using Utilities.Resources;
@@ -157,19 +156,6 @@ namespace Utilities.MigraDoc.Tests
 
             Assert.Equal("PDF", printer);
             Assert.True(Printed(since, 1));
-        }
-
-        [UiFact]
-        public void RtfRenderer_WritesTheTextReadBackByRichTextBox()
-        {
-            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".rtf");
-
-            new RtfDocumentRenderer().Render(TwoPageDocument(), file, Path.GetTempPath());
-
-            using var box = new RichTextBox { Rtf = File.ReadAllText(file) };
-            Assert.Contains("Erste Seite des Mietvertrags", box.Text);
-            Assert.Contains("Mieterin ☒", box.Text);
-            Assert.Contains("Zweite Seite des Mietvertrags", box.Text);
         }
     }
 }
