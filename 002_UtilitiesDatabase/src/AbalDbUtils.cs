@@ -16,6 +16,9 @@ namespace Utilities.Database;
 /// </summary>
 public static class AbalDbUtils
 {
+    // Under Mono Encoding.Default follows the locale (UTF-8, several bytes a character); a field holds one byte a character.
+    private static readonly Encoding Ansi = Type.GetType("Mono.Runtime") != null ? Encoding.GetEncoding(1252) : Encoding.Default;
+
     #region Abal Byte Array Data Types
 
     /// <summary>
@@ -95,7 +98,7 @@ public static class AbalDbUtils
             value = value.PadRight(length, ' ');
         // Encoding.Default is the system ANSI code page on .NET Framework, one byte per character
         // for single-byte pages; reading and writing must use the same encoding.
-        byte[] stringBytes = Encoding.Default.GetBytes(value.ToCharArray());
+        byte[] stringBytes = Ansi.GetBytes(value.ToCharArray());
         for (int iByte = 0; iByte < length; iByte++)
         {
             array[offset + iByte] = stringBytes[iByte];
@@ -112,7 +115,7 @@ public static class AbalDbUtils
             throw new ArgumentNullException(nameof(array));
         // Only spaces are trimmed, so "  AB  " comes back as "  AB" and other padding bytes
         // survive.
-        return new string(Encoding.Default.GetChars(array, offset, length)).TrimEnd(' ');
+        return new string(Ansi.GetChars(array, offset, length)).TrimEnd(' ');
     }
 
     /// <summary>

@@ -17,7 +17,6 @@ namespace Utilities.AbalPrnt.Tests
   <Font name=""f1"" FontName=""DejaVu Sans"" FontSize=""24"" FontFlags=""""/>
   <Page>
     <Area center=""false"" posX=""10"" posY=""10"" width=""190"" height=""270"">
-      <BackGroundImage FileName=""bg.png""/>
       <Field name=""Name"" posX=""20"" posY=""20"" font=""f1"" TextFlags=""left""/>
       <Field name=""Ort"" posX=""60"" posY=""100"" font=""f1"" TextFlags=""left""/>
     </Area>
