@@ -93,13 +93,10 @@ namespace Cylanor.Tests
                 foreach (var scopeText in scopeTexts)
                     Assert.Contains(scopeText, text);
                 // The place and the counts print apart from their neighbours only in a face as narrow as the documents' own.
-                using (var layout = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("pdftotext", $"-layout \"{pdf}\" -") { UseShellExecute = false, RedirectStandardOutput = true }))
-                {
-                    var lines = Regex.Replace(layout.StandardOutput.ReadToEnd(), " +", " ");
-                    Assert.Contains("St. Johann im Pongau am", lines);
-                    if (scope == Anwendungsbereich.Vollausnahmebereich)
-                        Assert.Contains("aus 12 Zimmer(n), 2 Kabinett(en)", lines);
-                }
+                var lines = Regex.Replace(ContractJobs.PdfText(pdf, "-layout"), " +", " ");
+                Assert.Contains("St. Johann im Pongau am", lines);
+                if (scope == Anwendungsbereich.Vollausnahmebereich)
+                    Assert.Contains("aus 12 Zimmer(n), 2 Kabinett(en)", lines);
             }
         }
 

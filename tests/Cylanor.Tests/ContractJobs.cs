@@ -51,7 +51,13 @@ namespace Cylanor.Tests
             if (path.EndsWith(".rtf"))
                 using (var box = new RichTextBox { Rtf = System.IO.File.ReadAllText(path) })
                     return box.Text;
-            using (var pdftotext = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("pdftotext", $"\"{path}\" -") { UseShellExecute = false, RedirectStandardOutput = true }))
+            return PdfText(path, "");
+        }
+
+        /// <summary>The PDF's text as pdftotext gives it; with "-layout" in its printed lines.</summary>
+        public static string PdfText(string path, string options)
+        {
+            using (var pdftotext = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("pdftotext", $"{options} \"{path}\" -") { UseShellExecute = false, RedirectStandardOutput = true }))
                 return pdftotext.StandardOutput.ReadToEnd();
         }
 

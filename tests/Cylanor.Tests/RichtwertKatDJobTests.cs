@@ -108,9 +108,7 @@ namespace Cylanor.Tests
                 form.Controls.Find("edVermieter", true).Single().Text = "Hausverwaltung Brunnhuber GmbH";
                 form.Controls.Find("edLageUndWohnumgebung", true).Single().Text = "ruhige Wohngegend";
                 ContractJobs.PrintPdf(form, path);
-                string layout;
-                using (var pdftotext = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("pdftotext", $"-layout \"{path}\" -") { UseShellExecute = false, RedirectStandardOutput = true }))
-                    layout = pdftotext.StandardOutput.ReadToEnd();
+                var layout = ContractJobs.PdfText(path, "-layout");
                 Assert.Contains("Hausverwaltung Brunnhuber GmbH", layout);
                 Assert.Matches(System.Text.RegularExpressions.Regex.Escape(MigraDocPrintTexte.MietzinsRichtwertZuschlag1) + " +ruhige Wohngegend", layout);
             }

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Windows.Forms;
 using Utilities.Components;
@@ -8,17 +9,40 @@ namespace Utilities.Components.Tests
 {
     public class SelectorBehaviorTests
     {
-        [UiFact]
-        public void StartFillsAndLimitsTheEndEntries()
+        /// <summary>A range selector over the years on a shown form's two combo boxes, start and end.</summary>
+        private static SelectorBehavior<int> Selector(Form form, params int[] years)
         {
-            using var form = new Form();
             var cbStart = new ComboBox();
             var cbEnd = new ComboBox();
             form.Controls.AddRange(new Control[] { cbStart, cbEnd });
             form.Show();
+            return new SelectorBehavior<int>(cbStart, cbEnd, null,
+                RangeSelectorFlags.StartSetsEndEntries, years, v => "Jahr " + v);
+        }
 
-            var selector = new SelectorBehavior<int>(cbStart, cbEnd, null,
-                RangeSelectorFlags.StartSetsEndEntries, new[] { 2024, 2022, 2026, 2023, 2025 }, v => "Jahr " + v);
+        /// <summary>Once the selection dialog shows (inside its modal loop), runs act on it.</summary>
+        private static Timer OnDialog(Action<DialogSelectEntries> act)
+        {
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                var dlg = Application.OpenForms.OfType<DialogSelectEntries>().FirstOrDefault(f => f.Visible);
+                if (dlg == null)
+                    return;
+                timer.Dispose();
+                act(dlg);
+            };
+            timer.Start();
+            return timer;
+        }
+
+        [UiFact]
+        public void StartFillsAndLimitsTheEndEntries()
+        {
+            using var form = new Form();
+            var selector = Selector(form, 2024, 2022, 2026, 2023, 2025);
+            var cbStart = (ComboBox)form.Controls[0];
+            var cbEnd = (ComboBox)form.Controls[1];
 
             Assert.Equal(5, cbStart.Items.Count);
             Assert.Equal("Jahr 2022", cbStart.Text);
@@ -31,6 +55,28 @@ namespace Utilities.Components.Tests
             Assert.Equal(3, cbEnd.Items.Count);
             Assert.Equal("Jahr 2024", cbEnd.Text);
             Assert.False(selector.SetRangeToIndex(5));
+        }
+
+        [UiFact]
+        public void ManualSelectionGivesTheEntriesLeftCheckedAndNoneWhenCancelled()
+        {
+            using var form = new Form();
+            var selector = Selector(form, 2022, 2023, 2024, 2025);
+
+            // every entry of the range comes checked; the caller gets those left checked, in order
+            string[] shown = null;
+            using (OnDialog(dlg =>
+            {
+                var boxes = dlg.Controls.Find("Checkbox_1", true).Concat(dlg.Controls.Find("Checkbox_3", true)).Cast<CheckBox>().ToList();
+                shown = boxes.Select(b => b.Text + (b.Checked ? " ☑" : " ☐")).ToArray();
+                boxes.ForEach(b => b.Checked = false);
+                ((Button)dlg.Controls.Find("btOK", true)[0]).PerformClick();
+            }))
+                Assert.Equal(new[] { 2022, 2024 }, selector.EnumerateRange(true).ToList());
+            Assert.Equal(new[] { "2023 ☑", "2025 ☑" }, shown);
+
+            using (OnDialog(dlg => ((Button)dlg.Controls.Find("btCancel", true)[0]).PerformClick()))
+                Assert.Empty(selector.EnumerateRange(true).ToList());
         }
     }
 }
