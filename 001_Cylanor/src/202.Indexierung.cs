@@ -327,7 +327,13 @@ namespace Cylanor {
 				var values = new System.Collections.Specialized.NameValueCollection();
 				var result = new Dictionary<YearMonth, KeyValuePair<string, bool>>();
 
-				var resp = wc.UploadValues(DownloadCodesUrl!, values);
+				byte[] resp;
+				try {
+					resp = wc.UploadValues(DownloadCodesUrl!, values);
+				} catch(WebException ex) {
+					Trace.WriteLine(ex.Message);
+					return null;
+				}
 				using(var stream = new MemoryStream(resp)) {
 					using(TextReader tr = new StreamReader(stream, false)) {
 						using(var reader = new CsvReader(tr, true, ';')) {
@@ -393,11 +399,12 @@ namespace Cylanor {
 						// column.
 						var colart = Array.FindIndex(headers, s => DownloadColumnArt.Contains(s));
 						var colwert = Array.FindIndex(headers, s => s == DownloadColumnWert);
-						// Missing columns are only traced. The reads below then run with index -1.
+						// Missing columns are traced and no values are returned.
 						if(colmonat < 0 || colart < 0 || colwert < 0) {
 							Trace.WriteLine("colMonat = " + colmonat);
 							Trace.WriteLine("colArt = " + colart);
 							Trace.WriteLine("colWert = " + colwert);
+							return null;
 						}
 
 						while(reader.ReadNextRecord()) {
