@@ -187,7 +187,7 @@ namespace Cylanor {
 			this.tlpUnbefristet.ColumnCount = 2;
 			this.tlpUnbefristet.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
 			this.tlpUnbefristet.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
-			this.tlpUnbefristet.Controls.Add(this.flpKuendigungsverzichtVermieter, 0, 3);
+			this.tlpUnbefristet.Controls.Add(this.flpKuendigungsverzichtVermieter, 1, 3);
 			this.tlpUnbefristet.Controls.Add(this.labelKuendigungsverzichtMieter, 0, 4);
 			this.tlpUnbefristet.Controls.Add(this.label1, 0, 1);
 			this.tlpUnbefristet.Controls.Add(this.edUnbefristetBeginntAm, 1, 0);
