@@ -331,10 +331,9 @@ namespace Cylanor {
 				cbVorzeitigeKuendigungVermieter, edVorzeitigeKuendigungAbVermieter, edVorzeitigeKuendigungFristVermieter,
 				cbVorzeitigeKuendigungMieter, edVorzeitigeKuendigungAbMieter, edVorzeitigeKuendigungFristMieter
 			});
-			// The landlord waiver row is hidden again after every load or save, whatever the
-			// caller set before. Its radio buttons and date are still synced, so stored values are
-			// kept even while hidden.
-			ShowKuendigungsverzichtVermieter = false;
+			// The landlord waiver row keeps the visibility the caller set before. Its radio buttons
+			// and date are still synced, so stored values are kept even while hidden.
+			ShowKuendigungsverzichtVermieter = mShowKuendigungsverzichtVermieter;
 
 			// Re-applies the enabled state, because setting the radio buttons programmatically
 			// above may not leave the group boxes matching the loaded choice.
