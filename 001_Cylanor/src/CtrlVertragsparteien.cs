@@ -127,7 +127,7 @@ namespace Cylanor
 
 			// With the radio buttons hidden, the user cannot pick the house option, so the
 			// apartment address is forced active.
-			if (labelWohnung.Visible)
+			if (!mShowEinfamilienhaus)
 			{
 				rbWohnung.Checked = true;
 			}
