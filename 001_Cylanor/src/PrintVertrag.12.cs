@@ -90,7 +90,7 @@ namespace Cylanor
 				user_defined_rows[0].KeepWith = 1;
                 for(int row_index = 1; row_index <= 2; row_index++)
 				{
-					var row_number = user_defined_rows.Count - row_index;
+					var row_number = user_defined_rows.Count - 1 - row_index;
 					user_defined_rows[row_number].KeepWith = row_index;
 				}
 			}
