@@ -259,9 +259,9 @@ namespace Cylanor
 				foreach (var nud in nuds)
 				{
 					LoadField(part, nud.Name, out string s);
-					// Read as an integer, so saved fractional values load as 0; an out of range
-					// value throws.
-					nud.Value = int.TryParse(s, out int i) ? i : 0;
+					// Read with the current culture, as written; a missing value loads as zero kept
+					// within range, and an out of range saved value throws.
+					nud.Value = decimal.TryParse(s, out decimal d) ? d : Math.Max(nud.Minimum, Math.Min(nud.Maximum, decimal.Zero));
 				}
 			}
 			else if (direction == XmlDirection.SaveToXml)
