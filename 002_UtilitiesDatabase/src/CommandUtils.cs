@@ -136,6 +136,7 @@ namespace Utilities.Database {
                 // order. With text "a=@x" and @x = 5, the result is "a=5;".
                 int position = result.IndexOf(paramName, offset);
                 Debug.Assert(position >= 0);
+                if (position < 0) continue;
                 sb.Append(result.Substring(offset, (position - offset)) + objectValueToString(param.Value, escapeString));
                 offset = position + paramName.Length;
             }
@@ -159,6 +160,7 @@ namespace Utilities.Database {
             foreach (IDataParameter param in parameters) {
                 // A "?" inside a string literal is also matched.
                 int position = query.IndexOf('?', offset);
+                if (position < 0) continue;
                 sb.Append(query.Substring(offset, (position - offset)) + objectValueToString(param.Value, escapeString));
                 offset = position + 1;
             }
