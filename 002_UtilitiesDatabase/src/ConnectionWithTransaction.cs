@@ -100,9 +100,9 @@ namespace Utilities.Database
                 }
                 this.Connection = con;
                 this.BeginTransactionOnOpen = flags.HasFlag(ConnectionWithTransactionFlags.BeginTransactionOnOpen);
-                // BeginTransaction starts a transaction immediately without enabling it on later
+                // With Open, BeginTransaction starts a transaction immediately without enabling it on later
                 // Open calls. BeginTransactionOnOpen does both.
-                this.Open(this.BeginTransactionOnOpen || flags.HasFlag(ConnectionWithTransactionFlags.BeginTransaction));
+                if (flags.HasFlag(ConnectionWithTransactionFlags.Open)) { this.Open(this.BeginTransactionOnOpen || flags.HasFlag(ConnectionWithTransactionFlags.BeginTransaction)); }
                 this.CommitOnClose = flags.HasFlag(ConnectionWithTransactionFlags.CommitOnClose);
                 this.CommitOnDispose = flags.HasFlag(ConnectionWithTransactionFlags.CommitOnDispose);
                 if (debug) { log.Debug("Created ConnectionWithTransaction for db " + this.id + ", flags = " + flags.ToString()); }
