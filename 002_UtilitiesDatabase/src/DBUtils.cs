@@ -214,11 +214,11 @@ namespace Utilities.Database {
     private static int GetApplicatonBits() => IntPtr.Size * 8;
 
     /// <summary>
-    /// Chooses the registry path for the DSN list by process bitness: 32 maps to the plain key, 64
-    /// to the Wow6432Node one.
+    /// Chooses the registry path for the DSN list by process bitness: both use the plain key,
+    /// which Windows redirects to the Wow6432Node one for a 32-bit process on a 64-bit system.
     /// </summary>
     private static readonly Lazy<ImmutableDictionary<int, string>> mOdbcIniRegPath =
-      new(() => ImmutableDictionary<int, string>.Empty.Add(32, "Software\\ODBC\\ODBC.INI\\").Add(64, "Software\\Wow6432Node\\ODBC\\ODBC.INI\\"));
+      new(() => ImmutableDictionary<int, string>.Empty.Add(32, "Software\\ODBC\\ODBC.INI\\").Add(64, "Software\\ODBC\\ODBC.INI\\"));
     public static ImmutableDictionary<int, string> OdbcIniRegPath => mOdbcIniRegPath.Value;
 
     private static readonly Lazy<ImmutableDictionary<int, string>> mOdbcInstIniRegPath =
@@ -1015,11 +1015,11 @@ namespace Utilities.Database {
         }
         if (column.FieldType == typeof(decimal) || column.FieldType == typeof(double) || column.FieldType == typeof(float)) {
           for (var i = 0; i < rows.Count; i++) {
-            // Integer part below 10^scale and fraction below 1 at 10^precision steps; e.g. scale 2
-            // gives at most 99.x. A power above 9 overflows the int cast.
-            var leftDigits = (int)Math.Pow(10, column.NumericScale);
-            var rightDigits = (int)Math.Pow(10, column.NumericPrecision);
-            rows[i][j] = random.Next(leftDigits) + (random.Next(rightDigits) / (double)rightDigits);
+            // Integer part has precision minus scale digits and the fraction has scale digits;
+            // e.g. precision 5, scale 2 gives at most 999.99.
+            var leftDigits = Math.Pow(10, column.NumericPrecision - column.NumericScale);
+            var rightDigits = Math.Pow(10, column.NumericScale);
+            rows[i][j] = Math.Floor(random.NextDouble() * leftDigits) + (Math.Floor(random.NextDouble() * rightDigits) / rightDigits);
           }
         }
       }
@@ -1383,9 +1383,8 @@ namespace Utilities.Database {
             if (line.Contains("numeric", StringComparison.OrdinalIgnoreCase)) {
               var i = line.IndexOf("numeric", StringComparison.OrdinalIgnoreCase);
               var j = line.IndexOf(")", StringComparison.Ordinal);
-              // Swaps the numeric(p,s) type for FLOAT; the second Substring argument is one past
-              // the end of the string and throws whenever this path is reached.
-              line = line.Substring(0, i) + " FLOAT" + line.Substring(j + 1, line.Length - j);
+              // Swaps the numeric(p,s) type for FLOAT and keeps the rest of the line after it.
+              line = line.Substring(0, i) + " FLOAT" + line.Substring(j + 1, line.Length - j - 1);
             }
             line = line.Replace(" char(", "  CHAR(", StringComparison.OrdinalIgnoreCase);
             // Order matters: the exact sizes 256 and 4000 must be mapped before the generic
