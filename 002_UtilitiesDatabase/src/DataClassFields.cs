@@ -724,19 +724,19 @@ public class DataClassFields : IDataClassFields, IAssignable, INotifyPropertyCha
 					// setting the value type to null won't work, so set it to its default value.
 					rValue = Activator.CreateInstance(mt);
 				}
-				else if (mt.IsEnum)
+				else if ((Nullable.GetUnderlyingType(mt) ?? mt).IsEnum)
 				{
 					// Enums are read through int: the column value is converted to int first, then
 					// to the enum.
 					rValue = Convert.ChangeType(rValue, typeof(int), CultureInfo.InvariantCulture);
-					rValue = Enum.ToObject(mt, rValue);
+					rValue = Enum.ToObject(Nullable.GetUnderlyingType(mt) ?? mt, rValue);
 				}
 				else
 				{
 					// we should be able to cast rValue to mt but since interfaces can't inherit from other
 					// interfaces, we can't cast out interface boolean valued row to a AssignableBool
 					// so we have to use Convert.ChangeType(...) to call these properly...
-					rValue = Convert.ChangeType(rValue, mt, CultureInfo.InvariantCulture);
+					rValue = Convert.ChangeType(rValue, Nullable.GetUnderlyingType(mt) ?? mt, CultureInfo.InvariantCulture);
 				}
 
                 ReflectionUtils.SetMemberValue(mi, this, rValue, false);
