@@ -1455,6 +1455,7 @@ namespace Utilities.Database
 			var retVal = this.Values!.Remove(item);
 			if (retVal)
 			{
+				RemoveItemPropertyChangedHandler(item, MonitorChanges);
 				// Index -1 is reported because the position is not looked up before removal;
 				// binding consumers get no usable index here, unlike RemoveAt.
 				OnListChanged(this, new DataClassListChangedEventArgs(ListChangedType.ItemDeleted, -1, itemChangedArgs: default, item));
