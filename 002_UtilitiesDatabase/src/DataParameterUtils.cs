@@ -617,7 +617,7 @@ namespace Utilities.Database
 				// negative scale, leaves the value unchanged.
 				if (precission > 0 && scale >= 0)
 				{
-					string s = value.ToString(CultureInfo.InvariantCulture);
+					string s = Math.Abs(value).ToString(CultureInfo.InvariantCulture);
 					if (s.Contains("."))
 					{
 						while (s.IndexOf('.') > precission - scale)
@@ -628,7 +628,7 @@ namespace Utilities.Database
 					else
 						while (s.Length > precission - scale)
 							s = s.Substring(1);
-					value = decimal.Parse(s, CultureInfo.InvariantCulture);
+					value = value < 0 ? -decimal.Parse(s, CultureInfo.InvariantCulture) : decimal.Parse(s, CultureInfo.InvariantCulture);
 				}
 				// pos advances with every parameter set, so consecutive calls continue where the
 				// previous one ended.
