@@ -994,7 +994,7 @@ namespace Utilities.Database
 
             if (reader.GetFieldType(index) == typeof(DateOnly))
             {
-                return reader.GetDateTime(index).ToDateOnly();
+                return (DateOnly)reader.GetValue(index);
             }
 
             var dbValue = reader.GetString(index).TrimEnd();
