@@ -16,10 +16,14 @@ namespace Utilities.Database
         : DatabaseParseFormatAttribute
     {
         /// <summary>
-        /// Filled on the first call and reused afterwards, so the prefix and postfix passed on
-        /// later calls have no effect on the cached names.
+        /// Filled on the first call and reused afterwards while the prefix and postfix stay the
+        /// same; other values rebuild the cached names.
         /// </summary>
         private IImmutableList<string>? m_columnNames = null;
+
+        private string? m_cachedPrefix = null;
+
+        private string? m_cachedPostfix = null;
 
         /// <summary>
         /// Name der Spalte, der der Betrag in der Datenbank steht.
@@ -62,10 +66,14 @@ namespace Utilities.Database
             // Both names are format templates where {0} is the prefix and {1} the postfix. Names
             // that format to blank are dropped, so with an empty currency template only the amount
             // column remains.
-            if (m_columnNames == null)
+            if (m_columnNames == null || m_cachedPrefix != columnNamePrefix || m_cachedPostfix != columnNamePostfix)
+            {
                 m_columnNames = (new string[] { string.Format(CultureInfo.InvariantCulture, AmountColumnName, columnNamePrefix, columnNamePostfix), string.Format(CultureInfo.InvariantCulture, CurrencyColumnName, columnNamePrefix, columnNamePostfix) })
                     .Where(i => !string.IsNullOrWhiteSpace(i))
                     .ToImmutableArray();
+                m_cachedPrefix = columnNamePrefix;
+                m_cachedPostfix = columnNamePostfix;
+            }
 
             return m_columnNames;
         }
