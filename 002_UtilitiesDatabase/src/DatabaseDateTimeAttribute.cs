@@ -68,6 +68,8 @@ public class DatabaseDateTimeAttribute
     }
 
     private IImmutableList<string>? m_columnNames;
+    private string? m_cachedPrefix;
+    private string? m_cachedPostfix;
 
     /// <summary>
     /// Gets the column names, or an empty array if none.
@@ -79,9 +81,10 @@ public class DatabaseDateTimeAttribute
     /// Actual table column names.
     /// </returns>
     public override IImmutableList<string> GetColumnNames(IGetAvailableColumns? getAvailableColumns, string? columnNamePrefix, string? columnNamePostfix) {
-        // The first call's prefix and postfix are cached for the life of the instance; later
-        // arguments have no effect.
-        if (m_columnNames == null) {
+        // The names are cached and rebuilt whenever the prefix or postfix differs from the cached ones.
+        if (m_columnNames == null || m_cachedPrefix != columnNamePrefix || m_cachedPostfix != columnNamePostfix) {
+            m_cachedPrefix = columnNamePrefix;
+            m_cachedPostfix = columnNamePostfix;
             m_columnNames = ImmutableArray.Create<string>(
                 string.Format(CultureInfo.InvariantCulture, ColumnName, columnNamePrefix, columnNamePostfix)
             );
