@@ -53,13 +53,15 @@ namespace Utilities.Database
 			if( target == null )
 				throw new ArgumentException( "Member ist keine Decimal-Liste" );
 
-			// Stops at whichever runs out first: available columns or list elements. With 5
-			// columns, StartIndex 2 and 4 elements, only elements 2 and 3 are filled.
-			for( var i = 0; i < columnsToUse.Count && StartIndex + i < target.Count; i++ )
+			// Every available column is read; only columns with a matching list element are stored.
+			// With 5 columns, StartIndex 2 and 4 elements, only elements 2 and 3 are filled.
+			for( var i = 0; i < columnsToUse.Count; i++ )
 			{
 				// pos advances once per column read, so the column order must match the order of
 				// ColumnNames after filtering.
-				target[StartIndex + i] = DataReaderUtils.GetAsDecimal( reader, ref pos );
+				var columnValue = DataReaderUtils.GetAsDecimal( reader, ref pos );
+				if( StartIndex + i < target.Count )
+					target[StartIndex + i] = columnValue;
 			}
 		}
 
@@ -78,17 +80,17 @@ namespace Utilities.Database
 			var result = new List<DBParameterValue>( valueList.Count );
 			if( cmd != null )
 			{
-				for( var i = 0; i < columnsToUse.Count && StartIndex + i < valueList.Count; i++ )
+				for( var i = 0; i < columnsToUse.Count; i++ )
 				{
-					DataParameterUtils.SetParameterValue( cmd, ref pos, valueList[StartIndex + i] );
+					DataParameterUtils.SetParameterValue( cmd, ref pos, StartIndex + i < valueList.Count ? valueList[StartIndex + i] : 0m );
 				}
 			}
 
-			// Skip/Take gives the same elements as the loop above: with StartIndex 1, 3 columns
-			// and 6 elements, elements 1 to 3.
-			foreach( var val in valueList.Skip( StartIndex ).Take( columnsToUse.Count ) )
+			// Same elements as the loop above: with StartIndex 1, 3 columns and 6 elements,
+			// elements 1 to 3; columns past the end of the list get 0.
+			for( var i = 0; i < columnsToUse.Count; i++ )
 			{
-				result.Add( val );
+				result.Add( StartIndex + i < valueList.Count ? valueList[StartIndex + i] : 0m );
 			}
 			return result;
 		}
