@@ -21,7 +21,7 @@ namespace Utilities.Database
 		public object Parse( IList<object> colValues )
 		{
 			// An empty or null value list reads as zero, not as a missing value.
-			if( colValues == null || colValues.Count <= 0 )
+			if( colValues == null || colValues.Count <= 0 || colValues[0] is DBNull )
 			{
 				return decimal.Zero;
 			}
