@@ -65,13 +65,15 @@ namespace Utilities.Database
 			if( target == null )
 				throw new ArgumentException( "Member ist keine Integer-Liste" );
 
-			// Bounded by both filtered columns and list length: with 4 columns, StartIndex 1 and 3
-			// elements, elements 1 and 2 are set.
-			for( var i = 0; i < columnsToUse.Count && StartIndex + i < target.Count; i++ )
+			// Every filtered column is read, but only elements within the list are set: with 4 columns,
+			// StartIndex 1 and 3 elements, elements 1 and 2 are set.
+			for( var i = 0; i < columnsToUse.Count; i++ )
 			{
 				// Each read advances pos, so filtered column order must match the order of the
 				// reader columns.
-				target[StartIndex + i] = DataReaderUtils.GetAsInteger( reader, ref pos );
+				var element = DataReaderUtils.GetAsInteger( reader, ref pos );
+				if( StartIndex + i < target.Count )
+					target[StartIndex + i] = element;
 			}
 		}
 
@@ -87,17 +89,17 @@ namespace Utilities.Database
 			// With no command, only the values are returned; pos is then left unchanged.
 			if( cmd != null )
 			{
-				for( var i = 0; i < columnsToUse.Count && StartIndex + i < valueList.Count; i++ )
+				for( var i = 0; i < columnsToUse.Count; i++ )
 				{
-					DataParameterUtils.SetParameterValue( cmd, ref pos, valueList[StartIndex + i] );
+					DataParameterUtils.SetParameterValue( cmd, ref pos, StartIndex + i < valueList.Count ? valueList[StartIndex + i] : 0 );
 				}
 			}
 
-			// Returns the same slice the loop wrote: elements from StartIndex, at most one per
-			// available column.
-			foreach( var val in valueList.Skip( StartIndex ).Take( columnsToUse.Count ) )
+			// Returns the same values the loop wrote: one per available column from StartIndex,
+			// 0 past the end of the list.
+			for( var i = 0; i < columnsToUse.Count; i++ )
 			{
-				result.Add( val );
+				result.Add( StartIndex + i < valueList.Count ? valueList[StartIndex + i] : 0 );
 			}
 			return result;
 		}
