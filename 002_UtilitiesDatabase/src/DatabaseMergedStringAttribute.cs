@@ -211,10 +211,10 @@ namespace Utilities.Database
           string blanks = new(' ', width1);
           str.AppendLine("CONCAT(")
             .AppendLine("    CONCAT(")
-            .AppendLine("      SUBSTRING(" + colNames2[i] + "," + (width1 / 2 + 1).ToString(culture) + "," + (colLengths[i] - width1).ToString(culture) + "),")
-            .AppendLine("      SUBSTRING('" + blanks + "',1," + width1.ToString(culture) + " - LENGTH(" + colNames2[i] + "))")
+            .AppendLine("      SUBSTRING(" + colNames2[i] + "," + (colLengths[i] - width1 + 1).ToString(culture) + "," + width1.ToString(culture) + "),")
+            .AppendLine("      SUBSTRING('" + blanks + "',1," + colLengths[i].ToString(culture) + " - LENGTH(" + colNames2[i] + "))")
             .AppendLine("    ),")
-            .AppendLine("    SUBSTRING(" + colNames2[i + 1] + ",1," + (width2 / 2).ToString(culture) + ")")
+            .AppendLine("    SUBSTRING(" + colNames2[i + 1] + ",1," + width2.ToString(culture) + ")")
             .Append("  )")
             ;
         }
