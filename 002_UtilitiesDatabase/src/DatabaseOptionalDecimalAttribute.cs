@@ -49,7 +49,7 @@ namespace Utilities.Database
 				return None.Value;
 			}
 
-			return Option.Create( colValues[0] );
+			return Option.Create( Convert.ToDecimal( colValues[0], CultureInfo.InvariantCulture ) );
 		}
 
 		/// <summary>
@@ -105,13 +105,12 @@ namespace Utilities.Database
 
 		public override IImmutableList<string> GetColumnNames( IGetAvailableColumns getAvailableColumns, string columnNamePrefix, string columnNamePostfix )
 		{
-			// The prefix is passed twice here, as the second and third arguments.
-			DatabaseColumnAttribute.GetColumnNames( getAvailableColumns, columnNamePrefix, columnNamePrefix, columnNamePostfix, ref this.formattedColumnNames );
+			// The column name is passed as the second argument and the prefix as the third.
+			DatabaseColumnAttribute.GetColumnNames( getAvailableColumns, this.ColumnName, columnNamePrefix, columnNamePostfix, ref this.formattedColumnNames );
 
-			// The filtered list is computed once and cached, so later calls with a different
-			// prefix or postfix reuse the first result.
-			if( this.availableColumnNames == null )
-				this.availableColumnNames = DatabaseColumnAttribute.FilterColumns( getAvailableColumns, this.formattedColumnNames, columnNamePrefix, columnNamePostfix );
+			// The filtered list is kept for Parse and Format, and computed again on every call, so
+			// another prefix or postfix takes effect.
+			this.availableColumnNames = DatabaseColumnAttribute.FilterColumns( getAvailableColumns, this.formattedColumnNames, columnNamePrefix, columnNamePostfix );
 
 			// Without AllowMissingColumn a missing column fails here; with it, reads give None and
 			// writes give DBNull.
