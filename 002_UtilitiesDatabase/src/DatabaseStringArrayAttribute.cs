@@ -100,12 +100,14 @@ namespace Utilities.Database
                 throw new InvalidOperationException($"member is not IList");
 
             // Element StartIndex + i gets the i-th filtered column. With StartIndex 2, three names
-            // and a list of 4, only indices 2 and 3 are filled and the third column is never read.
+            // and a list of 4, only indices 2 and 3 are filled and the third column is read but discarded.
             // The list must already have its size; it is never grown.
-            for (int i = 0; i < names.Count && StartIndex + i < list.Count; i++)
+            for (int i = 0; i < names.Count; i++)
             {
                 // A database null becomes an empty string.
-                list[StartIndex + i] = reader.GetAsString(ref pos, "");
+                var text = reader.GetAsString(ref pos, "");
+                if (StartIndex + i < list.Count)
+                    list[StartIndex + i] = text;
             }
         }
 
@@ -124,20 +126,20 @@ namespace Utilities.Database
             // A null command is allowed; the values are still collected and returned.
             if (cmd != null)
             {
-                for (int i = 0; i < names.Count && StartIndex + i < list.Count; i++)
+                for (int i = 0; i < names.Count; i++)
                 {
-                    // A null element is written as an empty string, which keeps the parameter
+                    // A null or missing element is written as an empty string, which keeps the parameter
                     // count equal to the column count.
-                    cmd.SetParameterValue(ref pos, list[StartIndex + i] ?? string.Empty);
+                    cmd.SetParameterValue(ref pos, StartIndex + i < list.Count ? list[StartIndex + i] ?? string.Empty : string.Empty);
                 }
             }
 
             var result = new List<DBParameterValue>(list.Count);
             // This uses the same window as the loop above: StartIndex up to names.Count elements,
-            // cut short by the end of the list.
-            foreach (var val in list.Skip(StartIndex).Take(names.Count))
+            // padded with empty strings past the end of the list.
+            for (int i = 0; i < names.Count; i++)
             {
-                result.Add(val ?? string.Empty);
+                result.Add(StartIndex + i < list.Count ? list[StartIndex + i] ?? string.Empty : string.Empty);
             }
             return result;
         }
