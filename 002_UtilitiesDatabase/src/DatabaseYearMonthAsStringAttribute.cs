@@ -60,6 +60,15 @@ namespace Utilities.Database
             if (string.IsNullOrEmpty(str))
                 return null;
 
+            if (!string.IsNullOrWhiteSpace(FormatString) && FormatString != "yyyy-MM")
+            {
+                if (!DateTime.TryParseExact(str, FormatString, CultureInfo.InvariantCulture, DateTimeStyles.None, out var dt))
+                    return null;
+                // Format wrote a compressed year when YearMod is set, so only its last two digits
+                // are kept for ExpandYear below.
+                str = new YearMonth(YearMod != 0 ? dt.Year % 100 : dt.Year, dt.Month).ToString();
+            }
+
             try
             {
                 var ym = YearMonth.Parse(str, CultureInfo.InvariantCulture);
