@@ -103,7 +103,7 @@ namespace Utilities.Database
             var parameterValues = new List<DBParameterValue>(8);
             var whereStmt = WhereIncludes(con.Connection, parameterValues, colNames, value, caseSensitive, culture);
 
-            if (whereStmt is null)
+            if (string.IsNullOrEmpty(whereStmt))
                 return None.Value;
             return new WhereClauseLeaf(whereStmt, parameterValues);
         }
@@ -185,7 +185,7 @@ namespace Utilities.Database
 
             var parameterValues = new List<DBParameterValue>(2);
             var whereStmt = WhereIncludes(con.Connection, parameterValues, colName, value, caseSensitive, culture);
-            if (whereStmt is null)
+            if (string.IsNullOrEmpty(whereStmt))
                 return None.Value;
             return new WhereClauseLeaf(whereStmt, parameterValues);
         }
@@ -288,9 +288,9 @@ namespace Utilities.Database
             // columns, this adds 3 parameters.
             for (int i = 0; i < colNames.Count; i++)
             {
-                // The literal UCASE is emitted regardless of case sensitivity or database.
-                // SetUpperFunction can rewrite it for the target database.
-                resultParts.Add(" UCASE(" + colNames[i] + ") LIKE ? ");
+                // The literal UCASE is emitted regardless of database, for case-insensitive
+                // matching only. SetUpperFunction can rewrite it for the target database.
+                resultParts.Add((caseSensitive ? " (" : " UCASE(") + colNames[i] + ") LIKE ? ");
                 parameterValues.Add(insert);
             }
 
@@ -335,7 +335,7 @@ namespace Utilities.Database
                 }
                 // Each pair condition adds its own copy of the pattern, keeping one parameter per
                 // "?".
-                resultParts.Add(" UCASE(" + sb + ") LIKE ? ");
+                resultParts.Add((caseSensitive ? " (" : " UCASE(") + sb + ") LIKE ? ");
                 parameterValues.Add(insert);
             }
 
@@ -984,6 +984,15 @@ namespace Utilities.Database
                     return string.Empty;
             }
 
+            if (!vonEmpty && range.LowerBoundType != BoundType.Unbouded
+                && !bisEmpty && range.UpperBoundType != BoundType.Unbouded)
+            {
+                parameterValues.Add(caseSensitive ? range.Start : range.Start.ToUpper(culture));
+                parameterValues.Add(caseSensitive ? range.End : range.End.ToUpper(culture));
+                return " (" + string.Format(cul, func, colName) + (range.LowerBoundType == BoundType.Standard ? " >= ? " : " > ? ")
+                    + "AND " + string.Format(cul, func, colName) + (range.UpperBoundType == BoundType.Standard ? " <= ? " : " < ? ") + ") ";
+            }
+
             // A present lower bound is inclusive ">=" for Standard and exclusive ">" otherwise.
             if (!vonEmpty && range.LowerBoundType != BoundType.Unbouded)
             {
@@ -1057,6 +1066,14 @@ namespace Utilities.Database
                 parameterValues.Add(vTmp);
                 parameterValues.Add(bTmp);
                 return " " + colName + " BETWEEN ? AND ? ";
+            }
+            else if (range.Start.HasValue && range.LowerBoundType != BoundType.Unbouded
+                && range.End.HasValue && range.UpperBoundType != BoundType.Unbouded)
+            {
+                parameterValues.Add(vTmp);
+                parameterValues.Add(bTmp);
+                return " (" + colName + (range.LowerBoundType == BoundType.Standard ? " >= ? " : " > ? ")
+                    + "AND " + colName + (range.UpperBoundType == BoundType.Standard ? " <= ? " : " < ? ") + ") ";
             }
             else if (range.Start.HasValue && range.LowerBoundType != BoundType.Unbouded)
             {
