@@ -392,16 +392,16 @@ namespace Utilities.Database
       {
         object v = values[i];
 
-        // DBNull becomes null. CHAR(n) padding is trimmed. Integer types are narrowed to Int32, so
-        // values outside the Int32 range throw OverflowException. Floating types become decimal.
+        // DBNull becomes null. CHAR(n) padding is trimmed. Integer types are narrowed to Int32 when
+        // they fit, otherwise they keep their original type. Floating types become decimal.
         if(DBNull.Value.Equals(v))
           v = null;
         else if(v is string s)
           v = s.TrimEnd(' '); // I do not know which DB provider, maybe ODBC, provides trailing spaces for CHAR(n) type.
         else if(v is ulong || v is uint || v is ushort || v is byte)
-          v = Convert.ToInt32(v, ic);
+          v = Convert.ToUInt64(v, ic) <= int.MaxValue ? (object)Convert.ToInt32(v, ic) : v;
         else if(v is long || v is int || v is short || v is sbyte)
-          v = Convert.ToInt32(v, ic);
+          v = Convert.ToInt64(v, ic) >= int.MinValue && Convert.ToInt64(v, ic) <= int.MaxValue ? (object)Convert.ToInt32(v, ic) : v;
         else if(v is float || v is double || v is decimal)
           v = Convert.ToDecimal(v, ic);
 
