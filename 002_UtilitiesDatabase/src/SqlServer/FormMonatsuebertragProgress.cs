@@ -105,6 +105,8 @@ namespace Utilities.Database.SqlServer
         private delegate void AppendNodeDelegate(NodeInfo info, bool flush);
         private void AppendNode(NodeInfo info, bool flush)
         {
+            if (IsDisposed || !IsHandleCreated)
+                return;
             if (InvokeRequired)
             {
                 AppendNodeDelegate d = AppendNode;
@@ -192,6 +194,8 @@ namespace Utilities.Database.SqlServer
 
         private void Execute()
         {
+            try
+            {
             if (Uebertrag == null)
                 throw new MemberNotInitializedException("Uebertrag");
             BtCancelSetText(false);
@@ -207,6 +211,12 @@ namespace Utilities.Database.SqlServer
                 }
             }
             AppendNode(null, true);
+            }
+            catch (Exception ex) when (!(ex is ThreadAbortException))
+            {
+                if (!IsDisposed && IsHandleCreated)
+                    UpdateProgress(ex.Message, 0, 0, Color.Red, true);
+            }
 
         }
 
