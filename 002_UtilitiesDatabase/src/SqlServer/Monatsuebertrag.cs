@@ -455,7 +455,7 @@ namespace Utilities.Database.SqlServer
             {
                 cm.Transaction = transaction;
                 cm.CommandText = new System.Text.StringBuilder()
-                                    .AppendLine("UPDATE cxmiet ")
+                                    .AppendLine("UPDATE " + TableNamePrefixMI + "miet ")
                                     .AppendLine("SET mistat = SUBSTRING(mibem, 23+mimm, 1)")
                                     .AppendLine("OUTPUT inserted.mikurz, inserted.mijj80, inserted.mimm, inserted.milfdnr, deleted.mistat, inserted.mistat, inserted.mibem")
                                     .AppendLine("WHERE mikurz = ? AND mijj80 = ? AND mimm = ? AND SUBSTRING(mibem, 23+mimm, 1) IN ('A', 'N', 'L', 'E') AND SUBSTRING(mibem, 23+mimm, 1) != mistat").ToString();
