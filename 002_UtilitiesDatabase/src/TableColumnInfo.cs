@@ -40,6 +40,9 @@ namespace Utilities.Database
         if(o is DBNull || DBNull.Value.Equals(o))
           return default(T);
 
+        if(o is T typed)
+          return typed;
+
         // This will fail if the row data type is not assignable to T.
         return (T)Convert.ChangeType(o, typeof(T), CultureInfo.InvariantCulture);
       }
