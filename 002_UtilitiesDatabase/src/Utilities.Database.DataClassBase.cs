@@ -365,7 +365,7 @@ namespace Utilities.Database
             }
          }
 
-         return true;
+         return requireAllColumns || !StmtColumnNames(mi).Any();
       }
 
       /// <summary>
@@ -1423,7 +1423,7 @@ namespace Utilities.Database
          {
             log.Error(ex.Message);
             log.Error(cmd.Command.CommandText);
-            log.Error(cmd.Infos.DataFields.Select(i => i.Name).JoinAsString(", "));
+            log.Error(cmd.Infos.DataFields.EmptyIfNull().Select(i => i.Name).JoinAsString(", "));
             throw;
          }
 
