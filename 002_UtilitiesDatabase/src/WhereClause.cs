@@ -13,9 +13,9 @@ namespace Utilities.Database
       WhereClause clause1,
       WhereClause clause2)
     {
-      // When the left side is already an AND node, clause2 is appended to it in place, so a & b &
-      // c yields one flat node but also mutates a's node if it is shared.
-      return clause1 is WhereClauseNode whereClauseNode && whereClauseNode.LogicalOperator == LogicalOperator.And ? whereClauseNode.Append(clause2) : (WhereClause) new WhereClauseNode((IEnumerable<WhereClause>) new WhereClause[2]
+      // A new AND node is always built, so an existing node on the left side is never changed and
+      // can safely be shared between conditions.
+      return (WhereClause) new WhereClauseNode((IEnumerable<WhereClause>) new WhereClause[2]
       {
         clause1,
         clause2
@@ -26,8 +26,8 @@ namespace Utilities.Database
       WhereClause clause1,
       WhereClause clause2)
     {
-      // Same flattening as & for OR nodes; mixing operators nests a new node instead.
-      return clause1 is WhereClauseNode whereClauseNode && whereClauseNode.LogicalOperator == LogicalOperator.Or ? whereClauseNode.Append(clause2) : (WhereClause) new WhereClauseNode((IEnumerable<WhereClause>) new WhereClause[2]
+      // Same as & for OR nodes: a new node is always built around both sides.
+      return (WhereClause) new WhereClauseNode((IEnumerable<WhereClause>) new WhereClause[2]
       {
         clause1,
         clause2
