@@ -41,15 +41,15 @@ namespace Utilities.AbalPrnt
             string xml = string.Empty;
             try
             {
-                // The template is read from TemplatePath/<template>.xml. If reading fails, 0 is
+                // The template is read from TemplatePath/<template>.xml. If reading fails, -1 is
                 // returned.
                 xml = File.ReadAllText(Path.Combine(TemplatePath, template) + ".xml");
             }
             catch
             {
-                // 0 is also a valid handle for the first document, so this failure value can't be
-                // told apart from a real handle.
-                return 0;
+                // -1 is never a valid handle, so this failure value can be told apart from a real
+                // handle.
+                return -1;
             }
 
             short doc = -1;
