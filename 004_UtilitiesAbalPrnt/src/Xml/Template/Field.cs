@@ -36,10 +36,10 @@ namespace Utilities.AbalPrnt.Xml.Template
 			XmlElement node = (XmlElement)base.ToXml(parent, append);
 
 			node.SetAttribute("name", this.Name);
-			node.SetAttribute("posX", this.PosX.ToString());
-			node.SetAttribute("posY", this.PosY.ToString());
-			node.SetAttribute("width", this.Width.ToString());
-			node.SetAttribute("height", this.Height.ToString());
+			node.SetAttribute("posX", this.PosX.ToString(CultureInfo.InvariantCulture));
+			node.SetAttribute("posY", this.PosY.ToString(CultureInfo.InvariantCulture));
+			node.SetAttribute("width", this.Width.ToString(CultureInfo.InvariantCulture));
+			node.SetAttribute("height", this.Height.ToString(CultureInfo.InvariantCulture));
 			node.SetAttribute("font", this.Font);
 			node.SetAttribute("TextFlags", this.TextFlags);
 			return node;
