@@ -79,11 +79,11 @@ namespace Utilities.Collections {
       public ListSortDirection SortDirection => this.SourceAsBindingList?.SortDirection ?? ListSortDirection.Ascending;
 
       /// <summary>
-      /// Returns the count after the add, which is one more than the new item's index.
+      /// Returns the new item's index, which is one less than the count after the add.
       /// </summary>
       public int Add(object value) {
          base.Add((TItem)value);
-         return this.Count;
+         return this.Count - 1;
       }
 
       public bool Contains(object value) {
@@ -122,11 +122,11 @@ namespace Utilities.Collections {
          if (array.Rank > 1)
             throw new ArgumentException("array must have rank 1", nameof(array));
 
-         // Items are converted into a typed buffer first so the constrained copy either writes
-         // every element into the destination or writes none.
+         // Items are converted into a typed buffer first and then copied into the destination,
+         // boxing them when the destination holds objects.
          TItem[] copyArray = new TItem[this.Count];
          base.CopyTo(copyArray, 0);
-         Array.ConstrainedCopy(copyArray, 0, array, index, copyArray.Length);
+         Array.Copy(copyArray, 0, array, index, copyArray.Length);
       }
 
       /// <summary>
