@@ -222,7 +222,9 @@ namespace Utilities.Collections
 				}
 
 				var info = field.GetType().GetProperty(PropertyName);
-				info!.SetValue(field, value, null);
+				object boxed = field;
+				info!.SetValue(boxed, value, null);
+				Fields[index] = (TItem)boxed;
 			}
 		}
 	}
