@@ -64,6 +64,13 @@ namespace Utilities.Collections
 
 			mData = src.mData;
 
+			// A wider table re-lays out the existing rows so their cells keep their columns.
+			if (ColCount != src.ColCount)
+			{
+				int cols = ColCount;
+				mData = ImmutableList<object>.Empty.AddRange(Enumerable.Range(0, src.RowCount * cols).Select(j => j % cols < src.ColCount ? src.GetCellValue(j % cols, j / cols) : null));
+			}
+
 			int i = GetIndex(col, row);
 			// Pads with nulls up to the target index, since SetItem only replaces existing
 			// entries.
@@ -82,12 +89,18 @@ namespace Utilities.Collections
 				throw new ArgumentNullException(nameof(src));
 			}
 
-			// A row longer than the current width widens the whole table; existing rows keep their
-			// flat positions, so their columns shift under the new width.
+			// A row longer than the current width widens the whole table; existing rows are
+			// re-laid out so their cells keep their columns.
 			ColCount = Math.Max(src.ColCount, value == null ? 0 : value.Length);
 			RowCount = Math.Max(src.RowCount, row + 1);
 
 			mData = src.mData;
+
+			if (ColCount != src.ColCount)
+			{
+				int cols = ColCount;
+				mData = ImmutableList<object>.Empty.AddRange(Enumerable.Range(0, src.RowCount * cols).Select(j => j % cols < src.ColCount ? src.GetCellValue(j % cols, j / cols) : null));
+			}
 
 			if (value == null)
 			{
