@@ -47,7 +47,7 @@ namespace Utilities.Collections
 		private int CheckIndex(int index)
 		{
 			int realIndex = Offset + index;
-			if (realIndex >= mList.Count)
+			if (index < 0 || index >= Size || realIndex >= mList.Count)
 			{
 				throw new ArgumentException(string.Format("index {0} = {1}+{2} is not available from the underlying list", realIndex, index, Offset), nameof(index));
 			}
