@@ -39,7 +39,7 @@ namespace Utilities.Collections
                 throw new InvalidOperationException("invalid minimum key");
             }
 
-            // Fails when the tracked minimum key was removed, since Remove does not update MinKey.
+            // Fails only if the tracked minimum key is missing from the dictionary.
             if (!this.TryGetValue(this.MinKey, out var value))
             {
                 throw new InvalidOperationException("could not retrieve value for minimum key");
@@ -64,7 +64,7 @@ namespace Utilities.Collections
                 throw new InvalidOperationException("invalid maximum key");
             }
 
-            // Fails when the tracked maximum key was removed, since Remove does not update MaxKey.
+            // Fails only if the tracked maximum key is missing from the dictionary.
             if (!this.TryGetValue(this.MaxKey, out var value))
             {
                 throw new InvalidOperationException("could not retrieve value for maximum key");
@@ -94,8 +94,7 @@ namespace Utilities.Collections
             {
                 return false;
             }
-            // A stale MinKey left by Remove makes this return false even though the dictionary is
-            // not empty.
+            // Returns false if the tracked minimum key is missing from the dictionary.
             if (!this.TryGetValue(this.MinKey!, out value!))
             {
                 return false;
@@ -123,8 +122,7 @@ namespace Utilities.Collections
             {
                 return false;
             }
-            // A stale MaxKey left by Remove makes this return false even though the dictionary is
-            // not empty.
+            // Returns false if the tracked maximum key is missing from the dictionary.
             if (!this.TryGetValue(this.MaxKey!, out value!))
             {
                 return false;
@@ -221,10 +219,24 @@ namespace Utilities.Collections
         public IEnumerator<KeyValuePair<TKey, TValue>> GetEnumerator() => this.mDictionary.GetEnumerator();
 
         /// <inheritdoc />
-        public bool Remove(TKey key) => this.mDictionary.Remove(key);
+        public bool Remove(TKey key)
+        {
+            if (!this.mDictionary.Remove(key))
+            {
+                return false;
+            }
+
+            if (this.mDictionary.Count > 0 && (key.CompareTo(this.MinKey) == 0 || key.CompareTo(this.MaxKey) == 0))
+            {
+                this.MinKey = this.mDictionary.Keys.Min();
+                this.MaxKey = this.mDictionary.Keys.Max();
+            }
+
+            return true;
+        }
 
         /// <inheritdoc />
-        public bool Remove(KeyValuePair<TKey, TValue> item) => this.mDictionary.Remove(item.Key);
+        public bool Remove(KeyValuePair<TKey, TValue> item) => this.Remove(item.Key);
 
         /// <inheritdoc />
         public bool TryGetValue(TKey key, out TValue value) => this.mDictionary.TryGetValue(key, out value!);
