@@ -87,12 +87,13 @@ namespace Utilities.Collections
                 throw new ArgumentNullException(nameof(list2));
             }
 
-            var e1 = list1.GetEnumerator();
-            var e2 = list2.GetEnumerator();
-            // If e1 advances and e2 is already finished, one extra item of list1 is consumed and
-            // dropped. The enumerators are never disposed.
-            while (e1.MoveNext() && e2.MoveNext()) {
-                yield return new ImmutablePair<TFirst, TSecond>(e1.Current, e2.Current);
+            using (var e1 = list1.GetEnumerator())
+            using (var e2 = list2.GetEnumerator()) {
+                // If e1 advances and e2 is already finished, one extra item of list1 is consumed and
+                // dropped. The enumerators are disposed when enumeration ends or stops early.
+                while (e1.MoveNext() && e2.MoveNext()) {
+                    yield return new ImmutablePair<TFirst, TSecond>(e1.Current, e2.Current);
+                }
             }
         }
 
@@ -163,13 +164,14 @@ namespace Utilities.Collections
                 throw new ArgumentNullException(nameof(list2));
             }
 
-            var e1 = list1.GetEnumerator();
-            var e2 = list2.GetEnumerator();
-            // The same short-circuit applies here, so operation1 is called only for items that are
-            // actually paired.
-            while (e1.MoveNext() && e2.MoveNext()) {
-                yield return new ImmutablePair<TFirst, TSecond>(operation1.Invoke(e1.Current),
-                    operation2.Invoke(e2.Current));
+            using (var e1 = list1.GetEnumerator())
+            using (var e2 = list2.GetEnumerator()) {
+                // The same short-circuit applies here, so operation1 is called only for items that are
+                // actually paired.
+                while (e1.MoveNext() && e2.MoveNext()) {
+                    yield return new ImmutablePair<TFirst, TSecond>(operation1.Invoke(e1.Current),
+                        operation2.Invoke(e2.Current));
+                }
             }
         }
 
