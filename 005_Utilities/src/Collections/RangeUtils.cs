@@ -549,7 +549,7 @@ namespace Utilities.Collections
                         switch (range2.LowerBoundType)
                         {
                            case BoundType.Unbounded:
-                              return comp(range2.End, range1.End) <= 0;
+                              return range2.UpperBoundType != BoundType.Unbounded && comp(range2.End, range1.End) <= 0;
                            default:
                               switch (range2.UpperBoundType)
                               {
@@ -577,7 +577,7 @@ namespace Utilities.Collections
                                  case BoundType.Unbounded:
                                     return comp(range1.Start, range2.Start) <= 0;
                                  default:
-                                    return comp(range1.Start, range2.Start) <= 0 && comp(range1.End, range2.Start) <= 0;
+                                    return comp(range1.Start, range2.Start) <= 0;
                               }
                         }
                      }
@@ -593,9 +593,9 @@ namespace Utilities.Collections
                                  case BoundType.Unbounded:
                                     return false;
                                  case BoundType.Exclusive:
-                                    return comp(range1.Start, range2.Start) <= 0 && comp(range1.End, range2.Start) <= 0 && comp(range2.End, range1.End) <= 0;
+                                    return comp(range1.Start, range2.Start) <= 0 && comp(range2.Start, range1.End) <= 0 && comp(range2.End, range1.End) <= 0;
                                  case BoundType.Inclusive:
-                                    return comp(range1.Start, range2.Start) <= 0 && comp(range1.End, range2.Start) <= 0 && comp(range2.End, range1.End) < 0;
+                                    return comp(range1.Start, range2.Start) <= 0 && comp(range2.Start, range1.End) <= 0 && comp(range2.End, range1.End) < 0;
                               }
                               break;
                         }
@@ -634,9 +634,9 @@ namespace Utilities.Collections
                                  case BoundType.Unbounded:
                                     return comp(range1.Start, range2.Start) < 0;
                                  case BoundType.Exclusive:
-                                    return comp(range1.Start, range2.Start) <= 0 && comp(range1.End, range2.Start) <= 0;
+                                    return comp(range1.Start, range2.Start) < 0;
                                  case BoundType.Inclusive:
-                                    return comp(range1.Start, range2.Start) <= 0 && comp(range1.End, range2.Start) <= 0;
+                                    return comp(range1.Start, range2.Start) < 0;
                               }
                               break;
                            case BoundType.Exclusive:
@@ -645,9 +645,9 @@ namespace Utilities.Collections
                                  case BoundType.Unbounded:
                                     return comp(range1.Start, range2.Start) <= 0;
                                  case BoundType.Exclusive:
-                                    return comp(range1.Start, range2.Start) < 0 && comp(range1.End, range2.Start) < 0;
+                                    return comp(range1.Start, range2.Start) <= 0;
                                  case BoundType.Inclusive:
-                                    return comp(range1.Start, range2.Start) < 0 && comp(range1.End, range2.Start) < 0;
+                                    return comp(range1.Start, range2.Start) <= 0;
                               }
                               break;
                         }
@@ -661,18 +661,18 @@ namespace Utilities.Collections
                               switch (range2.UpperBoundType)
                               {
                                  case BoundType.Exclusive:
-                                    return comp(range1.Start, range2.Start) < 0 && comp(range1.End, range2.Start) < 0 && comp(range2.End, range1.End) <= 0;
+                                    return comp(range1.Start, range2.Start) < 0 && comp(range2.Start, range1.End) < 0 && comp(range2.End, range1.End) <= 0;
                                  case BoundType.Inclusive:
-                                    return comp(range1.Start, range2.Start) < 0 && comp(range1.End, range2.Start) < 0 && comp(range2.End, range1.End) < 0;
+                                    return comp(range1.Start, range2.Start) < 0 && comp(range2.Start, range1.End) < 0 && comp(range2.End, range1.End) < 0;
                               }
                               break;
                            case BoundType.Exclusive:
                               switch (range2.UpperBoundType)
                               {
                                  case BoundType.Exclusive:
-                                    return comp(range1.Start, range2.Start) <= 0 && comp(range1.End, range2.Start) <= 0 && comp(range2.End, range1.End) <= 0;
+                                    return comp(range1.Start, range2.Start) <= 0 && comp(range2.Start, range1.End) <= 0 && comp(range2.End, range1.End) <= 0;
                                  case BoundType.Inclusive:
-                                    return comp(range1.Start, range2.Start) <= 0 && comp(range1.End, range2.Start) <= 0 && comp(range2.End, range1.End) < 0;
+                                    return comp(range1.Start, range2.Start) <= 0 && comp(range2.Start, range1.End) <= 0 && comp(range2.End, range1.End) < 0;
                               }
                               break;
                         }
@@ -688,7 +688,7 @@ namespace Utilities.Collections
                                  case BoundType.Unbounded:
                                     return false;
                                  default:
-                                    return comp(range1.Start, range2.Start) < 0 && comp(range1.End, range2.Start) < 0 && comp(range2.End, range1.End) <= 0;
+                                    return comp(range1.Start, range2.Start) < 0 && comp(range2.Start, range1.End) <= 0 && comp(range2.End, range1.End) <= 0;
                               }
                            case BoundType.Exclusive:
                               switch (range2.UpperBoundType)
@@ -696,7 +696,7 @@ namespace Utilities.Collections
                                  case BoundType.Unbounded:
                                     return false;
                                  default:
-                                    return comp(range1.Start, range2.Start) <= 0 && comp(range1.End, range2.Start) < 0 && comp(range2.End, range1.End) <= 0;
+                                    return comp(range1.Start, range2.Start) <= 0 && comp(range2.Start, range1.End) < 0 && comp(range2.End, range1.End) <= 0;
                               }
                         }
                      }
