@@ -46,9 +46,11 @@ namespace Utilities.Collections
 
 		private int CheckIndex(int index)
 		{
-			// Only the upper end is checked; a negative index reaching below Offset is passed on
-			// to the list.
 			int realIndex = Offset + index;
+			if (index < 0 || index >= Size)
+			{
+				throw new ArgumentException(string.Format("index {0} is outside the slice of size {1}", index, Size), nameof(index));
+			}
 			if (realIndex >= mList.Count)
 			{
 				throw new ArgumentException(string.Format("index {0} = {1}+{2} is not available from the underlying list", realIndex, index, Offset), nameof(index));
