@@ -247,7 +247,7 @@ namespace Utilities.Collections
         var cellType = GetCellValue(col, row)?.GetType();
         if (columnType is null)
           columnType = cellType;
-       else if (columnType != cellType)
+       else if (cellType is not null && columnType != cellType)
           return typeof(object);
       }
       return columnType ?? typeof(object);
