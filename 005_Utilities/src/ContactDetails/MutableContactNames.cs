@@ -192,10 +192,11 @@ namespace Utilities.ContactDetails
         #region LetterSalutation
 
         /// <inheritdoc />
+        [JsonProperty]
         public string LetterSalutation
         {
-            // This property has no JsonProperty attribute, so under opt-in serialisation it is not
-            // written to or read from JSON.
+            // This property has a JsonProperty attribute, so under opt-in serialisation it is
+            // written to and read from JSON.
             get => mLetterSalutation;
             set => this.SetValue(ref mLetterSalutation, value);
         }
