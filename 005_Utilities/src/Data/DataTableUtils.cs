@@ -205,6 +205,7 @@ namespace Utilities.Data
 
 			foreach (System.Windows.Forms.DataGridViewRow row in view.Rows)
 			{
+				if (row.IsNewRow) { continue; }
 				// Cells are placed by ColumnIndex, so the array lines up with the columns added
 				// above in grid column order.
 				var mw = new object[ret.Columns.Count];
@@ -239,6 +240,7 @@ namespace Utilities.Data
 
 			for (int r = 0; r < table.Rows.Count; r++)
 			{
+				if (table.Rows[r].RowState == DataRowState.Deleted) { continue; }
 				for (int c = 0; c < table.Columns.Count; c++)
 				{
 					object obj = table.Rows[r][c];
@@ -262,7 +264,7 @@ namespace Utilities.Data
 			return csv;
 		}
 		/// <summary>
-		/// A field is quoted when it holds a quote, the separator or an Environment.NewLine.
+		/// A field is quoted when it holds a quote, the separator or a line break.
 		/// Embedded quotes are doubled: a"b becomes "a""b".
 		/// </summary>
 		static string EncodeCSV(string value, char separator)
@@ -285,7 +287,7 @@ namespace Utilities.Data
 						quote = true;
 					}
 					// check for new line
-					if (value.IndexOf(Environment.NewLine, i, StringComparison.Ordinal) == i)
+					if (value[i] == '\r' || value[i] == '\n')
 					{
 						quote = true;
 					}
