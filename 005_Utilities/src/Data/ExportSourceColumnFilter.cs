@@ -49,10 +49,9 @@ namespace Utilities.Data
                         break;
                     }
                     var end = start;
-                    // Extends the run while the next visible source column is no greater than the
-                    // merge end; this assumes ascending visible columns, because a smaller index
-                    // is also accepted.
-                    while (end + 1 < VisibleColumns.Count && VisibleColumns[end + 1] <= srcHeaderInfo.ColumnEndIndex) {
+                    // Extends the run while the next visible source column lies within the
+                    // merge range.
+                    while (end + 1 < VisibleColumns.Count && VisibleColumns[end + 1] >= srcHeaderInfo.ColumnStartIndex && VisibleColumns[end + 1] <= srcHeaderInfo.ColumnEndIndex) {
                         end++;
                     }
                     mMergedHeadersInfo.Add(new MergedHeadersInfo(start, end - start + 1, srcHeaderInfo.Text));
@@ -73,12 +72,12 @@ namespace Utilities.Data
                         break;
                     }
                     var end = start;
-                    while (end + 1 < VisibleColumns.Count && VisibleColumns[end + 1] <= srcMergeInfo.ColumnEndIndex) {
+                    while (end + 1 < VisibleColumns.Count && VisibleColumns[end + 1] >= srcMergeInfo.ColumnStartIndex && VisibleColumns[end + 1] <= srcMergeInfo.ColumnEndIndex) {
                         end++;
                     }
-                    // The second argument is a column span, but end - start is one less than the
-                    // run length, unlike the header case above.
-                    mMergedCellsInfo.Add(new MergedCellsInfo(start, end - start, srcMergeInfo.RowStartIndex, srcMergeInfo.RowSpan, srcMergeInfo.Value));
+                    // The second argument is a column span, the run length, as in the header case
+                    // above.
+                    mMergedCellsInfo.Add(new MergedCellsInfo(start, end - start + 1, srcMergeInfo.RowStartIndex, srcMergeInfo.RowSpan, srcMergeInfo.Value));
                     index = end + 1;
                 }
             }
