@@ -52,7 +52,7 @@ namespace Utilities.Data
 			if (string.IsNullOrEmpty(value)) { value = string.Empty; }
 			// This is checked before the Never replacement, so quoting in IfNeccessary mode
 			// follows the original text.
-			bool containsSeparatingCharacters = value.Contains(this.ColumnSeparator) || value.Contains("\"");
+			bool containsSeparatingCharacters = value.Contains(this.ColumnSeparator) || value.Contains("\"") || value.Contains("\r") || value.Contains("\n");
 			if (quote == QuoteCsvValues.Never)
 			{
 				// In Never mode the separator becomes a space and quotes become apostrophes, so
