@@ -120,11 +120,11 @@ namespace Utilities.Data
 			}
 			else if (obj is DateTime dt)
 			{
-				// Only the date part is written; the time of day is dropped.
-				return string.Format(invariant, "<ss:Data ss:Type=\"DateTime\">{0:yyyy-MM-dd}</ss:Data>", dt);
+				// The date and the time of day are both written.
+				return string.Format(invariant, "<ss:Data ss:Type=\"DateTime\">{0:yyyy-MM-dd'T'HH:mm:ss.fff}</ss:Data>", dt);
 			}
-			// Any other type is written unescaped through ToString.
-			return string.Format(invariant, "<ss:Data ss:Type=\"String\">{0}</ss:Data>", obj);
+			// Any other type is written escaped through ToString.
+			return string.Format(invariant, "<ss:Data ss:Type=\"String\">{0}</ss:Data>", EncodeString(Convert.ToString(obj, invariant)));
 		}
 
 		protected override void ExportCell(int col, int row)
