@@ -640,6 +640,8 @@ namespace Utilities.Dating
 			{
 				// Formatting goes through a date in 2000, so the standard DateTime patterns apply.
 				// Impossible pairs fall through to the manual formatting below.
+				if (string.IsNullOrEmpty(format))
+					return ToString();
 				var dt = ToDateTime(2000);
 				return dt.ToString(format, formatProvider);
 			}
