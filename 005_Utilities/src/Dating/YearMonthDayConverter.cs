@@ -59,8 +59,8 @@ namespace Utilities.Dating
             }
             if (destinationType == typeof(int) || destinationType == typeof(uint) || destinationType == typeof(long) || destinationType == typeof(ulong)) {
                 // Example: 15 March 2024 gives 2024 * 10000 + 3 * 100 + 15 = 20240315, returned as
-                // int.
-                return yearMonthDay.Year * 10000 + yearMonthDay.Month * 100 + yearMonthDay.Day;
+                // the requested type.
+                return Convert.ChangeType(yearMonthDay.Year * 10000 + yearMonthDay.Month * 100 + yearMonthDay.Day, destinationType, CultureInfo.InvariantCulture);
             }
             if (destinationType == typeof(DateTime)) {
                 // DateTime throws for Empty or any impossible date.
