@@ -91,7 +91,7 @@ namespace Utilities.Email
     {
       // Returns null only when no sender address can be found, neither passed in nor in the stored
       // settings.
-      var m = CreateMessage(to, cc, bcc, from, replyTo, subject, body, attachments, inlineImageFiles, logError, subjectEncoding,
+      using var m = CreateMessage(to, cc, bcc, from, replyTo, subject, body, attachments, inlineImageFiles, logError, subjectEncoding,
         bodyEncoding);
       if(m is null)
       {
@@ -101,6 +101,12 @@ namespace Utilities.Email
       using(var smtp = new SmtpClient())
       {
         smtp.Connect(SmtpHost, SmtpPort, SecureSocketOptions);
+        if(SecureSocketOptions == SecureSocketOptions.Auto && !smtp.IsSecure)
+        {
+          WriteErrorLog("connection to smtp host is not encrypted", m, null);
+          smtp.Disconnect(true);
+          return false;
+        }
         // Uses the domain form of the credential only when SmtpDomain holds a value, otherwise
         // user and password alone.
         var nc = SmtpDomain.MapAndReduce(d => new NetworkCredential(SmtpUser, SmtpPassword, d),
