@@ -57,7 +57,7 @@ namespace Utilities.Globalization
 		static public CountryCodes Antarctica { get; } =                  new (Name: "ANTARCTICA",                       ISO2: "AQ",   ISO3: "ATA",   IANA: ".aq",   UN: "",       IOC: "",     ISO:   10, ITU: "");
 		static public CountryCodes AntiguaAndBarbuda { get; } =           new (Name: "ANTIGUA AND BARBUDA",              ISO2: "AG",   ISO3: "ATG",   IANA: ".ag",   UN: "",       IOC: "ANT",  ISO:   28, ITU: "1-268");
 		static public CountryCodes Argentina { get; } =                   new (Name: "ARGENTINA",                        ISO2: "AR",   ISO3: "ARG",   IANA: ".ar",   UN: "RA",     IOC: "ARG",  ISO:   32, ITU: "54");
-		static public CountryCodes Armenia { get; } =                     new (Name: "ARMENIA",                          ISO2: "AM",   ISO3: "ARM",   IANA: ".am",   UN: "AM",     IOC: "ARM",  ISO:   51, ITU: "7");
+		static public CountryCodes Armenia { get; } =                     new (Name: "ARMENIA",                          ISO2: "AM",   ISO3: "ARM",   IANA: ".am",   UN: "AM",     IOC: "ARM",  ISO:   51, ITU: "374");
 		static public CountryCodes Aruba { get; } =                       new (Name: "ARUBA",                            ISO2: "AW",   ISO3: "ABW",   IANA: ".aw",   UN: "",       IOC: "ARU",  ISO:  533, ITU: "297");
 		static public CountryCodes AscensionIsland { get; } =             new (Name: "ASCENSION ISLAND",                 ISO2: "",     ISO3: "",      IANA: ".ac",   UN: "",       IOC: "",     ISO:    0, ITU: "247");
 		static public CountryCodes Australia { get; } =                   new (Name: "AUSTRALIA",                        ISO2: "AU",   ISO3: "AUS",   IANA: ".au",   UN: "AUS",    IOC: "AUS",  ISO:   36, ITU: "61");
@@ -101,7 +101,7 @@ namespace Utilities.Globalization
 		static public CountryCodes TheDemocraticRepublicOfTheCongo { get; } = new(Name: "CONGO, THE DEMOCRATIC REPUBLIC OF THE (formerly Zaire)", ISO2: "CD", ISO3: "COD",   IANA: ".cd",   UN: "ZRE",    IOC: "COD",  ISO:  180, ITU: "243");
 		static public CountryCodes CookIslands { get; } =                 new (Name: "COOK ISLANDS",                     ISO2: "CK",   ISO3: "COK",   IANA: ".ck",   UN: "",       IOC: "COK",  ISO:  184, ITU: "682");
 		static public CountryCodes CostaRica { get; } =                   new (Name: "COSTA RICA",                       ISO2: "CR",   ISO3: "CRI",   IANA: ".cr",   UN: "CR",     IOC: "CRC",  ISO:  188, ITU: "506");
-		static public CountryCodes IvoryCoast { get; } =                  new (Name: "CÔTE D'IVOIRE(Ivory Coast)",       ISO2: "CI ",  ISO3: "CIV ",  IANA: ".ci",   UN: "CI ",    IOC: "CIV ",  ISO:  384, ITU: "225");
+		static public CountryCodes IvoryCoast { get; } =                  new (Name: "CÔTE D'IVOIRE(Ivory Coast)",       ISO2: "CI",   ISO3: "CIV",   IANA: ".ci",   UN: "CI",     IOC: "CIV",  ISO:  384, ITU: "225");
 		static public CountryCodes Croatia { get; } =                     new (Name: "CROATIA (Hrvatska)",               ISO2: "HR",   ISO3: "HRV",   IANA: ".hr",   UN: "HR",     IOC: "CRO",  ISO:  191, ITU: "385");
 		static public CountryCodes Cuba { get; } =                        new (Name: "CUBA",                             ISO2: "CU",   ISO3: "CUB",   IANA: ".cu",   UN: "CU",     IOC: "CUB",  ISO:  192, ITU: "53");
 		static public CountryCodes Curaçao { get; } =                     new (Name: "CURAÇAO",                          ISO2: "CW",   ISO3: "CUW",   IANA: ".cw",   UN: "",       IOC: "",     ISO:  531, ITU: "599");
@@ -314,6 +314,32 @@ namespace Utilities.Globalization
 		/// values are strings.
 		/// </summary>
 		public ImmutableDictionary<string, string> GetValuesDictionary() => mValuesDictionary.Value;
+
+		/// <summary>
+		/// Copies the field values. The lookup table of the copy is built from its own values on
+		/// first use.
+		/// </summary>
+		protected CountryCodes(CountryCodes original)
+		{
+			Name = original.Name;
+			ISO2 = original.ISO2;
+			ISO3 = original.ISO3;
+			IANA = original.IANA;
+			UN = original.UN;
+			IOC = original.IOC;
+			ISO = original.ISO;
+			ITU = original.ITU;
+			mValuesDictionary = new(() => new CountryCodes(Name, ISO2, ISO3, IANA, UN, IOC, ISO, ITU).GetValuesDictionary());
+		}
+
+		/// <summary>
+		/// Two entries are equal when all their field values are equal.
+		/// </summary>
+		public virtual bool Equals(CountryCodes? other) => other is not null && EqualityContract == other.EqualityContract
+			&& Name == other.Name && ISO2 == other.ISO2 && ISO3 == other.ISO3 && IANA == other.IANA
+			&& UN == other.UN && IOC == other.IOC && ISO == other.ISO && ITU == other.ITU;
+
+		public override int GetHashCode() => (Name, ISO2, ISO3, IANA, UN, IOC, ISO, ITU).GetHashCode();
 
 		/// <summary>
 		/// Returns one field as text. The ISO number is formatted the same way as in the lookup
