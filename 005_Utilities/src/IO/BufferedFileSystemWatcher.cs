@@ -156,7 +156,7 @@ namespace Utilities.IO
 				}
 			}
 		}
-		private NotifyFilters mNotifyFilter;
+		private NotifyFilters mNotifyFilter = NotifyFilters.LastWrite | NotifyFilters.FileName | NotifyFilters.DirectoryName;
 
 		#endregion
 
