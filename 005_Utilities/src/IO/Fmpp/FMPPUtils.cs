@@ -380,7 +380,7 @@ namespace Utilities.IO.Fmpp
             // If the template sits in the editable subdirectory, its prepared copy goes into the
             // sibling prepared directory under the same name. Otherwise the prepared copy is
             // written next to it with the suffix .in.
-            string envDir = Directory.GetParent(Path.GetDirectoryName(templateFileName)).Name;
+            string envDir = Directory.GetParent(templateFileName).Name;
             if (envDir == param.EditableTemplateSubDirectory)
             {
                 EditTemplate(templateFileName);
