@@ -53,8 +53,11 @@ namespace Utilities.IO.Json
 				throw new ArgumentNullException(nameof(objectType));
 			if (!objectType.IsArray)
 			{
-				// Any non-array enumerable of a listed item type, such as List<int>, is accepted.
+				// Any non-array enumerable of a listed item type, such as List<int>, is accepted,
+				// except string, which is written as a plain JSON string.
 				// Collections of other item types are left to the default serializer.
+				if (objectType == typeof(string))
+					return false;
 				return Implements(objectType, typeof(IEnumerable<>), supportedItemTypes);
 			}
 			var elementType = objectType.GetElementType();
