@@ -55,10 +55,13 @@ namespace Utilities.IO.Json
 					{
 						sb.AppendLine("Key " + path + prop.Key + " not found");
 					}
+					else if (target.GetValue(prop.Key)?.Type != JTokenType.Array)
+					{
+						sb.AppendLine("Key " + path + prop.Key + " is not an array in target");
+					}
 					else
 					{
-						// The target value is not checked for being an array, so a non-array
-						// target throws inside ToObject.
+						// The target value has been checked above for being an array.
 						sb.Append(CompareArrays(prop.Value.ToObject<JArray>() ?? new JArray(), target.GetValue(prop.Key)?.ToObject<JArray>() ?? new JArray(), path + prop.Key));
 					}
 				}
@@ -107,6 +110,12 @@ namespace Utilities.IO.Json
 					// A missing target element is compared as an empty object, so every source key
 					// in it is reported as not found.
 					var targetObject = i >= target.Count ? new JObject() : target[i];
+
+					if (targetObject.Type != JTokenType.Object)
+					{
+						sb.AppendLine("Key " + arrayName + "[" + i + "] is not an object in target");
+						continue;
+					}
 
 					// Nested paths are lost here. Property messages inside array elements show
 					// only the bare key, without the array name or index.
@@ -234,7 +243,15 @@ namespace Utilities.IO.Json
 				{
 					// A target element past the end becomes an empty object, so each source key is
 					// reported as missing under "arr[i].key".
-					var thisTargetObject = (i >= target.Count ? new JObject() : target[i])?.ToObject<JObject>();
+					var thisTargetToken = i >= target.Count ? new JObject() : target[i];
+
+					if (thisTargetToken is not null && thisTargetToken.Type != JTokenType.Object && thisTargetToken.Type != JTokenType.Null)
+					{
+						wrongTypeAction?.Invoke(id, "is not an object in target");
+						continue;
+					}
+
+					var thisTargetObject = thisTargetToken?.ToObject<JObject>();
 					var thisSourceObject = sourceMemberValue.ToObject<JObject>();
 
 					if (thisTargetObject is null && thisSourceObject is null)
