@@ -12,7 +12,7 @@ namespace Utilities.IO.Tdd
     /// </summary>
     public class TddParentNode : TddNode
     {
-        private readonly List<TddNode> mNodes;
+        private List<TddNode> mNodes;
         private readonly string mStartMarker;
         private readonly string mEndMarker;
         private readonly bool mHasMarkers;
@@ -83,9 +83,10 @@ namespace Utilities.IO.Tdd
 
         public override TddNode DeepCopy()
         {
-            // The copy keeps the base class even when this node is a TddHashNode or
-            // TddSequenceNode, so GetValue will not descend into copied hashes.
-            TddParentNode result = new TddParentNode(Name, mStartMarker, mEndMarker);
+            // The copy keeps the runtime class, so a TddHashNode or TddSequenceNode stays one,
+            // and gets its own list of copied children.
+            TddParentNode result = (TddParentNode)MemberwiseClone();
+            result.mNodes = new List<TddNode>();
             foreach (TddNode node in mNodes)
                 result.Append(node.DeepCopy());
 
