@@ -140,12 +140,14 @@ namespace Utilities.IO.Tdd
                     process.StandardInput.WriteLine();
                     process.StandardInput.WriteLine();
                     process.StandardInput.WriteLine();
-                    // Both streams are read only after exit, so output large enough to fill a pipe
-                    // buffer can stall the child before it ends.
+                    // Both streams are drained while the child runs, so output large enough to fill
+                    // a pipe buffer cannot stall the child before it ends.
+                    var errorTask = process.StandardError.ReadToEndAsync();
+                    string output = process.StandardOutput.ReadToEnd();
                     process.WaitForExit();
                     resultMessage =
-                        process.StandardError.ReadToEnd() + "\n" +
-                        process.StandardOutput.ReadToEnd();
+                        errorTask.Result + "\n" +
+                        output;
                 }
             }
 
