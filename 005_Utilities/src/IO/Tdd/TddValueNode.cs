@@ -214,6 +214,11 @@ namespace Utilities.IO.Tdd
         public static implicit operator TddDecimalValueNode((string name, decimal value) tuple)
             => new TddDecimalValueNode(tuple.name, tuple.value);
 
+        public override TddNode DeepCopy()
+        {
+            return new TddDecimalValueNode(this.Name, this.Value, this.Format);
+        }
+
         public override void ToString(int level, TddOptions options, StringBuilder sb, bool hasNext)
         {
             this.ToStringDecimal(level, options, sb, hasNext);
@@ -366,11 +371,11 @@ namespace Utilities.IO.Tdd
                 // are not doubled again. For example, a"b becomes a\"b.
                 TddNode.AppendValue(strOpt.MapAndReduce(s => s.Replace("\\", "\\\\").Replace("\"", "\\\"").Replace("'", "\\'"), string.Empty), sb);
             }
-            else if (this.Value is Option<IFormattable> fmtOpt)
+            else if (typeof(IFormattable).IsAssignableFrom(typeof(T)))
             {
-                // This branch only matches when T is exactly IFormattable; an Option<int>, for
-                // instance, falls through to the default branch.
-                TddNode.AppendValue(fmtOpt.MapAndReduce(f => f.ToString(Format, cc), string.Empty), sb);
+                // This branch matches any T that implements IFormattable, such as int, double or
+                // DateTime.
+                TddNode.AppendValue(this.Value.MapAndReduce(v => v is IFormattable f ? f.ToString(Format, cc) : string.Empty, string.Empty), sb);
             }
             else
             {
@@ -503,15 +508,15 @@ namespace Utilities.IO.Tdd
             {
                 TddNode.AppendValue(strOpt.MapAndReduce(s => s.Replace("\\", "\\\\").Replace("\"", "\\\"").Replace("'", "\\'"), string.Empty), append);
             }
-            else if (this.Value is Option<IFormattable> fmtOpt)
+            else if (typeof(IFormattable).IsAssignableFrom(typeof(T)))
             {
-                TddNode.AppendValue(fmtOpt.MapAndReduce(f => f.ToString(this.Format, cc), string.Empty), append);
+                TddNode.AppendValue(this.Value.MapAndReduce(v => v is IFormattable f ? f.ToString(this.Format, cc) : string.Empty, string.Empty), append);
             }
             else
             {
-                // Uses Option's own ToString rather than the element's, which differs from the
-                // StringBuilder overload.
-                TddNode.AppendValue(this.Value.ToString(), append);
+                // A present null element is written as an empty value, the same as an empty
+                // Option.
+                TddNode.AppendValue(this.Value.MapAndReduce(v => v?.ToString() ?? string.Empty, string.Empty), append);
             }
             if (hasNext)
                 append(",");
