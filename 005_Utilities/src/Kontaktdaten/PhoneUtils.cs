@@ -28,22 +28,23 @@ namespace Utilities.Kontaktdaten {
 			if (string.IsNullOrEmpty(number)) {
 				return null;
 			} else {
-				// Keeps only digits, "(" and "+", so spaces, dashes and slashes vanish and "(0)"
-				// forms survive until the prefix rules below.
+				// Keeps only digits, "(" and "+", so spaces, dashes and slashes vanish; a trunk "0"
+				// right after "(" is dropped before the prefix rules below.
 				number = new string((from i in number.Trim() where "0123456789(+".IndexOf(i) != -1 select i).ToArray());
+				number = number.Replace("(0", "(");
 
 				// "+" or "00" already means international, so the number is left unchanged.
 				if (number.StartsWith("+", StringComparison.Ordinal) || number.StartsWith("00", StringComparison.Ordinal)) {
 
 				} else if (number.StartsWith("0", StringComparison.Ordinal) || number.StartsWith("(", StringComparison.Ordinal)) {
-					// A leading "0" or "(" is the trunk prefix and is swapped for the country
-					// code; note no "00" is added, unlike GetPhoneNumber. Example: "0664 123",
-					// country "43" gives "43664123".
-					number = countryCode + number.Substring(1);
+					// A leading "0" or "(" is the trunk prefix and is swapped for "00" and the
+					// country code, as in GetPhoneNumber. Example: "0664 123",
+					// country "43" gives "0043664123".
+					number = "00" + countryCode + number.Substring(1);
 				} else {
 					// Anything else is treated as a local subscriber number and gets both country
 					// and area codes.
-					number = countryCode + areaCode + number;
+					number = "00" + countryCode + areaCode + number;
 				}
 
 				if (number.StartsWith("+", StringComparison.Ordinal)) {
@@ -99,6 +100,7 @@ namespace Utilities.Kontaktdaten {
 				return string.Empty;
 			} else {
 				number = new string((from i in number.Trim() where "0123456789(+".IndexOf(i) != -1 select i).ToArray());
+				number = number.Replace("(0", "(");
 
 				if (number.StartsWith("+", StringComparison.Ordinal) || number.StartsWith("00", StringComparison.Ordinal)) {
 
