@@ -18,7 +18,7 @@ public static class EuclidExt
         }
 
         var decimals = 0;
-        var divisor = 1;
+        var divisor = 1m;
 
         // Scales both numbers by ten until both are whole, e.g. 0.5 and 0.25 become 50 and 25
         // after two steps.
@@ -27,8 +27,8 @@ public static class EuclidExt
             decimals++;
             x *= 10m;
             y *= 10m;
-            // The int divisor overflows past nine steps.
-            divisor *= 10;
+            // The decimal divisor holds every step up to decimal's 28 fractional digits.
+            divisor *= 10m;
         } while (Math.Truncate(x) != x || Math.Truncate(y) != y);
 
         // Scales back down: LCM(50, 25) = 50, divided by 100 gives 0.5.
