@@ -19,11 +19,10 @@ namespace Utilities.Optional
       public bool Equals(Option<T> x, Option<T> y) => Option.Equals(x, y, ContentComparer);
 
       /// <summary>
-      /// None and a Some holding null both hash to 0. Content hashes come from the value's own
-      /// GetHashCode.
+      /// None and a Some holding null both hash to 0. Content hashes come from ContentComparer.
       /// </summary>
       public int GetHashCode(Option<T> obj) => obj.MapAndReduce(
-         content => content?.GetHashCode() ?? 0,
+         content => content == null ? 0 : (ContentComparer ?? EqualityComparer<T>.Default).GetHashCode(content),
          0);
 
       public static OptionEqualityComparer<T> Default { get; } = new OptionEqualityComparer<T>();
