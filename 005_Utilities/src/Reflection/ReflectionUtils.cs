@@ -21,8 +21,8 @@ namespace Utilities.Reflection
     {
         #region internal
         /// <summary>
-        /// Keyed by type only: the first call's BindingFlags decide the cached list, and later
-        /// calls with other flags get that same list. The dictionary is not synchronised, so
+        /// Keyed by type only, so it holds only the lists for public instance members; other
+        /// BindingFlags are not cached. The dictionary is not synchronised, so
         /// concurrent first calls can race on Add.
         /// </summary>
         private static readonly Dictionary<Type, IImmutableList<MemberInfo>> MemberInfoCache
@@ -333,7 +333,14 @@ namespace Utilities.Reflection
                 throw new ArgumentNullException(nameof(type));
             }
 
-            // The list is built once per type and reused; it holds fields first, then properties.
+            // The list for public instance members is built once per type and reused; it holds
+            // fields first, then properties.
+            if (flags != (BindingFlags.Public | BindingFlags.Instance))
+            {
+                return ImmutableList<MemberInfo>.Empty.
+                     AddRange(type.GetFields(flags)).
+                     AddRange(type.GetProperties(flags));
+            }
             if (!MemberInfoCache.TryGetValue(type, out var list))
             {
                 list = ImmutableList<MemberInfo>.Empty.
@@ -401,7 +408,11 @@ namespace Utilities.Reflection
             var genericArguments = GetGenericTypeArguments(type);
             // The type's own generic arguments are plugged into typeOrInterface, so a match needs
             // the same arity and arguments. For List<int> against IEnumerable<> this tests
-            // IEnumerable<int>; a non-generic type gives no arguments and MakeGenericType throws.
+            // IEnumerable<int>; a non-generic type or a different arity gives false.
+            if (genericArguments.Length == 0 || genericArguments.Length != typeOrInterface.GetGenericArguments().Length)
+            {
+                return false;
+            }
             return typeOrInterface.MakeGenericType(genericArguments).IsAssignableFrom(type);
         }
 
@@ -448,9 +459,9 @@ namespace Utilities.Reflection
                 throw new ArgumentNullException(nameof(typeOrInterface));
             }
 
-            // Generic targets go through argument substitution; closed or plain targets use a
+            // Open generic targets go through argument substitution; closed or plain targets use a
             // direct assignability test.
-            if (typeOrInterface.IsGenericType)
+            if (typeOrInterface.IsGenericTypeDefinition)
             {
                 return type.IsInstanceOfGenericType(typeOrInterface);
             }
@@ -765,11 +776,11 @@ namespace Utilities.Reflection
             var cls = typeof(T);
             // The event's backing field is assumed to share the event's name, which holds for
             // field-like events on T itself; events declared on a base type or with custom
-            // accessors have no such field on T, and GetValue then throws NullReferenceException.
+            // accessors have no such field on T, and those events are skipped.
             foreach (var eventInfo in cls.GetEvents())
             {
                 var mdl = (MulticastDelegate)cls.
-                        GetField(eventInfo.Name, BindingFlags.Instance | BindingFlags.NonPublic).
+                        GetField(eventInfo.Name, BindingFlags.Instance | BindingFlags.NonPublic)?.
                         GetValue(src);
                 if (mdl is not null)
                 {
@@ -806,7 +817,7 @@ namespace Utilities.Reflection
             foreach (var eventInfo in cls.GetEvents())
             {
                 var mdl = (MulticastDelegate)cls.
-                        GetField(eventInfo.Name, BindingFlags.Instance | BindingFlags.NonPublic).
+                        GetField(eventInfo.Name, BindingFlags.Instance | BindingFlags.NonPublic)?.
                         GetValue(classInstance);
                 if (mdl is not null)
                 {
