@@ -111,9 +111,13 @@ namespace Utilities.Settings {
 						// C:\Work\app.ini.
 						LRet = LRet.Replace("${startdir}", StartDirectory.TrimEnd('\\') + "\\", StringComparison.OrdinalIgnoreCase);
                         LRet = LRet.Replace("${programdir}", Application.StartupPath.TrimEnd('\\') + "\\", StringComparison.OrdinalIgnoreCase);
-                        // Removes doubled backslashes left by the placeholders, so a UNC prefix
-                        // such as \\server is also reduced to one backslash.
+                        // Removes doubled backslashes left by the placeholders; a leading UNC prefix
+                        // such as \\server is kept.
+                        bool LUnc = LRet.StartsWith(@"\\", StringComparison.Ordinal);
                         LRet = LRet.Replace(@"\\", @"\");
+                        if (LUnc) {
+                            LRet = @"\" + LRet;
+                        }
 						return LRet;
 					}
 				}
