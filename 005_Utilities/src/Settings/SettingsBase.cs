@@ -125,9 +125,11 @@ namespace Utilities.Settings {
         /// <returns>   True if it succeeds, false if it fails. </returns>
         public virtual bool GetDecimal(string section, string key, out decimal value, decimal defaultValue) {
             value = defaultValue;
-            // Parsed with this instance's culture, while SetDecimal writes invariant text, so a
-            // culture with a comma decimal separator may not read back what was written.
-            bool LRet = GetString(section, key, out string LValue, string.Empty) && decimal.TryParse(LValue, NumberStyles.Any, CultureInfo, out value);
+            // Invariant text as written by SetDecimal is tried first; otherwise the value is
+            // parsed with this instance's culture.
+            bool LRet = GetString(section, key, out string LValue, string.Empty)
+                && (decimal.TryParse(LValue, NumberStyles.Float, CultureInfo.InvariantCulture, out value)
+                    || decimal.TryParse(LValue, NumberStyles.Any, CultureInfo, out value));
             if (!LRet)
                 value = defaultValue;
             return LRet;
