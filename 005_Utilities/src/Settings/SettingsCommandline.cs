@@ -247,7 +247,10 @@ namespace Utilities.Settings {
             }
 
             CommandlineFormat fmt = Format;
-			// The key is matched as given, so a key with no dash is handled as a simple option.
+			// A key with no dash gets the prefix of its format, so GetString can find it again.
+			if (key != null && !key.StartsWith("-", StringComparison.Ordinal)) {
+				key = (fmt == CommandlineFormat.Extended ? "--" : "-") + key;
+			}
 			if (GetOption(mArguments, key, ref fmt, out _, null, out int pos)) {
 				switch (fmt) {
 				case CommandlineFormat.Simple:
@@ -284,6 +287,9 @@ namespace Utilities.Settings {
             }
 
             CommandlineFormat fmt = Format;
+            if (key != null && !key.StartsWith("-", StringComparison.Ordinal)) {
+                key = (fmt == CommandlineFormat.Extended ? "--" : "-") + key;
+            }
             if (GetOption(mArguments, key, ref fmt, out _, null, out int pos)) {
 				switch (fmt) {
 				case CommandlineFormat.Simple:
