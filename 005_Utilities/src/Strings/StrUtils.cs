@@ -1546,9 +1546,9 @@ namespace Utilities.Strings
                 return string.Empty;
             }
 
-            // Environment.NewLine comes first so that "\r\n" is split once and not into two
+            // "\r\n" comes first so that it is split once and not into two
             // separators with an empty entry between them.
-            string[] strings = text.Split(new[] {System.Environment.NewLine, "\n", "\r"}, System.StringSplitOptions.None);
+            string[] strings = text.Split(new[] {"\r\n", "\n", "\r"}, System.StringSplitOptions.None);
 
             // remove trailing whitespace
             for (int i = 0; i < strings.Length; i++)
@@ -1605,7 +1605,7 @@ namespace Utilities.Strings
                 return Utilities.Collections.EnumerableUtils.AsEmpty<string>();
             }
 
-            string[] strings = text.Split(new[] {System.Environment.NewLine, "\n", "\r"}, System.StringSplitOptions.None);
+            string[] strings = text.Split(new[] {"\r\n", "\n", "\r"}, System.StringSplitOptions.None);
             if (trim)
             {
                 for (int i = 0; i < strings.Length; i++)
