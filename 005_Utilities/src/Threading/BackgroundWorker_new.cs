@@ -63,6 +63,7 @@ namespace Utilities.Threading {
 				throw;
 			}
 			finally {
+				WorkerThread = null;
 				mResetEvent.Set();
 			}
 
@@ -75,8 +76,9 @@ namespace Utilities.Threading {
 		public bool Abort() {
 			// Cannot be undone; returns false when no thread has been recorded.
 			bool rv = false;
-			if (WorkerThread != null) {
-				WorkerThread.Abort();
+			Thread thread = WorkerThread;
+			if (thread != null) {
+				thread.Abort();
 				WorkerThread = null;
 				rv = true;
 			}
