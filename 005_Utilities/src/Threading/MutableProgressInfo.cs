@@ -55,16 +55,8 @@ public class MutableProgressInfo : ICloneable
 		// snapshot.
 		if (Level.HasValue || LogLevel.HasValue || Exception.HasValue || AppendToLog.HasValue)
 		{
-			// The Level argument is not applied to info; it only counts as a reason to rebuild the
-			// entry at the current level.
-			ProgressLogEntry old = src.LogEntries[info.Level];
-			info = new(info,
-				info.Level,
-				logEntry: old with
-				{	LogLevel		= LogLevel.Reduce(old.LogLevel)
-				,	Exception		= Exception.ReduceAllowingNull(old.Exception)
-				,	AppendToLog		= AppendToLog.Reduce(old.AppendToLog)
-				});
+			// The Level argument, when given, becomes the copy's level and selects the entry rebuilt.
+			info = new(info, level: Level, logLevel: LogLevel, exception: Exception, appendToLog: AppendToLog);
 		}
 	}
 
