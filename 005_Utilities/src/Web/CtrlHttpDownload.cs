@@ -232,8 +232,10 @@ public partial class CtrlHttpDownload : UserControl
     /// </summary>
     public void Cancel()
     {
-        // Only asks the worker to stop; a file download already running on the client keeps going.
+        // Stops the worker and the file download running on the client; Start begins anew with a
+        // new client.
         worker?.CancelAsync();
+        client?.CancelAsync();
         OnDownloadsCancelled(this, EventArgs.Empty);
     }
 
@@ -278,7 +280,8 @@ public partial class CtrlHttpDownload : UserControl
             ResetClient();
             client.DownloadFileAsync(new Uri(info.Url), info.LocalTempFile, info);
         }
-        catch (Exception e) when (e is ArgumentNullException or InvalidOperationException or WebException)
+        catch (Exception e) when (e is ArgumentNullException or InvalidOperationException or WebException
+                                      or UriFormatException)
         {
             // Makes the wait loop in DownloadsStarting end without a timeout.
             IncompleteDownload = true;
@@ -334,13 +337,13 @@ public partial class CtrlHttpDownload : UserControl
 
     private void DownloadsStarting(object sender, DoWorkEventArgs e)
     {
-        // starte den ersten Download
-        DownloadNextFile();
-        // These flags are reset after the first download was started; a failure that
-        // DownloadNextFile records synchronously is cleared again here.
+        // These flags are reset before the first download is started, so a result that
+        // DownloadNextFile records synchronously is kept.
         TimedOut = false;
         IncompleteDownload = false;
         Success = false;
+        // starte den ersten Download
+        DownloadNextFile();
 
         // Idle status
         idleStart = DateTime.Now;
@@ -348,6 +351,12 @@ public partial class CtrlHttpDownload : UserControl
         // warte, bis alles runter geladen wurde
         while (!TimedOut && !IncompleteDownload && !Success)
         {
+            if (worker.CancellationPending)
+            {
+                e.Cancel = true;
+                return;
+            }
+
             // Thirty seconds without any progress update counts as a timeout, not the total run
             // time.
             if (DateTime.Now - idleStart > new TimeSpan(0, 0, 30))
@@ -361,8 +370,11 @@ public partial class CtrlHttpDownload : UserControl
     private void DownloadsProgressChanged(object sender, ProgressChangedEventArgs e)
     {
         // Runs on the UI thread through the worker's progress event, so each file's completion
-        // starts the next download.
-        DownloadNextFile();
+        // starts the next download, unless the run is being cancelled.
+        if (!worker.CancellationPending)
+        {
+            DownloadNextFile();
+        }
     }
 
     private void DownloadsCompleted(object sender, RunWorkerCompletedEventArgs e)
@@ -414,9 +426,9 @@ public partial class CtrlHttpDownload : UserControl
             }
 
             var ld = new FileInfo(info.LocalTempFile);
-            // Size -1 means unknown and skips the length check; any other mismatch or an error
-            // discards the temp file.
-            if ((info.Size >= 0 && info.Size != ld.Length) || e.Error != null)
+            // Size -1 means unknown and skips the length check; any other mismatch, an error or a
+            // cancel discards the temp file.
+            if ((info.Size >= 0 && info.Size != ld.Length) || e.Error != null || e.Cancelled)
             {
                 FileUtils.SafeDelete(info.LocalTempFile, LogSeverity.Warning);
                 IncompleteDownload = true;
@@ -439,8 +451,12 @@ public partial class CtrlHttpDownload : UserControl
             File.SetLastWriteTime(info.LocalFileName, info.LastModification);
         }
 
-        // Drives the next download through DownloadsProgressChanged.
-        worker.ReportProgress(RemoteFiles.Count - ToDo.Count);
+        // Drives the next download through DownloadsProgressChanged; a cancelled or ended worker
+        // takes no more reports.
+        if (worker.IsBusy && !worker.CancellationPending)
+        {
+            worker.ReportProgress(RemoteFiles.Count - ToDo.Count);
+        }
     }
 
     #endregion
