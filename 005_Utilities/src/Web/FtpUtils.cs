@@ -85,12 +85,20 @@ public static class FtpUtils
 
         // The path starts with "/", so element 0 is empty and the loop starts at 1.
         var folders = path.Split('/');
-        // The port and user info of the uri are dropped; only the host is kept.
-        path = "ftp://" + uri.Host;
+        // The user info of the uri is dropped; only the host and port are kept.
+        path = "ftp://" + uri.Authority;
         for (int i = 1; i < folders.Length; i++)
         {
             path = path + "/" + folders[i];
-            CreateFtpDirectory(path, credentials);
+            try
+            {
+                CreateFtpDirectory(path, credentials);
+            }
+            catch (WebException e) when (i < folders.Length - 1 &&
+                                         e.Response is FtpWebResponse { StatusCode: FtpStatusCode.ActionNotTakenFileUnavailable })
+            {
+                // parent folder exists already, continue with the next level
+            }
         }
     }
 
@@ -150,7 +158,7 @@ public static class FtpUtils
         // Binary mode so the bytes arrive unchanged, without line ending conversion.
         request.UseBinary = true;
 
-        using (var localFile = new FileStream(localPath, FileMode.Open))
+        using (var localFile = new FileStream(localPath, FileMode.Open, FileAccess.Read))
         {
             using (var requestStream = request.GetRequestStream())
             {
