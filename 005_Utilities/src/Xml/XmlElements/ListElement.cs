@@ -103,9 +103,9 @@ namespace Utilities.Xml.XmlElements
           throw new XmlException("wrong XML element");
         }
 
-        // The node selected here is a child of root that has the same tag name, so a named list
-        // expects its items one level below a nested element of its own name.
-        root = XmlUtils.SelectSingleElement(root, "child::" + TagName) ?? throw new XmlException("wrong tag name");
+        // The node selected here is root itself, so a named list reads its items directly from
+        // the element of its own name.
+        root = XmlUtils.SelectSingleElement(root, "self::" + TagName) ?? throw new XmlException("wrong tag name");
       }
 
       // When clear is false, the parsed items are added after the existing ones, so reading twice
