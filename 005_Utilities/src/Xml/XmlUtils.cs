@@ -163,12 +163,12 @@ namespace Utilities.Xml
 				if (comment.InnerText[i] == '\\')
 				{
 					// Reverses SetText; a backslash followed by any other character is dropped.
-					if (comment.InnerText[i + 1] == '\\')
+					if (i + 1 < comment.InnerText.Length && comment.InnerText[i + 1] == '\\')
 					{
 						sb.Append('\\');
 						i++;
 					}
-					else if (comment.InnerText[i + 1] == '=')
+					else if (i + 1 < comment.InnerText.Length && comment.InnerText[i + 1] == '=')
 					{
 						sb.Append(@"-");
 						i++;
