@@ -476,6 +476,7 @@ namespace Utilities.MigraDoc
 		{
 			if (disposing)
 			{
+				Application.RemoveMessageFilter(this);
 				if (components != null)
 				{
 					components.Dispose();
