@@ -2824,7 +2824,7 @@ namespace Utilities.MigraDoc
                                                 // data row of the group. Columns inside the sum area
                                                 // that have no function get an empty string, so the
                                                 // row keeps its styling.
-                                                string v = hasSumFunction && sumFunc != null ? options.FormatValue(sumFunc(sumStartRows[i], rowCnt), data.GetFormat(j, rowCnt - 1)) : string.Empty;
+                                                string v = hasSumFunction && sumFunc != null ? options.FormatValue(sumFunc(sumStartRows[i], rowCnt), data.GetFormat(j, rowCnt)) : string.Empty;
 
                                                 group[j].Style = attributes[j].IntermediateSumValueStyle;
                                                 _ = group[j].AddFormattedText(v, attributes[j].IntermediateSumValueStyle, doAutosize, doAutosize ? (SubstituteCharactersFlags.HyphenMinusToEmpty | SubstituteCharactersFlags.MaskAutosizedText) : 0);
@@ -3317,9 +3317,12 @@ namespace Utilities.MigraDoc
                                 PrinterSettings = settings
                             };
 
+                            short copies = settings.Copies;
+                            settings.Copies = 1;
+
                             using (MigraDocPrintDocument migraDocPrintDoc = printDocDlg)
                             {
-                                for (int i = 0; i < settings.Copies; i++)
+                                for (int i = 0; i < copies; i++)
                                 {
                                     migraDocPrintDoc.Print();
                                     onPrint?.Invoke(migraDocPrintDoc.PrinterSettings.PrinterName ?? string.Empty);
