@@ -400,10 +400,14 @@ namespace Utilities.Components
             }
             else
             {
-                for (int i = 0; i < ComboBoxEnd.SelectedIndex; i++)
+                for (int i = 0; i < EntriesVon.Count; i++)
                 {
                     TValue value = GetItemValueMember(EntriesVon[i]);
                     yield return value;
+                    if (Option.Equals(bis, value, ValueEqualityComparer))
+                    {
+                        yield break;
+                    }
                 }
             }
         }
@@ -750,6 +754,10 @@ namespace Utilities.Components
             // returns at once.
             this.Flags = flags;
             this.mEntries = entries.EmptyIfNull();
+            if (this.mEntries is System.ComponentModel.BindingList<TItem> blInit)
+            {
+                blInit.ListChanged += OnListChanged;
+            }
             this.ComboBoxStart = comboBoxStart;
             this.ComboBoxEnd = comboBoxEnd;
             // Combo boxes of type BindableAndParseableComboBox report typed or parsed input
@@ -925,7 +933,7 @@ namespace Utilities.Components
                 {
                     var von = (TValue)ComboBoxStart.SelectedValue;
                     var bis = (TValue)ComboBoxEnd.SelectedValue;
-                    if (ValueComparer.Compare(bis, von) > 0)
+                    if (ValueComparer.Compare(bis, von) < 0)
                     {
                         ComboBoxStart.SelectedValue = ComboBoxEnd.SelectedValue;
                     }
