@@ -79,7 +79,7 @@ namespace Utilities.Components {
                     // Assigning a value that the binding rejects falls back to no selection, and a
                     // search then follows.
                     SelectedValue = value;
-                } catch (InvalidOperationException) {
+                } catch (Exception e) when (e is InvalidOperationException || e is ArgumentException) {
                     // The value is not in the list of valid values.
                     SelectedIndex = -1;
                 }
@@ -110,8 +110,8 @@ namespace Utilities.Components {
         }
         /// <summary>
         /// Search order is DataTable/DataView rows by DisplayMember, then any other IEnumerable.
-        /// For the enumerable case, the property or field named by ValueMember is compared with the
-        /// text, and the first item's type decides which member is read.
+        /// For the enumerable case, the property or field named by DisplayMember is compared with the
+        /// text, the one named by ValueMember is returned, and the first item's type decides which member is read.
         /// </summary>
         protected Object ParseFormattedValueImpl(string formattedValue) {
             if (DataSource != null) {
@@ -146,11 +146,12 @@ namespace Utilities.Components {
                                     var item0Type = item0.GetType();
                                     {
                                         var itemProperty = item0Type.GetProperty(ValueMember);
+                                        var displayProperty = item0Type.GetProperty(DisplayMember) ?? itemProperty;
                                         if (itemProperty != null) {
                                             try {
-                                                // This compares the ValueMember value, not the
-                                                // display member, with the typed text.
-                                                var item = items.FirstOrNone(i => object.Equals(itemProperty.GetValue(i, null), formattedValue));
+                                                // This compares the DisplayMember value with the
+                                                // typed text and returns the ValueMember value.
+                                                var item = items.FirstOrNone(i => object.Equals(displayProperty.GetValue(i, null), formattedValue));
                                                 if (item.IsSome)
                                                     return itemProperty.GetValue(item.ReduceAllowingNull((object)null), null);
                                             } catch (InvalidOperationException e) {
@@ -160,9 +161,10 @@ namespace Utilities.Components {
                                     }
                                     {
                                         var itemField = item0Type.GetField(ValueMember);
+                                        var displayField = item0Type.GetField(DisplayMember) ?? itemField;
                                         if (itemField != null) {
                                             try {
-                                                var item = items.FirstOrNone(i => object.Equals(itemField.GetValue(i), formattedValue));
+                                                var item = items.FirstOrNone(i => object.Equals(displayField.GetValue(i), formattedValue));
                                                 if (item.IsSome)
                                                     return itemField.GetValue(item.ReduceAllowingNull((object)null));
                                             } catch (InvalidOperationException e) {
