@@ -293,7 +293,11 @@ namespace Utilities.Components
         /// </summary>
         public static BindingHelper<Percentage> CreatePercentage(Expression<Func<object?>> ctrlPropertyLambda, BindingHelperOptions<Percentage>? options, Action<BindingHelper<Percentage>>? initialize = null)
         {
-            return CreateImpl(ctrlPropertyLambda, ParsePercentage, options ?? BindingHelperOptions.RequiredPercentage, initialize);
+            return CreateImpl(ctrlPropertyLambda, ParsePercentage, options ?? BindingHelperOptions.RequiredPercentage, helper =>
+            {
+                helper.CustomFormatter = FormatPercentage;
+                initialize?.Invoke(helper);
+            });
         }
 
         /// <summary>
