@@ -32,6 +32,7 @@ namespace Utilities.Components
         private Func<TDataSource, TValue> dataGetter;
         private Action<TDataSource, TValue> dataSetter;
         private bool isDisposed;
+        private IBindingList boundList;
 
         #region BindingHelperBase Members
 
@@ -263,8 +264,9 @@ namespace Utilities.Components
 
                 // If the property value is an IBindingList, item changes are picked up through
                 // ListChanged, even when the owner does not raise PropertyChanged for them.
-                if (DataBinding.PropertyInfo.GetValue (BoundObject, null) is IBindingList bl)
-                    bl.ListChanged += OnDataListChanged;
+                boundList = DataBinding.PropertyInfo.GetValue (BoundObject, null) as IBindingList;
+                if (boundList != null)
+                    boundList.ListChanged += OnDataListChanged;
                 }
             }
 
@@ -272,8 +274,15 @@ namespace Utilities.Components
             if (e == null) return;
             if (BoundObject == null) return;
             if (PropertyInfo == null) return;
-            if (e.PropertyName == PropertyInfo.Name)
+            if (e.PropertyName == PropertyInfo.Name) {
+                var newList = PropertyInfo.GetValue (BoundObject, null) as IBindingList;
+                if (!ReferenceEquals (newList, boundList)) {
+                    if (boundList != null) boundList.ListChanged -= OnDataListChanged;
+                    boundList = newList;
+                    if (boundList != null) boundList.ListChanged += OnDataListChanged;
+                    }
                 DataToValue();
+                }
             else if (e.PropertyName == PropertyInfo.Name + "[" + PropertyIndex.ToString (CultureInfo.InvariantCulture) + "]")
                 DataToValue();
             }
