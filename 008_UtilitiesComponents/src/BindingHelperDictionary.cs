@@ -365,12 +365,16 @@ namespace Utilities.Components {
                 throw new ArgumentNullException("value");
             }
 
+            bool helperKnown = mDic.ContainsValue(value);
+
             // Throws if the key is already present, before any parent or event is wired up.
             mDic.Add(key, value);
 
-            // Event handlers are attached on every Add, so a helper with several components gets
-            // them once per component.
-            this.AddParent(value);
+            // Event handlers are attached only on the first Add of a helper, since AddParent
+            // already covers all of its components.
+            if (!helperKnown) {
+                this.AddParent(value);
+            }
 
             if (this.DebugMode) {
                 foreach (IBindableComponent c in value.BindableComponents) {
