@@ -157,8 +157,8 @@ namespace Utilities.Components {
                 }
             }
             try {
-                // A boolean result is put into e.Value, not a CheckState.
-                e.Value = Convert.ToBoolean(e.Value, CultureInfo.InvariantCulture);
+                // The boolean result is mapped to Checked or Unchecked.
+                e.Value = Convert.ToBoolean(e.Value, CultureInfo.InvariantCulture) ? CheckState.Checked : CheckState.Unchecked;
             } catch(InvalidCastException) {
                 // Only an InvalidCastException falls back to the default state; other conversion
                 // errors pass up.
