@@ -672,9 +672,8 @@ namespace Utilities.Components
                     result = result | ((T)cb.Key).ToInt64(System.Globalization.CultureInfo.InvariantCulture);
                 }
             }
-            // Convert.ChangeType to an enum type is not supported by Convert and throws
-            // InvalidCastException.
-            return (T)Convert.ChangeType(result, typeof(T), System.Globalization.CultureInfo.InvariantCulture);
+            // Enum.ToObject builds the enum value from the combined bits.
+            return (T)Enum.ToObject(typeof(T), result);
         }
     }
 }
