@@ -72,6 +72,19 @@ namespace Utilities.Components
             ResizeForAutoSize();
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && mData != null)
+            {
+                mData.ColumnChanged -= OnColumnChanged;
+                mData.RowChanged -= OnRowChanged;
+                mData.RowDeleted -= OnRowChanged;
+                mData.TableCleared -= OnTableCleared;
+                mData.TableNewRow -= OnTableNewRow;
+            }
+            base.Dispose(disposing);
+        }
+
         private bool mDisableDrawing;
         /// <summary>
         /// While true, table and property changes skip relayout and painting; setting it back to
@@ -130,6 +143,8 @@ namespace Utilities.Components
                 return defaultValue;
             if (row == -1)
                 return mData.Columns[col].Caption;
+            if (mData.Rows[row].RowState == DataRowState.Deleted)
+                return defaultValue;
             return mData.Rows[row][col];
         }
 
