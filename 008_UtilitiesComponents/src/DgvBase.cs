@@ -1974,7 +1974,7 @@ public abstract class DgvBase<TEntry, TEntries> : UserControl, IDgvBase
         // colouring columns are equal, otherwise it flips between RowColor1 and RowColor2.
         // Example: with values A, A, B, B, A the rows get colours 1, 1, 2, 2, 1. Row 0 always
         // counts as equal, so the first group always starts with RowColor1.
-        for (int r = 0; r < GetCount(); r++) {
+        for (int r = 0; r < GetCount() && r < dgvEntries.RowCount; r++) {
             var currentRow = dgvEntries.Rows[r];
 
             if (!RowEqualsPreviousRow(r, ref previousValues, rowColoringColumnGetters)) {
