@@ -254,7 +254,7 @@ namespace Utilities.Components
                 DataRow row = dataTable.AsEnumerable().FirstOrDefault(row => Equals(row[ValueMember], value));
                 if (row != null)
                 {
-                    return row[DisplayMember];
+                    return Convert.ToString(row[DisplayMember], CultureInfo.CurrentCulture);
                 }
             }
 
@@ -290,7 +290,7 @@ namespace Utilities.Components
                     // formatting is used.
                     if (pi != null)
                     {
-                        return pi.GetValue(row, null);
+                        return Convert.ToString(pi.GetValue(row, null), CultureInfo.CurrentCulture);
                     }
                 }
             }
@@ -319,7 +319,7 @@ namespace Utilities.Components
             // check alone does not protect this call.
             if (comboBox != null && comboBox.SelectedIndex != -1)
             {
-                return comboBox.SelectedValue;
+                return comboBox.DataSource != null ? comboBox.SelectedValue : comboBox.SelectedItem;
             }
 
             // Handle the (very common) case where the value is a DataTable
