@@ -115,9 +115,9 @@ namespace Utilities.Components
             {
                 // Let the ComboTextBox handle Delete if either the SelectionLength
                 // is greater than 0 or if the selction start is less than the Text length.
-                if (Controls[1] is TextBox textBox)
+                if (hwnd != IntPtr.Zero)
                 {
-                    if (selectionLength > 0 || selectionStart < textBox.Text.Length)
+                    if (selectionLength > 0 || selectionStart < Text.Length)
                     {
                         return true;
                     }
