@@ -83,7 +83,7 @@ namespace Utilities.Components
             {
                 if (!includeHiddenColumns && !dgv.Columns[index].Visible)
                     continue;
-                totalWidth += dgv.GetCellDisplayRectangle(index, firstDisplayedRow, false).Width;
+                totalWidth += dgv.GetCellDisplayRectangle(index, firstDisplayedRow, true).Width;
             }
             return totalWidth;
         }
@@ -103,7 +103,7 @@ namespace Utilities.Components
                 if (col == null)
                     break;
                 if (includeHiddenColumns || col.Visible)
-                    totalWidth += dgv.GetCellDisplayRectangle(col.Index, firstDisplayedRow, false).Width;
+                    totalWidth += dgv.GetCellDisplayRectangle(col.Index, firstDisplayedRow, true).Width;
 
                 col = dgv.Columns.GetNextColumn(col, DataGridViewElementStates.None, DataGridViewElementStates.None);
             } while (--colSpan > 0);
