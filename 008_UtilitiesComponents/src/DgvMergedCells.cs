@@ -151,12 +151,12 @@ namespace Utilities.Components
                 Alignment = alignment;
 
                 // Rows that are already read-only are skipped. In the others, every cell except
-                // the first column becomes read-only, so only the cell whose value the range shows
+                // the start cell becomes read-only, so only the cell whose value the range shows
                 // stays editable. The read-only flags are not reverted when the range is removed.
                 for (int row = rowStartIndex; row < (rowStartIndex + rowSpan); row++) {
                     if (!Dgv.Rows[row].ReadOnly) {
-                        for (int col = colStartIndex + 1; col < (colStartIndex + colSpan);
-                            col++)
+                        for (int col = (row == rowStartIndex) ? colStartIndex + 1 : colStartIndex;
+                            col < (colStartIndex + colSpan); col++)
                         {
                             Dgv[col, row].ReadOnly = true;
                         }
