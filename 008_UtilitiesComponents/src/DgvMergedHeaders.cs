@@ -341,6 +341,13 @@ namespace Utilities.Components
 
             if (status == MergedHeaderStates.No)
             {
+                // A drop onto a merged group places the column beside the group, not inside it.
+                if (GetMergeStatus(targetColumn.Index, out var targetGroup) != MergedHeaderStates.No)
+                {
+                    var groupColumns = targetGroup.GetColumns().OrderBy(c => c.DisplayIndex).ToArray();
+                    targetColumn = movingColumn.DisplayIndex > targetColumn.DisplayIndex ? groupColumns.First() : groupColumns.Last();
+                }
+
                 SwapDisplayIndices(movingColumn, targetColumn);
                 return;
             }
