@@ -402,11 +402,11 @@ namespace Utilities.Components {
         SuspendLayout();
         this[colIndent.Index, e.RowIndex].Value = indent - 1;
 
-        // Stops at the first row shallower than the clicked row's old indent, where the subtree
+        // Stops at the first row not deeper than the clicked row's old indent, where the subtree
         // ends.
         for (int r = e.RowIndex + 1; r < Rows.Count; r++) {
           int rowIndent = GetIndent(r);
-          if (rowIndent < indent) {
+          if (rowIndent <= indent) {
             break;
           }
 
@@ -429,11 +429,11 @@ namespace Utilities.Components {
         SuspendLayout();
         this[colIndent.Index, e.RowIndex].Value = indent + 1;
 
-        // Children move with their parent; the loop ends where a row is shallower than the
+        // Children move with their parent; the loop ends where a row is not deeper than the
         // parent's old indent.
         for (int r = e.RowIndex + 1; r < Rows.Count; r++) {
           int rowIndent = GetIndent(r);
-          if (rowIndent < indent) {
+          if (rowIndent <= indent) {
             break;
           }
 
