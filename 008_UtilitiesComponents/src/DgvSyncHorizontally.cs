@@ -650,9 +650,16 @@ public class DgvSyncHorizontally : IDisposable{
         try {
             if (summen != null) {
                 foreach (var sDgv in summen) {
-                    if (IsSet(sDgv)) 
-                        if (e.Column.Index < sDgv.DataGridView.Columns.Count)
-                            sDgv.DataGridView.Columns.Remove(sDgv.DataGridView.Columns[e.Column.Index]);
+                    if (IsSet(sDgv)) {
+                        // e.Column.Index is already -1 here, so the removed position is the first
+                        // index where the total grid no longer matches the main grid.
+                        int idx = 0;
+                        while (idx < mDaten.DataGridView.Columns.Count && idx < sDgv.DataGridView.Columns.Count
+                               && sDgv.DataGridView.Columns[idx].Name == mDaten.DataGridView.Columns[idx].Name)
+                            idx++;
+                        if (idx < sDgv.DataGridView.Columns.Count && sDgv.DataGridView.Columns.Count > mDaten.DataGridView.Columns.Count)
+                            sDgv.DataGridView.Columns.RemoveAt(idx);
+                    }
                     }
             }
         } finally {
