@@ -338,12 +338,11 @@ namespace Utilities.Components
                 foreach (var node in mNodeInfos)
                 {
                     TreeNode t = null;
-                    // A node whose parent level has no collection yet ends the whole flush early;
-                    // the entries still buffered are not added, and the Clear below is not
-                    // reached, so they stay for the next flush.
+                    // A node whose parent level has no collection yet is skipped; the remaining
+                    // buffered entries are still added and the buffer is cleared below.
                     if (!mNodes.ContainsKey(node.IndentLevel - 1))
                     {
-                        return;
+                        continue;
                     }
                     else
                     {
