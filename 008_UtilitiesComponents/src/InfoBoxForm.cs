@@ -103,13 +103,13 @@ namespace Utilities.Components
                     point = new Point(-2 - this.Width, (CurrentControl.Height - this.Height) / 2);
                     break;
                 case ContentAlignment.TopRight:
-                    point = new Point(CurrentControl.Width - this.Width, this.Height - 2);
+                    point = new Point(CurrentControl.Width - this.Width, -2 - this.Height);
                     break;
                 case ContentAlignment.TopCenter:
-                    point = new Point((CurrentControl.Width - this.Width) / 2, this.Height - 2);
+                    point = new Point((CurrentControl.Width - this.Width) / 2, -2 - this.Height);
                     break;
                 case ContentAlignment.TopLeft:
-                    point = new Point(0, this.Height - 2);
+                    point = new Point(0, -2 - this.Height);
                     break;
                 default:
                     point = new Point(0, CurrentControl.Height + 2);
