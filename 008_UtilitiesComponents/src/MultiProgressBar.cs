@@ -90,6 +90,7 @@ namespace Utilities.Components {
 		protected override void SetBoundsCore(int x, int y, int width, int height, BoundsSpecified specified) {
 			int totalHeight = Count * BarHeight + (Count - 1) * Spacing;
 			base.SetBoundsCore(x, y, width, totalHeight, specified);
+			ScheduleInvalidate(false);
 		}
 
 		public void SuspendInvalidate() {
