@@ -229,7 +229,7 @@ namespace Utilities.Components
         {
             var von = Von;
             var bis = Bis;
-            if (von == null) yield break;
+            if ((von == null) || (ComboBoxStart.SelectedIndex < 0)) yield break;
 
             if ((ComboBoxEnd == null) && System.Collections.Comparer.Default.Compare(von, InvalidValue) != 0)
             {
@@ -679,9 +679,9 @@ namespace Utilities.Components
                             var idx1 = (TValue)drv1[ValueMemberName];
                             var idx2 = (TValue)drv2[ValueMemberName];
                             // This runs when the newly chosen end lies before the current start
-                            // and pulls the start up to the end. Compare(idx2, idx1) > 0 here
-                            // means end > start as compared; this follows the code as written.
-                            if (System.Collections.Comparer.Default.Compare(idx2, idx1) > 0)
+                            // and pulls the start up to the end. Compare(idx2, idx1) < 0 here
+                            // means end < start as compared.
+                            if (System.Collections.Comparer.Default.Compare(idx2, idx1) < 0)
                             {
                                 ComboBoxStart.SelectedValue = ComboBoxEnd.SelectedValue;
                             }
