@@ -104,6 +104,8 @@ namespace Utilities.Components {
 			this.Flags = flags;
 
 			mEntries = entries.EmptyIfNull();
+			if (mEntries is BindingList<TItem> bl)
+				bl.ListChanged += OnListChanged;
 
 			this.ComboBoxStart = comboBoxStart;
 			this.ComboBoxEnd = comboBoxEnd;
@@ -127,7 +129,7 @@ namespace Utilities.Components {
 				}
 			}
 
-			// Assigning through the property hooks ListChanged when the entries are a BindingList.
+			// ListChanged is hooked above when the entries are a BindingList.
 			// The field was already set above, so the equality check can stop the property body
 			// from running.
 			Entries = entries;
@@ -259,6 +261,8 @@ namespace Utilities.Components {
 			var end = EndValue;
 			// The bound is the item count of the combo box, but items are read from StartEntries,
 			// so the two must stay bound together.
+			if (ComboBoxStart.SelectedIndex < 0)
+				yield break;
 			for (int i = ComboBoxStart.SelectedIndex; i < ComboBoxStart.Items.Count; i++) {
 				TValue val = GetItemValueMember(StartEntries[i]);
 				yield return val;
@@ -403,11 +407,11 @@ namespace Utilities.Components {
 				}
 			} else if (ComboBoxEnd != null && sender == this.ComboBoxEnd) {
 				if ((Flags & RangeSelectorFlags.EndSetsStartIfSmaller) != 0) {
-					// These casts require both combo boxes to hold a selected value of type
+					// The comparison runs only when both combo boxes hold a selected value of type
 					// TValue.
-					TValue valueStart = (TValue)this.ComboBoxStart.SelectedValue;
-					TValue valueEnd = (TValue)this.ComboBoxEnd.SelectedValue;
-					if (this.ValueComparer.Compare(valueEnd, valueStart) < 0) {
+					if (this.ComboBoxStart.SelectedValue is TValue valueStart
+							&& this.ComboBoxEnd.SelectedValue is TValue valueEnd
+							&& this.ValueComparer.Compare(valueEnd, valueStart) < 0) {
 						this.ComboBoxStart.SelectedValue = this.ComboBoxEnd.SelectedValue;
 					}
 				} else if ((Flags & RangeSelectorFlags.EndSetsStart) != 0) {
@@ -432,7 +436,7 @@ namespace Utilities.Components {
 			if (AddStdFilter != null) {
 				AddStdFilter(sender, e);
 			} else {
-				e.Query = e.Query.OrderBy(row => GetItemValueMember(row));
+				e.Query = e.Query.OrderBy(row => GetItemValueMember(row), ValueComparer);
 			}
 		}
 
