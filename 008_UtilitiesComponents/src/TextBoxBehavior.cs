@@ -51,12 +51,12 @@ namespace Utilities.Components
         #endregion
 
         /// <summary>
-        /// The constructor stores the control without attaching any handlers; only
-        /// SetAssociatedControl hooks up the events.
+        /// The constructor stores the control and attaches the handlers through
+        /// SetAssociatedControl.
         /// </summary>
         public TextBoxBehavior(Control associatedControl) : base()
         {
-            this.AssociatedControl = associatedControl;
+            this.SetAssociatedControl(associatedControl);
             this.EnterChangesControl = true;
             this.CursorPositionOnEnter = CursorPosition.End;
             this.LeftChangesControl = false;
