@@ -57,10 +57,6 @@ namespace Utilities.Components {
 			if (edSecondsTextBox != null) {
 				edSecondsTextBox.Text = edSeconds.Value.ToString("00", System.Globalization.CultureInfo.CurrentCulture);
 			}
-			Form frm = FindForm();
-			if (frm != null) {
-				frm.Text = DateTime.Now.ToShortTimeString() + ": " + mValue.ToString();
-			}
 			ValueChanged?.Invoke(sender, args);
 		}
 		private TimeSpan mValue;
@@ -75,7 +71,7 @@ namespace Utilities.Components {
 			edHours.Minimum = 0;
 			// This overrides the designer maximum of 99999 so hours can hold every whole day of
 			// TimeSpan.MaxValue.
-			edHours.Maximum = (TimeSpan.MaxValue.Days * 24) + 24;
+			edHours.Maximum = TimeSpan.MaxValue.Days * 24;
 			// The wide limits let typed overflow be accepted and then carried into the next field.
 			edMinutes.Minimum = 0; edMinutes.Maximum = 999;
 			edSeconds.Minimum = 0; edSeconds.Maximum = 999;
