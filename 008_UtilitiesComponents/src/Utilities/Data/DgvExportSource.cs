@@ -91,11 +91,11 @@ namespace Utilities.Data {
                 // The cell's own alignment wins over the column default; NotSet on both falls back
                 // to Near, as do out-of-range indexes.
                 if(cell.Style.Alignment != DataGridViewContentAlignment.NotSet)
-                    return cell.Style.Alignment.ToLineAlignment();
+                    return cell.Style.Alignment.ToAlignment();
 
                 var column = dgv.Columns[col];
                 if(column.DefaultCellStyle.Alignment != DataGridViewContentAlignment.NotSet)
-                    return column.DefaultCellStyle.Alignment.ToLineAlignment();
+                    return column.DefaultCellStyle.Alignment.ToAlignment();
                 return StringAlignment.Near;
             } catch(ArgumentOutOfRangeException) { return StringAlignment.Near; }
         }
