@@ -559,6 +559,10 @@ namespace Utilities.Data
                     {
                         columns.InsertBefore(column, frontColumn);
                     }
+                    else
+                    {
+                        columns.Append(column);
+                    }
                 }
                 else
                 {
@@ -573,7 +577,8 @@ namespace Utilities.Data
             Row row = EnumerableUtils.FirstOrDefault(sheetData.Elements<Row>(), r => (r.RowIndex ?? uint.MaxValue) == rowIndex, () =>
             {
                 Row newRow = new Row { RowIndex = rowIndex };
-                sheetData.Append(newRow);
+                Row nextRow = sheetData.Elements<Row>().FirstOrDefault(r => r.RowIndex != null && r.RowIndex.Value > rowIndex);
+                sheetData.InsertBefore(newRow, nextRow);
                 return newRow;
             });
 
