@@ -165,7 +165,11 @@ namespace Utilities.Data
 			}
 			else if (cellObj is double || cellObj is float)
 			{
-				Document.InsertDecimal(col, BodyRowsStartIndex + row, Convert.ToDecimal(cellObj, CultureInfo.InvariantCulture));
+				double dbl = Convert.ToDouble(cellObj, CultureInfo.InvariantCulture);
+				if (double.IsNaN(dbl) || double.IsInfinity(dbl) || Math.Abs(dbl) >= (double)decimal.MaxValue)
+					Document.InsertText(col, BodyRowsStartIndex + row, Convert.ToString(cellObj, CultureInfo), null, true);
+				else
+					Document.InsertDecimal(col, BodyRowsStartIndex + row, Convert.ToDecimal(cellObj, CultureInfo.InvariantCulture));
 			}
 			else if(cellObj is bool b)
 			{
