@@ -159,7 +159,7 @@ namespace Utilities.Components
         {
             // The field is set directly first so that Entries below compares against a non-null
             // sequence; the Entries setter then hooks ListChanged and binds.
-            this.mEntries = entries.EmptyIfNull();
+            this.mEntries = EmptyList;
             this.ComboBox = comboBox ?? throw new ArgumentNullException(nameof(comboBox));
             // A BindableAndParseableComboBox reports both selection and typed-text changes through
             // one event; a plain ComboBox needs SelectionChangeCommitted for picks and Validated
