@@ -29,6 +29,7 @@ namespace Utilities.Components {
         private bool mReadOnly = false;
         private bool toolTopShown = false;
         private bool isDisposed = false;
+        private EventHandler parentMouseLeave;
 
         public Control Parent { get; private set; }
 
@@ -185,7 +186,7 @@ namespace Utilities.Components {
             Parent.MouseHover += OnParentMouseHover;
             // When the mouse leaves, at most one hot button goes back to Normal, and the tooltip
             // flag is cleared so the next hover can show the tooltip again.
-            Parent.MouseLeave += (sender, e) => {
+            Parent.MouseLeave += parentMouseLeave = (sender, e) => {
                 toolTips.Hide(Parent);
                 toolTopShown = false;
                 Buttons.FirstOrNone(i => i.DrawState == PushButtonState.Hot).Pipe(info => {
@@ -346,12 +347,21 @@ namespace Utilities.Components {
         }
 
         /// <summary>
-        /// Runs only once and only from Dispose(). The parent event handlers stay attached, and
+        /// Runs only once and only from Dispose(). The parent event handlers are detached, and
         /// images passed in by the caller are not disposed here.
         /// </summary>
         protected virtual void Dispose(Boolean disposing) {
             if (isDisposed || !disposing)
                 return;
+
+            Parent.MouseDown -= OnParentMouseDown;
+            Parent.MouseMove -= OnParentMouseMove;
+            Parent.MouseUp -= OnParentMouseUp;
+            Parent.Resize -= OnParentResize;
+            Parent.Paint -= OnParentPaint;
+            Parent.MouseHover -= OnParentMouseHover;
+            Parent.MouseLeave -= parentMouseLeave;
+            Parent.Invalidate();
 
             toolTips.Dispose();
 
