@@ -95,15 +95,15 @@ public sealed class DatabaseBooleanArrayAsIntegersAttribute : DatabaseColumnAttr
         var nullableColArray = value as IList<bool?>;
         if (nonNullColArray is null && nullableColArray is null)
             throw new ArgumentException("member is neither an IList<bool> nor an IList<bool?>");
-        // The list is filled in place and is never resized, so its existing Count caps how many
-        // columns are read.
+        // The list is filled in place and is never resized; columns past its end are read but
+        // discarded.
         int maxLength = 0;
         if (nonNullColArray is not null)
             maxLength = nonNullColArray.Count;
         else if (nullableColArray is not null)
             maxLength = nullableColArray.Count;
 
-        for (int i = 0; i < requiredColumnNames.Count && StartIndex + i < maxLength; i++)
+        for (int i = 0; i < requiredColumnNames.Count; i++)
         {
             // Each read moves pos forward, so the order of columns must match the query's select
             // order.
@@ -114,6 +114,8 @@ public sealed class DatabaseBooleanArrayAsIntegersAttribute : DatabaseColumnAttr
                 ? ((TrueValues.Contains(num)) ? true : (FalseValues.Contains(num)) ? false : null)
                 : null;
 
+            if (StartIndex + i >= maxLength)
+                continue;
             if (nonNullColArray is not null)
                 nonNullColArray[StartIndex + i] = parsedValue ?? default;
             else if (nullableColArray is not null)
@@ -133,9 +135,11 @@ public sealed class DatabaseBooleanArrayAsIntegersAttribute : DatabaseColumnAttr
         var requiredColumnNames = FilterColumns(getAvailableColumns, ColumnNames, columnNamePrefix, columnNamePostfix);
         var items = new List<DBParameterValue>(count);
 
-        for (int i = 0; i < requiredColumnNames.Count && StartIndex + i < count; i++)
+        for (int i = 0; i < requiredColumnNames.Count; i++)
         {
-            var itemValue = (nonNullColArray is not null)
+            // Columns past the end of the list are written as null.
+            var itemValue = StartIndex + i >= count ? null
+                : (nonNullColArray is not null)
                 ? new bool?(nonNullColArray[StartIndex + i])
                 : nullableColArray![StartIndex + i];
             // Writes always use the first true or false code.
