@@ -116,12 +116,15 @@ public sealed class DatabaseBooleanArrayAsStringsAttribute : DatabaseColumnAttri
 
 		// Columns missing from the reader are filtered out first; each remaining column moves pos
 		// forward by one.
-		for (int i = 0; i < requiredColumnNames.Count && StartIndex + i < maxLength; i++)
+		for (int i = 0; i < requiredColumnNames.Count; i++)
 		{
 			// A database null is read as empty text, which parses as null or false.
 			string text = DataReaderUtils.GetAsString(reader, ref pos, "")!;
 			var parsedValue = ParseItem(text);
 
+			// Columns past the end of the list are read but discarded.
+			if (StartIndex + i >= maxLength)
+				continue;
 			if (nonNullColArray is not null)
 				nonNullColArray[StartIndex + i] = parsedValue ?? default;
 			else if (nullableColArray is not null)
@@ -151,9 +154,11 @@ public sealed class DatabaseBooleanArrayAsStringsAttribute : DatabaseColumnAttri
 		var requiredColumnNames = FilterColumns(getAvailableColumns, ColumnNames, columnNamePrefix, columnNamePostfix);
 		var items = new List<DBParameterValue>(count);
 
-		for (int i = 0; i < requiredColumnNames.Count && StartIndex + i < count; i++)
+		for (int i = 0; i < requiredColumnNames.Count; i++)
 		{
-			object? itemValue = (nonNullColArray is not null)
+			// Columns past the end of the list are written as null.
+			object? itemValue = StartIndex + i >= count ? null
+				: (nonNullColArray is not null)
 				? new bool?(nonNullColArray[StartIndex + i])
 				: nullableColArray![StartIndex + i];
 			string stringValue = FormatItem(itemValue);
