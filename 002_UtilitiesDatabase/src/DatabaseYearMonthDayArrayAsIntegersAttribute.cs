@@ -63,9 +63,9 @@ namespace Utilities.Database
             }
 
             int count = valueList != null ? valueList.Count : nullableValueList.Count;
-            // Stops at whichever runs out first: complete triples of available columns or list
-            // elements after StartIndex. A trailing partial triple is never read.
-            for (int i = 0; 3 * i + 2 < columnNames.Count && this.StartIndex + i < count; i++)
+            // Every complete triple of available columns is read; triples past the end of the list
+            // are discarded. A trailing partial triple is never read.
+            for (int i = 0; 3 * i + 2 < columnNames.Count; i++)
             {
                 // A date that does not parse comes back as null.
                 YearMonthDay? v = DatabaseYearMonthDayAsIntegersAttribute.Parse(new object[] {
@@ -73,6 +73,10 @@ namespace Utilities.Database
                         DataReaderUtils.GetAsInteger(reader, ref pos),
                         DataReaderUtils.GetAsInteger(reader, ref pos)
                     }, this.YearMod);
+                if (this.StartIndex + i >= count)
+                {
+                    continue;
+                }
                 if (valueList != null)
                 {
                     // A non-nullable list cannot hold null, so an unparsable date becomes MinValue
@@ -103,12 +107,12 @@ namespace Utilities.Database
             IImmutableList<string> columnNames = FilterColumns(getAvailableColumns, this.ColumnNames, columnNamePrefix, columnNamePostfix);
             List<DBParameterValue> paramValues = new List<DBParameterValue>(count);
             // Same bounds as the reader loop, so write and read cover the same elements and
-            // columns.
-            for (int i = 0; 3 * i + 2 < columnNames.Count && this.StartIndex + i < count; i++)
+            // columns; triples past the end of the list are written as null.
+            for (int i = 0; 3 * i + 2 < columnNames.Count; i++)
             {
                 // Format produces the integers for one date. pos advances once per integer that is
                 // actually set.
-                IList<int> param = DatabaseYearMonthDayAsIntegersAttribute.Format(valueList != null ? valueList[this.StartIndex + i] : nullableValueList[this.StartIndex + i], this.YearMod);
+                IList<int> param = DatabaseYearMonthDayAsIntegersAttribute.Format(this.StartIndex + i >= count ? null : valueList != null ? valueList[this.StartIndex + i] : nullableValueList[this.StartIndex + i], this.YearMod);
                 if (cmd != null)
                 {
                     foreach (var p in param)
