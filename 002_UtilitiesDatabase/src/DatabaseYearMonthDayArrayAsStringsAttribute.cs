@@ -78,8 +78,9 @@ namespace Utilities.Database
 
             var listCount = list == null ? nullableList!.Count : list.Count;
             // This is the same window as the string array: element StartIndex + i maps to the i-th
-            // available column, limited by the list length, which must already be set.
-            for (int i = 0; i < names.Count && StartIndex + i < listCount; i++)
+            // available column; columns past the list length, which must already be set, are
+            // read but discarded.
+            for (int i = 0; i < names.Count; i++)
             {
                 // The format is fixed to "yyyy-MM-dd" regardless of other settings; only YearMod
                 // is passed through.
@@ -88,6 +89,8 @@ namespace Utilities.Database
                     "yyyy-MM-dd",
                     YearMod);
 
+                if (StartIndex + i >= listCount)
+                    continue;
                 if (list != null)
                     list[StartIndex + i] = value2 ?? YearMonthDay.MinValue;
                 else
@@ -113,12 +116,12 @@ namespace Utilities.Database
             var names = FilterColumns(getAvailableColumns, ColumnNames, columnNamePrefix, columnNamePostfix);
 
             var result = new List<DBParameterValue>(listCount);
-            for (int i = 0; i < names.Count && StartIndex + i < listCount; i++)
+            for (int i = 0; i < names.Count; i++)
             {
-                // WriteNullAs applies only to null elements of a nullable list, since a plain list
-                // element is never null.
+                // WriteNullAs applies to null elements of a nullable list and to columns past the
+                // end of the list, since a plain list element is never null.
                 var par = DatabaseYearMonthDayAsStringAttribute.Format(
-                    list != null ? list[StartIndex + i] : nullableList![StartIndex + i],
+                    StartIndex + i >= listCount ? null : list != null ? list[StartIndex + i] : nullableList![StartIndex + i],
                     "yyyy-MM-dd",
                     YearMod,
                     WriteNullAs);
