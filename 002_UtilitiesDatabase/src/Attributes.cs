@@ -145,14 +145,13 @@ public abstract class DatabaseColumnAttribute
         // An empty template would format to an empty column name, so it is rejected with the same
         // exception as a null one.
         if (string.IsNullOrEmpty(columnNameTemplate)) throw new ArgumentNullException(nameof(columnNameTemplate));
-        // The formatted list is cached through the ref field on first call, so the prefix and
-        // postfix passed on later calls are ignored for that attribute instance.
-        if (columnNames == null) {
-            // Example: template "{0}Date{1}" with prefix "Ship" and postfix "_2" yields the single
-            // name "ShipDate_2".
-            columnNames = ImmutableArray.Create<string>(
-                string.Format(CultureInfo.InvariantCulture, columnNameTemplate, columnNamePrefix, columnNamePostfix)
-            );
+        // The formatted list is cached through the ref field and rebuilt when another prefix or
+        // postfix gives a different name.
+        // Example: template "{0}Date{1}" with prefix "Ship" and postfix "_2" yields the single
+        // name "ShipDate_2".
+        var name = string.Format(CultureInfo.InvariantCulture, columnNameTemplate, columnNamePrefix, columnNamePostfix);
+        if (columnNames == null || columnNames[0] != name) {
+            columnNames = ImmutableArray.Create<string>(name);
         }
         return columnNames;
     }
