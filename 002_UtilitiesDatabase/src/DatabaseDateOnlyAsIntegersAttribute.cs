@@ -76,6 +76,8 @@ public sealed class DatabaseDateOnlyAsIntegersAttribute
     }
 
     private ImmutableArray<string>? m_columnNames;
+    private string? m_cachedPrefix;
+    private string? m_cachedPostfix;
 
     /// <summary>
     /// Gets the column names, or an empty array if none.
@@ -87,10 +89,13 @@ public sealed class DatabaseDateOnlyAsIntegersAttribute
     /// Actual table column names.
     /// </returns>
     public override IImmutableList<string> GetColumnNames(IGetAvailableColumns? getAvailableColumns, string? columnNamePrefix, string? columnNamePostfix) {
-        // The first call's prefix and postfix are cached for the life of the instance; later
-        // arguments have no effect.
-        var cn = m_columnNames ?? (m_columnNames = UnformattedColumnNames.Select(name => string.Format(CultureInfo.InvariantCulture, name, columnNamePrefix, columnNamePostfix)).ToImmutableArray());
-        return cn;
+        // The names are cached and rebuilt whenever the prefix or postfix differs from the cached ones.
+        if (m_columnNames == null || m_cachedPrefix != columnNamePrefix || m_cachedPostfix != columnNamePostfix) {
+            m_cachedPrefix = columnNamePrefix;
+            m_cachedPostfix = columnNamePostfix;
+            m_columnNames = UnformattedColumnNames.Select(name => string.Format(CultureInfo.InvariantCulture, name, columnNamePrefix, columnNamePostfix)).ToImmutableArray();
+        }
+        return m_columnNames;
     }
 
     /// <summary>
