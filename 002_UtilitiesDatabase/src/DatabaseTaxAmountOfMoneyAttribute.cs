@@ -29,12 +29,15 @@ namespace Utilities.Database
     public Currency DefaultCurrency { get; }
 
     private IImmutableList<string>? m_columnNames;
+    private string? m_cachedPrefix;
+    private string? m_cachedPostfix;
     public override IImmutableList<string> GetColumnNames(IGetAvailableColumns getAvailableColumns, string columnNamePrefix, string columnNamePostfix)
     {
-      // Names are computed once and cached, so the prefix and postfix of the first call apply to
-      // all later calls on this attribute.
-      if (m_columnNames is null)
+      // Names are cached and rebuilt when the prefix or postfix differs from the cached ones.
+      if (m_columnNames is null || m_cachedPrefix != columnNamePrefix || m_cachedPostfix != columnNamePostfix)
       {
+        m_cachedPrefix = columnNamePrefix;
+        m_cachedPostfix = columnNamePostfix;
         // Placeholder 0 takes the prefix, 1 the postfix; a blank currency name is dropped.
         m_columnNames = new string[]{
           string.Format(CultureInfo.InvariantCulture, AmountColumnName, columnNamePrefix, columnNamePostfix),
