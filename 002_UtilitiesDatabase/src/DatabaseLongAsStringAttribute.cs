@@ -20,10 +20,12 @@ namespace Utilities.Database
 
 		public override IImmutableList<string> GetColumnNames( IGetAvailableColumns getAvailableColumns, string columnNamePrefix, string columnNamePostfix )
 		{
-			// The column name is formatted once; later calls with another prefix or postfix get
-			// the cached name.
-			if( this.m_columnNames == null )
+			// The column name is cached and formatted again when another prefix or postfix is
+			// passed.
+			if( this.m_columnNames == null || this.m_cachedPrefix != columnNamePrefix || this.m_cachedPostfix != columnNamePostfix )
 			{
+				this.m_cachedPrefix = columnNamePrefix;
+				this.m_cachedPostfix = columnNamePostfix;
 				this.m_columnNames = ImmutableArray.Create( string.Format( CultureInfo.InvariantCulture, ColumnName, columnNamePrefix, columnNamePostfix ) );
 			}
 			return this.m_columnNames;
@@ -72,5 +74,7 @@ namespace Utilities.Database
 		public long DefaultValue { get; }
 
 		private IImmutableList<string> m_columnNames;
+		private string m_cachedPrefix;
+		private string m_cachedPostfix;
 	}
 }
