@@ -14,6 +14,10 @@ namespace Utilities.Database
     {
         private IImmutableList<string>? m_columnNames = null;
 
+        private string? m_cachedPrefix = null;
+
+        private string? m_cachedPostfix = null;
+
         /// <summary>
         /// Enthält das Jahr als int16.
         /// </summary>
@@ -36,10 +40,14 @@ namespace Utilities.Database
 
         public override IImmutableList<string> GetColumnNames(IGetAvailableColumns getAvailableColumns, string columnNamePrefix, string columnNamePostfix)
         {
-            // This is cached on the first call like the other attributes, so only the first prefix
-            // and postfix are used.
-            if (m_columnNames == null)
+            // This is cached like the other attributes and rebuilt when the prefix or postfix
+            // changes.
+            if (m_columnNames == null || m_cachedPrefix != columnNamePrefix || m_cachedPostfix != columnNamePostfix)
+            {
                 m_columnNames = ImmutableArray.Create(string.Format(CultureInfo.InvariantCulture, ColumnName, columnNamePrefix, columnNamePostfix));
+                m_cachedPrefix = columnNamePrefix;
+                m_cachedPostfix = columnNamePostfix;
+            }
 
             return m_columnNames;
         }
