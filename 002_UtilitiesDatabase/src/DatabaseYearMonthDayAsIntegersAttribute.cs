@@ -17,6 +17,10 @@ namespace Utilities.Database
     {
         private ImmutableArray<string>? m_columnNames = null;
 
+        private string? m_cachedPrefix = null;
+
+        private string? m_cachedPostfix = null;
+
         /// <summary>
         /// Enthält Jahr, Monat, Tag in dieser Reihenfolge, aber unformatiert.
         /// </summary>
@@ -41,9 +45,14 @@ namespace Utilities.Database
 
         public override IImmutableList<string> GetColumnNames(IGetAvailableColumns getAvailableColumns, string columnNamePrefix, string columnNamePostfix)
         {
-            if (m_columnNames == null)
+            // The names are rebuilt when the prefix or postfix differs from the cached ones.
+            if (m_columnNames == null || m_cachedPrefix != columnNamePrefix || m_cachedPostfix != columnNamePostfix)
+            {
                 m_columnNames = UnformattedColumnNames.Select(name => string.Format(CultureInfo.InvariantCulture, name, columnNamePrefix, columnNamePostfix))
                     .ToImmutableArray();
+                m_cachedPrefix = columnNamePrefix;
+                m_cachedPostfix = columnNamePostfix;
+            }
 
             return m_columnNames;
         }
