@@ -30,6 +30,16 @@ namespace Utilities.Database.Tests
         public int Cnt { get => cnt; set => SetValue(ref cnt, value); }
     }
 
+    public class NullableData : DataClassFields
+    {
+        private int? cnt;
+        private DayOfWeek? day;
+
+        public int? Cnt { get => cnt; set => SetValue(ref cnt, value); }
+
+        public DayOfWeek? Day { get => day; set => SetValue(ref day, value); }
+    }
+
     /// <summary>A caller's data class: one row of dbt_items, mapped through DataClassBase.</summary>
     public class Item : DataClassBase, IDataClass, IDataClass<ItemKey, ItemData>
     {
@@ -145,6 +155,24 @@ namespace Utilities.Database.Tests
             Assert.Equal(1, mine.SaveToDB(con, (expected, inDb, args) => true));
             Assert.Equal(7m, Amount(1));
             Assert.Equal(2, con.LoadIntFromDB("SELECT it_Cnt FROM dbt_items WHERE it_Id = ?", parameters: new DBParameterValue[] { 1 }));
+        }
+
+        [Fact]
+        public void ReadValues_FillsNullableMembersFromColumnsWithValues()
+        {
+            var table = new DataTable();
+            table.Columns.Add("it_Cnt", typeof(int));
+            table.Columns.Add("it_Day", typeof(int));
+            table.Rows.Add(5, 3);
+            using var reader = table.CreateDataReader();
+            reader.Read();
+
+            var data = new NullableData();
+            int pos = 0;
+            data.ReadValues(reader, new Item(), new MemberInfo[] { typeof(NullableData).GetProperty(nameof(NullableData.Cnt)), typeof(NullableData).GetProperty(nameof(NullableData.Day)) }, ref pos);
+
+            Assert.Equal(5, data.Cnt);
+            Assert.Equal(DayOfWeek.Wednesday, data.Day);
         }
     }
 }
