@@ -5,6 +5,7 @@ using System.Linq;
 using MySqlConnector;
 using Utilities.Collections;
 using Utilities.Data;
+using Utilities.Optional;
 using Xunit;
 
 namespace Utilities.Database.Tests
@@ -134,6 +135,68 @@ namespace Utilities.Database.Tests
             var columns = TableColumnInfoList.Create(con, "dbt_converted");
             Assert.Equal(new[] { "id", "kind", "name", "amount" }, columns.Select(c => c.ColumnName));
             Assert.Equal(new[] { 7, 5, 9 }, new[] { "id", "kind", "amount" }.Select(c => columns.FindColumn(c).NumericPrecision));
+        }
+
+        [Fact]
+        public void ArrayAttributes_ReadAndWriteEveryColumnForAShortList()
+        {
+            var table = new DataTable();
+            foreach (var name in new[] { "i0", "i1", "i2", "s0", "s1", "s2", "next" })
+                table.Columns.Add(name, name[0] == 's' ? typeof(string) : typeof(int));
+            table.Rows.Add(1, 2, 3, "a", "b", "c", 9);
+            using var reader = table.CreateDataReader();
+            reader.Read();
+            var ints = new DatabaseIntegerArrayAttribute(new[] { "i0", "i1", "i2" }, 4);
+            var strings = new DatabaseStringArrayAttribute(new[] { "s0", "s1", "s2" }, 10);
+            object intList = new List<int> { 0, 0 };
+            object stringList = new List<string> { "", "" };
+
+            int pos = 0;
+            ints.ModifyValueFromReader(reader, ref pos, ref intList, null, "", "");
+            strings.ModifyValueFromReader(reader, ref pos, ref stringList, null, "", "");
+            Assert.Equal(new[] { 1, 2 }, intList);
+            Assert.Equal(new[] { "a", "b" }, stringList);
+            Assert.Equal(9, reader.GetInt32(pos));
+
+            using var cmd = con.CreateCommand();
+            cmd.CommandText = "SELECT ?, ?, ?, ?, ?, ?, ?";
+            pos = 0;
+            ints.SetCommandParameters(intList, cmd, ref pos, null, "", "");
+            strings.SetCommandParameters(stringList, cmd, ref pos, null, "", "");
+            cmd.SetParameterValue(ref pos, 9);
+            using var written = cmd.ExecuteReader();
+            written.Read();
+            Assert.Equal(new[] { "1", "2", "0", "a", "b", "", "9" }, Enumerable.Range(0, 7).Select(i => Convert.ToString(written.GetValue(i))));
+        }
+
+        [Fact]
+        public void SetParameterArrayTruncated_KeepsTheSignOfANegativeValue()
+        {
+            using var cmd = con.CreateCommand();
+            cmd.CommandText = "SELECT ?";
+            int pos = 0;
+            cmd.SetParameterArrayTruncated(ref pos, new[] { -12345.678m }, 0, 0, 0, 5, 2);
+
+            Assert.Equal(-345.67m, Convert.ToDecimal(((IDataParameter)cmd.Parameters[0]).Value));
+        }
+
+        [Fact]
+        public void YearMonthAsString_ReadsBackWhatItWroteInItsFormat()
+        {
+            var fourDigits = new DatabaseYearMonthAsStringAttribute("ym") { FormatString = "MMyyyy" };
+            var twoDigits = new DatabaseYearMonthAsStringAttribute("ym") { FormatString = "MMyy", YearMod = 50 };
+
+            Assert.Equal(new YearMonth(2024, 3), fourDigits.Parse(new object[] { fourDigits.Format(new YearMonth(2024, 3))[0].Value }));
+            Assert.Equal(new YearMonth(2035, 3), twoDigits.Parse(new object[] { twoDigits.Format(new YearMonth(2035, 3))[0].Value }));
+        }
+
+        [Fact]
+        public void OptionalDecimalAttribute_NamesItsColumnAndReadsADecimal()
+        {
+            var attr = new DatabaseOptionalDecimalAttribute("{0}Amount", 9, 2);
+
+            Assert.Equal(new[] { "it_Amount" }, attr.GetColumnNames(null, "it_", ""));
+            Assert.Equal(1.5m, ((Option<decimal>)attr.Parse(new object[] { 1.5m })).Reduce(0m));
         }
     }
 }
