@@ -317,20 +317,20 @@ namespace Utilities.Database
 
                     int div2 = Math.Min(colLen[i], insert.Length);
                     // Example: colLen[i] = 15 and the pattern "%abc%" has length 5, so div2 = 5.
-                    // That gives SUBSTRING(col_i, 3, 10): it starts at 5/2 + 1 and runs 15 - 5
-                    // characters. If colLen[i+1] = 40, then div1 = 5 and the next column
-                    // contributes its first 5/2 = 2 characters.
+                    // That gives SUBSTRING(col_i, 11, 5), the last 5 characters of column i. If
+                    // colLen[i+1] = 40, then div1 = 5 and the next column contributes its first
+                    // 5 characters.
                     int div1 = Math.Min(colLen[i + 1], insert.Length);
-                    // The padding literal is div2 spaces long; the SQL trims it by the current
-                    // length of column i, so shorter values are filled with spaces.
+                    // The padding literal is div2 spaces long; the SQL takes as many as column i
+                    // is short of its full length, so shorter values are filled with spaces.
                     string divfix = new string(' ', div2);
                     sb
                         .AppendLine("CONCAT(")
                         .AppendLine("    CONCAT(")
-                        .AppendLine("      SUBSTRING(" + colNames[i] + "," + ((div2 / 2) + 1).ToString(cul) + "," + (colLen[i] - div2).ToString(cul) + "),")
-                        .AppendLine("      SUBSTRING('" + divfix + "',1," + div2.ToString(cul) + " - LENGTH(" + colNames[i] + "))")
+                        .AppendLine("      SUBSTRING(" + colNames[i] + "," + (colLen[i] - div2 + 1).ToString(cul) + "," + div2.ToString(cul) + "),")
+                        .AppendLine("      SUBSTRING('" + divfix + "',1," + colLen[i].ToString(cul) + " - LENGTH(" + colNames[i] + "))")
                         .AppendLine("    ),")
-                        .AppendLine("    SUBSTRING(" + colNames[i + 1] + ",1," + (div1 / 2).ToString(cul) + ")")
+                        .AppendLine("    SUBSTRING(" + colNames[i + 1] + ",1," + div1.ToString(cul) + ")")
                         .Append("  )");
                 }
                 // Each pair condition adds its own copy of the pattern, keeping one parameter per
