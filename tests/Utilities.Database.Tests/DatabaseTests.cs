@@ -105,6 +105,62 @@ namespace Utilities.Database.Tests
         }
 
         [Fact]
+        public void QueryBuilder_RangesWithAnExclusiveBoundKeepBothBounds()
+        {
+            CreateTable("dbt_range", "id INT PRIMARY KEY, name VARCHAR(20)");
+            con.ExecuteNonQuery("INSERT INTO dbt_range VALUES (?, ?), (?, ?), (?, ?), (?, ?)", new DBParameterValue[] { 1, "A", 2, "B", 3, "C", 4, "D" });
+
+            var pars = new List<DBParameterValue>();
+            string where = con.WhereBetween(pars, "name", new Range<string>("A", "D", StringComparer.Ordinal, BoundType.Exclusive, BoundType.Exclusive), true);
+            Assert.Equal(new[] { "B", "C" }, con.LoadStringListFromDB("SELECT name FROM dbt_range WHERE " + where + " ORDER BY id", pars));
+
+            pars.Clear();
+            where = con.WhereBetween<int>(pars, "id", new Range<int?>(1, 4, Comparer<int?>.Default, BoundType.Inclusive, BoundType.Exclusive), v => v);
+            Assert.Equal(new[] { "A", "B", "C" }, con.LoadStringListFromDB("SELECT name FROM dbt_range WHERE " + where + " ORDER BY id", pars));
+        }
+
+        [Fact]
+        public void WhereMergedStringIncludes_FindsTextAcrossTheColumnBoundaryAndKeepsTheCaseWhenAsked()
+        {
+            CreateTable("dbt_merged", "id INT PRIMARY KEY, part1 VARCHAR(5) BINARY, part2 VARCHAR(5) BINARY");
+            con.ExecuteNonQuery("INSERT INTO dbt_merged VALUES (?, ?, ?), (?, ?, ?)", new DBParameterValue[] { 1, "xxxAb", "cDyyy", 2, "Abc", "zzzzz" });
+            string[] columns = { "part1", "part2" };
+            int[] lengths = { 5, 5 };
+
+            var pars = new List<DBParameterValue>();
+            string where = con.WhereMergedStringIncludes(pars, columns, lengths, "abcd", false);
+            Assert.Equal(new[] { "xxxAb" }, con.LoadStringListFromDB("SELECT part1 FROM dbt_merged WHERE " + where + " ORDER BY id", pars));
+
+            pars.Clear();
+            where = con.WhereMergedStringIncludes(pars, columns, lengths, "Ab", true);
+            Assert.Equal(new[] { "xxxAb", "Abc" }, con.LoadStringListFromDB("SELECT part1 FROM dbt_merged WHERE " + where + " ORDER BY id", pars));
+        }
+
+        [Fact]
+        public void WhereClause_ASharedNodeStaysUnchangedAndAnEmptySearchGivesNone()
+        {
+            CreateTable("dbt_where", "id INT PRIMARY KEY, name VARCHAR(20)");
+            con.ExecuteNonQuery("INSERT INTO dbt_where VALUES (?, ?), (?, ?), (?, ?)", new DBParameterValue[] { 1, "Anna", 2, "Hans", 3, "Otto" });
+            WhereClause NameIs(string name)
+            {
+                var p = new List<DBParameterValue>();
+                return new WhereClauseLeaf(con.WhereEquals(p, "name", name, true), p);
+            }
+
+            var p1 = new List<DBParameterValue>();
+            var p2 = new List<DBParameterValue>();
+            WhereClause shared = new WhereClauseLeaf(con.WhereUnequals(p1, "id", 1), p1) & new WhereClauseLeaf(con.WhereUnequals(p2, "id", 4), p2);
+            WhereClause hans = shared & NameIs("Hans");
+            WhereClause otto = shared & NameIs("Otto");
+            Assert.Equal(new[] { "Hans" }, con.LoadStringListFromDB("SELECT name FROM dbt_where WHERE " + hans.Query, hans.Parameters));
+            Assert.Equal(new[] { "Otto" }, con.LoadStringListFromDB("SELECT name FROM dbt_where WHERE " + otto.Query, otto.Parameters));
+            Assert.Equal(new[] { "Hans", "Otto" }, con.LoadStringListFromDB("SELECT name FROM dbt_where WHERE " + shared.Query + " ORDER BY id", shared.Parameters));
+
+            Assert.True(con.WhereIncludes("name", "", false).IsNone);
+            Assert.True(con.WhereIncludes(new[] { "name" }, null, false).IsNone);
+        }
+
+        [Fact]
         public void TableColumnInfoList_ReadsTheColumnsOfATable()
         {
             CreateTable("dbt_columns", "id INT PRIMARY KEY, name VARCHAR(20), amount DECIMAL(9,2)");
