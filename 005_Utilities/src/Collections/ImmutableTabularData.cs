@@ -147,8 +147,8 @@ namespace Utilities.Collections
 		public virtual ImmutableTabularData SetRowValues<T>(int row, IEnumerable<T> values) => SetRowValues(row, values.Cast<Object>().ToArray());
 
 		/// <summary>
-		/// Returns the single type shared by every cell of the column, or object if types differ; a
-		/// null cell counts as a different type.
+		/// Returns the single type shared by the non-null cells of the column, or object if types
+		/// differ or all cells are null.
 		/// </summary>
 		public virtual Type GetColumnType(int col)
 		{
@@ -160,7 +160,7 @@ namespace Utilities.Collections
 				{
 					colType = cellType;
 				}
-				else if (colType != cellType)
+				else if (cellType != null && colType != cellType)
 				{
 					return typeof(object);
 				}
