@@ -1,7 +1,13 @@
 using System;
+using System.Data;
 using System.IO;
+using System.Linq;
+using System.Text;
 using System.Threading;
+using System.Xml.Linq;
 using Utilities;
+using Utilities.Collections;
+using Utilities.Data;
 using Utilities.Net;
 using Utilities.Settings;
 using Utilities.Threading;
@@ -48,6 +54,51 @@ namespace Utilities.Tests
             {
                 File.Delete(file);
             }
+        }
+
+        [Fact]
+        public void CsvExport_QuotesAFieldWithALineBreak()
+        {
+            var data = new SimpleTabularData().SetColHeaders("Text", "Note").SetRowValues(0, "first\nsecond", "x");
+            using var stream = new MemoryStream();
+            using (var export = new TabularExportCSV(new TabluarDataExportSource(data), stream, new UTF8Encoding(false)) { QuoteCsvValues = QuoteCsvValues.IfNeccessary })
+            {
+                export.Export();
+            }
+
+            string nl = Environment.NewLine;
+            Assert.Equal("Text;Note" + nl + "\"first\nsecond\";x" + nl, Encoding.UTF8.GetString(stream.ToArray()));
+        }
+
+        [Fact]
+        public void DataTableToCsv_SkipsDeletedRowsAndQuotesLineBreaks()
+        {
+            var table = new DataTable();
+            table.Columns.Add("A");
+            table.Columns.Add("B");
+            table.Rows.Add("1", "first\nsecond");
+            table.Rows.Add("2", "gone");
+            table.AcceptChanges();
+            table.Rows[1].Delete();
+
+            string nl = Environment.NewLine;
+            Assert.Equal("A;B" + nl + "1;\"first\nsecond\"" + nl, table.ToCsv(';'));
+        }
+
+        [Fact]
+        public void ExcelXmlExport_WritesDateAndTimeAndEscapesAnyText()
+        {
+            var data = new SimpleTabularData().SetColHeaders("When", "Link").SetRowValues(0, new DateTime(2024, 5, 1, 13, 45, 0), new Uri("http://example.org/?a=1&b=2"));
+            using var stream = new MemoryStream();
+            using (var export = new TabularExportExcelXml(new TabluarDataExportSource(data), stream, new UTF8Encoding(false)))
+            {
+                export.Export();
+            }
+
+            stream.Position = 0;
+            XNamespace ss = "urn:schemas-microsoft-com:office:spreadsheet";
+            var cells = XDocument.Load(stream).Descendants(ss + "Data").Select(d => d.Value).ToArray();
+            Assert.Equal(new[] { "When", "Link", "2024-05-01T13:45:00.000", "http://example.org/?a=1&b=2" }, cells);
         }
 
         [Fact]
