@@ -67,9 +67,8 @@ namespace Utilities.Dating
                 return monthDay.ToString(MonthDayConverter.DefaultFormat, culture);
             }
             if (destinationType == typeof(int) || destinationType == typeof(uint) || destinationType == typeof(long) || destinationType == typeof(ulong)) {
-                // Always returns an int, whatever integer type was asked for: 31 December gives
-                // 1231.
-                return monthDay.Month * 100 + monthDay.Day;
+                // Returns the requested integer type: 31 December gives 1231.
+                return Convert.ChangeType(monthDay.Month * 100 + monthDay.Day, destinationType, CultureInfo.InvariantCulture);
             }
             return base.ConvertTo(context, culture, value, destinationType);
         }
