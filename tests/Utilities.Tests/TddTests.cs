@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Text;
 using Utilities.IO.Tdd;
 using Xunit;
 
@@ -55,6 +56,35 @@ namespace Utilities.Tests
             var root = new TddHashNode("", new TddHashNode("Mieter", TddUtils.CreateNode("Name", "Öztürk")), TddUtils.CreateNode("Ort", "Wien"));
             Assert.Equal("Öztürk in Wien; ${Mieter.Fax} ${Ort.Name} ${offen",
                 root.ExpandText("${Mieter.Name} in ${Ort}; ${Mieter.Fax} ${Ort.Name} ${offen"));
+        }
+
+        [Fact]
+        public void DeepCopyKeepsHashLookupsAndDecimalText()
+        {
+            var root = new TddHashNode("", new TddHashNode("Mieter", TddUtils.CreateNode("Name", "Öztürk")), new TddDecimalValueNode("Summe", 1234.5m));
+            var copy = (TddHashNode)root.DeepCopy();
+            Assert.Equal("Öztürk", copy.ExpandText("${Mieter.Name}"));
+            Assert.Equal(root.ToString(0, TddOptions.DefaultInvariantCulture, false), copy.ToString(0, TddOptions.DefaultInvariantCulture, false));
+        }
+
+        [Fact]
+        public void OptionalNumberIsWrittenWithItsFormatAndCultureByBothWriters()
+        {
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+            try
+            {
+                var node = new TddOptionalValueNode<double>("Betrag", 1234.5, "0.00");
+                var options = new TddOptions(new CultureInfo("de-AT"));
+                var appended = new StringBuilder();
+                node.ToString(0, options, s => appended.Append(s), false);
+                Assert.Equal("\"Betrag\": \"1234,50\"\n", node.ToString(0, options, false).Replace("\r\n", "\n"));
+                Assert.Equal("\"Betrag\": \"1234,50\"\n", appended.ToString());
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
     }
 }
