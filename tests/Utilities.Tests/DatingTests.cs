@@ -1,7 +1,9 @@
 using System;
+using System.ComponentModel;
 using System.Globalization;
 using System.Xml;
 using Utilities;
+using Utilities.Dating;
 using Utilities.Xml.XmlElements;
 using Xunit;
 
@@ -37,6 +39,14 @@ namespace Utilities.Tests
             Assert.Equal("00.2023", year.ToString("MM.yyyy", DeAt));
             Assert.True(year < new YearMonth(2023, 1));
             Assert.True(new YearMonth(2022, 12) < year);
+        }
+
+        [Fact]
+        public void Dates_ConvertToTheAskedIntegerTypeAndMonthDayInterpolatesAsMonthAndDay()
+        {
+            Assert.Equal(20240315L, (long)TypeDescriptor.GetConverter(typeof(YearMonthDay)).ConvertTo(new YearMonthDay(2024, 3, 15), typeof(long)));
+            Assert.Equal(1231UL, (ulong)TypeDescriptor.GetConverter(typeof(MonthDay)).ConvertTo(new MonthDay(12, 31), typeof(ulong)));
+            Assert.Equal("Ab 12-31", $"Ab {new MonthDay(12, 31)}");
         }
 
         [Fact]
