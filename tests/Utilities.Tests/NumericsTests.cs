@@ -24,6 +24,12 @@ namespace Utilities.Tests
         }
 
         [Fact]
+        public void LeastCommonMultipleKeepsTenFractionalDigits()
+        {
+            Assert.Equal(0.0000000002m, EuclidExt.LeastCommonMultiple(0.0000000001m, 0.0000000002m));
+        }
+
+        [Fact]
         public void RoundedItemsAddUpToTheRoundedSum()
         {
             // each 0.0099 rounds up, each 0.0049 down: 0.05 against a sum of 0.0642, rounded 0.06
