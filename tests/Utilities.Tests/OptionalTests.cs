@@ -41,5 +41,15 @@ namespace Utilities.Tests
             var cleared = new ProgressInfo(withError, Exception: new OptionalValueStruct<Exception>(null));
             Assert.Null(cleared.LogEntries[0].Exception);
         }
+
+        [Fact]
+        public void MutableProgressInfo_CopyMovesToTheGivenLevel()
+        {
+            var src = new MutableProgressInfo(2);
+            var nested = new MutableProgressInfo(src, Level: 1, LogLevel: LogSeverity.Error);
+            Assert.Equal(1, nested.Level);
+            Assert.Equal(LogSeverity.Error, nested.LogEntries[1].LogLevel);
+            Assert.NotEqual(LogSeverity.Error, nested.LogEntries[0].LogLevel);
+        }
     }
 }
