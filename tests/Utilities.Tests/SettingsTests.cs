@@ -35,5 +35,14 @@ namespace Utilities.Tests
                 File.Delete(file);
             }
         }
+
+        [Fact]
+        public void Commandline_ReadsBackAPersistentValueSetWithoutDash()
+        {
+            var commandline = new SettingsCommandline(new[] { "app.exe" }, CommandlineFormat.Auto, true);
+            Assert.True(commandline.SetString("", "out", "a.txt"));
+            Assert.True(commandline.GetString("", "out", out string value, string.Empty));
+            Assert.Equal("a.txt", value);
+        }
     }
 }
