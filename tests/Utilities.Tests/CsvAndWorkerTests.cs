@@ -1,16 +1,20 @@
 using System;
 using System.Data;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Text;
 using System.Threading;
+using System.Windows.Forms;
 using System.Xml.Linq;
 using Utilities;
 using Utilities.Collections;
 using Utilities.Data;
 using Utilities.Net;
 using Utilities.Settings;
+using Utilities.Strings;
 using Utilities.Threading;
+using Utilities.Web;
 using Xunit;
 
 namespace Utilities.Tests
@@ -120,6 +124,46 @@ namespace Utilities.Tests
             Assert.True(done.Wait(TimeSpan.FromSeconds(10)));
             Assert.True(outcome.IsSuccess());
             Assert.False(outcome.IsFailureOrCancelled());
+        }
+
+        [Fact]
+        public void AbortableWorker_AbortAfterTheRunHasEndedAbortsNothing()
+        {
+            using var worker = new AbortableBackgroundWorker();
+            using var done = new ManualResetEventSlim();
+            worker.DoWork += (s, e) => { };
+            worker.RunWorkerCompleted += (s, e) => done.Set();
+            worker.RunWorkerAsync();
+
+            Assert.True(done.Wait(TimeSpan.FromSeconds(10)));
+            Assert.False(worker.Abort());
+        }
+
+        [Fact]
+        public void HttpDownload_EndsAtOnceWithoutSuccessForAMalformedUrl()
+        {
+            using var ctrl = new CtrlHttpDownload();
+            ctrl.RemoteFiles.Add(new RemoteFileInfo { Name = "a.txt", Url = "not a url", LocalPath = Path.GetTempPath() });
+            bool finished = false;
+            ctrl.DownloadsFinished += (s, e) => finished = true;
+            ctrl.Start();
+            var watch = Stopwatch.StartNew();
+            while (!finished && watch.Elapsed < TimeSpan.FromSeconds(40))
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+
+            Assert.True(finished);
+            Assert.True(ctrl.IncompleteDownload);
+            Assert.False(ctrl.TimedOut);
+            Assert.False(ctrl.Success);
+        }
+
+        [Fact]
+        public void SplitLines_SplitsCrLfOnce()
+        {
+            Assert.Equal(new[] { "a", "b" }, "a\r\nb".SplitLines().ToArray());
         }
 
         [Fact]
