@@ -8,6 +8,7 @@ using System.Threading.Tasks;
 using System.Xml;
 using System.Xml.Linq;
 using Newtonsoft.Json.Linq;
+using Utilities.Xml.XmlElements;
 using Utilities.XmlRpc;
 using Xunit;
 
@@ -95,6 +96,21 @@ namespace Utilities.Tests
             Assert.Null(ManualXmlRpc.TranslateResponse(fault));
 
             Assert.Null(ManualXmlRpc.XmlRpcCall(new Uri($"http://127.0.0.1:{FreePort()}/RPC2"), "orders.add"));
+        }
+
+        [Fact]
+        public void NamedListElementReadsWhatItWrote()
+        {
+            var doc = new XmlDocument();
+            doc.LoadXml("<root/>");
+            var written = new ListElement<StringElement>(null, "Items", l => new StringElement(l, "Item", null));
+            written.Add().Value = "a";
+            written.Add().Value = "b";
+            XmlNode node = written.ToXml(doc.DocumentElement, true);
+
+            var read = new ListElement<StringElement>(null, "Items", l => new StringElement(l, "Item", null));
+            read.FromXml(node);
+            Assert.Equal(new[] { "a", "b" }, read.Value.ConvertAll(item => item.Value));
         }
     }
 }
