@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using Utilities.Components;
@@ -30,6 +32,22 @@ namespace Utilities.Components.Tests
             button.SetTextAndImage(null, (Bitmap)null);
             Assert.Equal("Drucken", button.Text);
             Assert.Same(image, button.Image);
+        }
+
+        [Flags]
+        private enum Rooms { None = 0, Kitchen = 1, Bath = 2, Cellar = 4 }
+
+        [UiFact]
+        public void GetCheckBoxesValues_CombinesTheCheckedFlags()
+        {
+            var boxes = new Dictionary<Rooms, CheckBox>
+            {
+                [Rooms.Kitchen] = new CheckBox { Checked = true },
+                [Rooms.Bath] = new CheckBox(),
+                [Rooms.Cellar] = new CheckBox { Checked = true },
+            };
+
+            Assert.Equal(Rooms.Kitchen | Rooms.Cellar, ButtonUtils.GetCheckBoxesValues(boxes));
         }
     }
 }
