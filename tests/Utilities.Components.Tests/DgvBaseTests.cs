@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Threading;
@@ -56,6 +57,35 @@ namespace Utilities.Components.Tests
             Assert.Equal(1350.5m, grid.Sums.Rows[0].Cells[1].Value);
             Assert.Equal("1.350,50", grid.Sums.Rows[0].Cells[1].FormattedValue);
             Assert.Equal(grid.Grid.Columns[1].Width, grid.Sums.Columns[1].Width);
+        }
+
+        [UiFact]
+        public void AddingToAPlainListWhileSorted_DoesNotThrow()
+        {
+            using var form = new Form();
+            var grid = new RentGrid { Dock = DockStyle.Fill };
+            form.Controls.Add(grid);
+            form.Show();
+            var rents = new List<Rent> { new Rent { Month = "Februar", Amount = 700m }, new Rent { Month = "Jänner", Amount = 650.5m } };
+            grid.Entries = rents;
+            grid.SetSorting(new DgvCustomSort().Append(grid.Grid.Columns[0], SortOrder.Ascending, true));
+            grid.SetAddEntry(() => { rents.Add(new Rent { Month = "März", Amount = 700m }); return true; });
+
+            ((Button)grid.Controls.Find("btAddRow", true)[0]).PerformClick();
+
+            Assert.Equal(3, rents.Count);
+        }
+
+        [UiFact]
+        public void DeleteInTheComboBoxCellEditor_DoesNotThrow()
+        {
+            using var form = new Form();
+            var editor = (Control)Activator.CreateInstance(new DgvComboBoxCell().EditType);
+            form.Controls.Add(editor);
+            form.Show();
+            editor.Text = "Miete";
+
+            Assert.True(((IDataGridViewEditingControl)editor).EditingControlWantsInputKey(Keys.Delete, false));
         }
     }
 }
