@@ -1,7 +1,10 @@
 using System;
+using System.Collections.Generic;
+using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
 using Utilities.Components;
+using Utilities.Optional;
 using TestSupport;
 using Xunit;
 
@@ -77,6 +80,55 @@ namespace Utilities.Components.Tests
 
             using (OnDialog(dlg => ((Button)dlg.Controls.Find("btCancel", true)[0]).PerformClick()))
                 Assert.Empty(selector.EnumerateRange(true).ToList());
+        }
+
+        public sealed class Year
+        {
+            public int Value { get; set; }
+            public string Text => "Jahr " + Value;
+        }
+
+        private sealed class YearRange : AuswahlBehaviorListImplOptionalBase<Year, int>
+        {
+            public YearRange(ComboBox start, ComboBox end, IEnumerable<Year> years)
+                : base(start, end, null, RangeSelectorFlags.None, years, null, null) { }
+            public override string ValueMemberName => nameof(Year.Value);
+            public override string DisplayMemberName => nameof(Year.Text);
+        }
+
+        [UiFact]
+        public void RangeWithoutStartEndsWithTheEnd_AndEditsOfABindingListReachTheLists()
+        {
+            using var form = new Form();
+            var cbStart = new ComboBox();
+            var cbEnd = new ComboBox();
+            form.Controls.AddRange(new Control[] { cbStart, cbEnd });
+            form.Show();
+            var years = new BindingList<Year>(new[] { 2022, 2023, 2024, 2025 }.Select(y => new Year { Value = y }).ToList());
+            var range = new YearRange(cbStart, cbEnd, years);
+
+            range.Von = None.Value;
+            range.Bis = 2024;
+            Assert.Equal(new[] { 2022, 2023, 2024 }, range.GetBereich().ToList());
+
+            years.Add(new Year { Value = 2026 });
+            Assert.Equal(5, cbStart.Items.Count);
+            Assert.Equal(5, cbEnd.Items.Count);
+        }
+
+        [UiFact]
+        public void ParseableComboBox_TakesNullAsNoSelection()
+        {
+            using var form = new Form();
+            var combo = new BindableAndParseableComboBox { DisplayMember = nameof(Year.Text), ValueMember = nameof(Year.Value) };
+            form.Controls.Add(combo);
+            form.Show();
+            combo.DataSource = new List<Year> { new Year { Value = 2022 }, new Year { Value = 2023 } };
+
+            combo.SelectedValueOrText = null;
+
+            Assert.Equal(-1, combo.SelectedIndex);
+            Assert.Equal(string.Empty, combo.Text);
         }
     }
 }
