@@ -1,5 +1,7 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using MigraDoc.Rendering.Forms;
 using MigraDocCore.DocumentObjectModel;
@@ -53,6 +55,25 @@ namespace Utilities.MigraDoc.Tests
             Assert.True(PrintOrSaveTests.TwoPageDocument().PrintOrSave(PrintMode.PrintPreview, "x.pdf"));
 
             Assert.Equal(new[] { 2, 2, 2, 2, 2, 1, 1, 2, 2 }, seen);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static WeakReference OpenAndDisposePreview()
+        {
+            using var form = new FormPdfPrintPreview(null, null);
+            return new WeakReference(form);
+        }
+
+        [UiFact]
+        public void DisposedPreview_IsNotHeldByTheApplication()
+        {
+            WeakReference preview = OpenAndDisposePreview();
+
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            GC.Collect();
+
+            Assert.False(preview.IsAlive);
         }
 
         [UiFact]
