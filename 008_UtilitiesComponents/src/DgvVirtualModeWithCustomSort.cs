@@ -370,8 +370,8 @@ namespace Utilities.Components
                     return;
                 }
                 // Compares by each sort column in turn and returns the first nonzero result,
-                // negated for descending. Columns whose value is null or not IComparable count as
-                // equal for that key.
+                // negated for descending. A value that is null or not IComparable sorts before any
+                // comparable value; two such values count as equal for that key.
                 sortFunction(Entries, (a1, a2) =>
                 {
 
@@ -393,16 +393,12 @@ namespace Utilities.Components
                         var index = si.Column.Index;
                         if (dataToCellDelegates.TryGetValue(index, out DataToCellDelegate<T> dele))
                         {
-                            if (dele(a1) is IComparable _o1)
+                            var _o1 = dele(a1) as IComparable;
+                            var _o2 = dele(a2) as IComparable;
+                            var r = _o1 == null ? (_o2 == null ? 0 : -1) : (_o2 == null ? 1 : _o1.CompareTo(_o2));
+                            if (r != 0)
                             {
-                                if (dele(a2) is IComparable _o2)
-                                {
-                                    var r = _o1.CompareTo(_o2);
-                                    if (r != 0)
-                                    {
-                                        return r * multiplier;
-                                    }
-                                }
+                                return r * multiplier;
                             }
                         }
                     }
