@@ -433,10 +433,12 @@ namespace Utilities.Data
 			}
 			else if(cellObj is double || cellObj is float)
 			{
-				// Converting double or float to decimal throws for NaN, infinity, or magnitudes
-				// beyond the decimal range.
-				var dbl = Convert.ToDecimal(cellObj, CultureInfo.InvariantCulture);
-				outCell.Value = dbl;
+				// NaN, infinity and magnitudes beyond the decimal range are written as text.
+				double dbl = Convert.ToDouble(cellObj, CultureInfo.InvariantCulture);
+				if (double.IsNaN(dbl) || double.IsInfinity(dbl) || Math.Abs(dbl) >= (double)decimal.MaxValue)
+					outCell.Value = Convert.ToString(cellObj, CultureInfo);
+				else
+					outCell.Value = Convert.ToDecimal(cellObj, CultureInfo.InvariantCulture);
 			}
 			else if(cellObj is bool b)
 			{
