@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
+using Utilities.Collections;
 using Utilities.Components;
 using Utilities.Optional;
 using TestSupport;
@@ -129,6 +130,25 @@ namespace Utilities.Components.Tests
 
             Assert.Equal(-1, combo.SelectedIndex);
             Assert.Equal(string.Empty, combo.Text);
+        }
+
+        [UiFact]
+        public void BindingListEditsShowAndNoStartGivesAnEmptyRange()
+        {
+            using var form = new Form();
+            var cbStart = new ComboBox();
+            var cbEnd = new ComboBox();
+            form.Controls.AddRange(new Control[] { cbStart, cbEnd });
+            form.Show();
+            var entries = new BindingList<IPair<int, string>>(SelectorBehavior<int>.CreateValues(new[] { 2022, 2023 }, v => "Jahr " + v).ToList());
+            var selector = new SelectorBehavior<int>(cbStart, cbEnd, null,
+                RangeSelectorFlags.StartSetsEndEntries, entries, v => "Jahr " + v);
+
+            entries.Add(ImmutablePair.Create(2024, "Jahr 2024"));
+            Assert.Equal(new[] { 2022, 2023, 2024 }, selector.StartEntries.Select(p => p.First));
+
+            cbStart.SelectedIndex = -1;
+            Assert.Empty(selector.EnumerateRange());
         }
     }
 }
