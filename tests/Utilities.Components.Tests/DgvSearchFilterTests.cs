@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Windows.Forms;
 using TestSupport;
 using Xunit;
@@ -24,6 +25,32 @@ namespace Utilities.Components.Tests
             grid.ApplyFilter(out string where);
 
             Assert.Equal(" Name LIKE ?   OR Top = ? ", where);
+        }
+
+        private sealed class ClickableFilter : DgvSearchFilter
+        {
+            public void ClickCell(string column, int row) => OnCellContentClick(new DataGridViewCellEventArgs(Columns[column].Index, row));
+            public int[] Indents => Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => (int)r.Cells[ColIndentIndex].Value).ToArray();
+        }
+
+        [UiFact]
+        public void IndentButtonsMoveOnlyTheRowAndItsChildren()
+        {
+            using var form = new Form();
+            var grid = new ClickableFilter();
+            form.Controls.Add(grid);
+            grid.Populate(new[] { new SearchFilter("Name", "Name", typeof(string)) });
+            grid.Rows.Add(4);
+            form.Show();
+            int[] indents = { 0, 1, 1, 0 };
+            for (int r = 0; r < indents.Length; r++)
+                grid[grid.ColIndentIndex, r].Value = indents[r];
+
+            grid.ClickCell("colIndentDec", 1);
+            Assert.Equal(new[] { 0, 0, 1, 0 }, grid.Indents);
+
+            grid.ClickCell("colIndentInc", 1);
+            Assert.Equal(new[] { 0, 1, 2, 0 }, grid.Indents);
         }
     }
 }
