@@ -927,13 +927,11 @@ namespace Utilities.Components
             }
             else if (ComboBoxEnd != null && sender == ComboBoxEnd)
             {
-                // Both selected values are cast straight to TValue, so this step assumes both
-                // combo boxes have a selection.
+                // The comparison runs only when both combo boxes hold a selected value of type TValue.
                 if ((Flags & RangeSelectorFlags.EndSetsStartIfSmaller) != 0)
                 {
-                    var von = (TValue)ComboBoxStart.SelectedValue;
-                    var bis = (TValue)ComboBoxEnd.SelectedValue;
-                    if (ValueComparer.Compare(bis, von) < 0)
+                    if (ComboBoxStart.SelectedValue is TValue von && ComboBoxEnd.SelectedValue is TValue bis
+                        && ValueComparer.Compare(bis, von) < 0)
                     {
                         ComboBoxStart.SelectedValue = ComboBoxEnd.SelectedValue;
                     }
@@ -973,7 +971,7 @@ namespace Utilities.Components
             }
             // With no AddStdFilter subscriber the entries are sorted by key. A subscriber replaces
             // this sort, so it must provide its own ordering if the lists are to stay sorted.
-            args.Query = args.Query.OrderBy(row => GetItemValueMember(row)); // Don't know why, but the entries need to be sorted, otherwise weird exceptions...
+            args.Query = args.Query.OrderBy(row => GetItemValueMember(row), ValueComparer); // Don't know why, but the entries need to be sorted, otherwise weird exceptions...
         }
 
         public event AddFilterEventHandler<TItem> AddVonFilter;
