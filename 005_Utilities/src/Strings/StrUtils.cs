@@ -1923,11 +1923,11 @@ namespace Utilities.Strings
         public static IEnumerable<string> DistributeLines(IEnumerable<string> tokens, IEnumerable<int> lineLengths)
         {
             // Enumerator variant of the same algorithm. Both sequences are enumerated only once,
-            // and the enumerators are not disposed here.
+            // and the enumerators are disposed on return.
             List<string> resultList = new List<string>();
 
-            System.Collections.Generic.IEnumerator<string> tokensEnumerator = tokens.GetEnumerator();
-            System.Collections.Generic.IEnumerator<int> lineLengthsEnumerator = lineLengths.GetEnumerator();
+            using System.Collections.Generic.IEnumerator<string> tokensEnumerator = tokens.GetEnumerator();
+            using System.Collections.Generic.IEnumerator<int> lineLengthsEnumerator = lineLengths.GetEnumerator();
 
             bool tokensRemaining = tokensEnumerator.MoveNext();
             bool linesRemaining = lineLengthsEnumerator.MoveNext();
