@@ -122,6 +122,25 @@ namespace Cylanor.Tests
             }
         }
 
+        [UiFact]
+        public void TheVollausnahmeShowsTheLandlordsWaiverBesideItsLabelAlsoAfterSaving()
+        {
+            CultureInfo.CurrentCulture = new CultureInfo("de-AT");
+            using (var form = Create(Anwendungsbereich.Vollausnahmebereich))
+            {
+                form.Show();
+                var label = form.Controls.Find("labelKuendigungsverzichtVermieter", true).Single();
+                var options = form.Controls.Find("flpKuendigungsverzichtVermieter", true).Single();
+                var page = label.Parent;
+                while (!(page is TabPage))
+                    page = page.Parent;
+                ((TabControl)page.Parent).SelectedTab = (TabPage)page;
+                form.SaveToFile(Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".mvvx"));
+                Assert.True(label.Visible && options.Visible);
+                Assert.True(label.Right <= options.Left, label.Bounds + " " + options.Bounds);
+            }
+        }
+
         /// <summary>Types text into the named box and leaves it, as a user would; returns whether its check kept the focus there.</summary>
         private static bool Type(Control parent, string name, string text)
         {
