@@ -66,6 +66,24 @@ namespace Cylanor.Tests
         }
 
         [UiFact]
+        public void AnUnreadableValuesFileOrAMissingCodeListEndsTheDownloadQuietly()
+        {
+            CultureInfo.CurrentCulture = new CultureInfo("de-AT");
+            var button = Open("010000MUSTERXX").OfType<Button>().Single();
+            ctrl.Indexbezeichnung = "VPI20";
+            ctrl.Bezugsmonat = new YearMonth(2024, 10);
+            // The code list in place of the values: none of the value columns is there, nothing is filled in.
+            typeof(CtrlIndexierung).GetProperty(nameof(ctrl.DownloadUrlVPI20)).SetValue(ctrl, ctrl.DownloadCodesUrl);
+            button.PerformClick();
+            Assert.Null(ctrl.Indexzahl);
+            // No code list on the server: the value is filled in without the provisional check.
+            typeof(CtrlIndexierung).GetProperty(nameof(ctrl.DownloadUrlVPI20)).SetValue(ctrl, new Uri($"http://127.0.0.1:{server.Port}/OGD_vpi20_VPI_2020_1.csv"));
+            typeof(CtrlIndexierung).GetProperty(nameof(ctrl.DownloadCodesUrl)).SetValue(ctrl, new Uri($"http://127.0.0.1:{server.Port}/missing.csv"));
+            button.PerformClick();
+            Assert.Equal(124.2m, ctrl.Indexzahl);
+        }
+
+        [UiFact]
         public void AnUnregisteredCopyGetsTheUpgradeLinkInsteadOfTheDownload()
         {
             var parts = Open(null).ToList();
