@@ -114,6 +114,17 @@ namespace Cylanor.Tests
             }
         }
 
+        [UiFact]
+        public void PdfHoldsAnAgreementTextOfFiveLines()
+        {
+            CultureInfo.CurrentCulture = new CultureInfo("de-AT");
+            using (var form = new FormRichtwert())
+            {
+                form.Controls.Find("edVereinbarungen", true).Single().Text = string.Join(Environment.NewLine, "Zeile 1", "Zeile 2", "Zeile 3", "Zeile 4", "Zeile 5");
+                Assert.Contains("Zeile 5", ContractJobs.PrintPdf(form, System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid() + ".pdf")));
+            }
+        }
+
         [UiTheory]
         [MemberData(nameof(Kinds))]
         public void TheAreasGiveTheOperatingCostShareAndLettersAreRefused(Func<FormVertrag> create, string extension)
