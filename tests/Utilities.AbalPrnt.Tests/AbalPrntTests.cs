@@ -80,6 +80,13 @@ namespace Utilities.AbalPrnt.Tests
         }
 
         [Fact]
+        public void AMissingTemplateGivesNoDocumentHandle()
+        {
+            AbalPrntExports.prnInitialize(Path.GetTempPath());
+            Assert.Equal(-1, AbalPrntExports.prnCreateDocument("missing-" + Guid.NewGuid().ToString("N"), "Test"));
+        }
+
+        [Fact]
         public void FacadePrintsDocumentByHandleOnThePrinter()
         {
             string dir = Path.Combine(Path.GetTempPath(), "abalprnt-" + Guid.NewGuid().ToString("N"));
