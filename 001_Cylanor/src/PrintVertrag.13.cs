@@ -313,13 +313,15 @@ namespace Cylanor {
 						printDialog.PrinterSettings.FromPage = printDialog.PrinterSettings.MinimumPage;
 						printDialog.PrinterSettings.ToPage = printDialog.PrinterSettings.MaximumPage;
 						if (printDialog.ShowDialog() == DialogResult.OK) {
+							short copies = printDialog.PrinterSettings.Copies;
+							printDialog.PrinterSettings.Copies = 1;
 							using (var printDocument = new MigraDocPrintDocument() {
 								Renderer = documentRenderer,
 								PrinterSettings = printDialog.PrinterSettings
 							}) {
 								// Each copy is sent as a separate print job with the same
 								// settings.
-								for (int i = 0; i < printDialog.PrinterSettings.Copies; i++) {
+								for (int i = 0; i < copies; i++) {
 									printDocument.Print();
 								}
 							}
