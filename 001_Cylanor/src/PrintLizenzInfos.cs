@@ -301,7 +301,7 @@ namespace Cylanor
 			// Splitting on CRLF, LF and CR covers every line-ending style. With
 			// StringSplitOptions.None, blank lines stay as empty paragraphs, so the spacing
 			// between blocks survives.
-			string[] blocks = Labels.Eula.Split(new[] { Environment.NewLine, "\n", "\r" }, StringSplitOptions.None);
+			string[] blocks = Labels.Eula.Split(new[] { "\r\n", "\n", "\r" }, StringSplitOptions.None);
 			for (int blockIndex = 0; blockIndex < blocks.Length; blockIndex++)
 			{
 				string block = blocks[blockIndex];
@@ -321,7 +321,7 @@ namespace Cylanor
 				par.AddFormattedText("Lizenzgeber", StyleNameText);
 				par.Format.Alignment = ParagraphAlignment.Center;
 			});
-			string[] blocks = Labels.Lizenzgeber.Split(new[] { Environment.NewLine, "\n", "\r" }, StringSplitOptions.None);
+			string[] blocks = Labels.Lizenzgeber.Split(new[] { "\r\n", "\n", "\r" }, StringSplitOptions.None);
 			for (int blockIndex = 0; blockIndex < blocks.Length; blockIndex++)
 			{
 				string block = blocks[blockIndex];
