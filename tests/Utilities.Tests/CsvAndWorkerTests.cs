@@ -24,7 +24,7 @@ namespace Utilities.Tests
         [Fact]
         public void DownloadIndexwerte_ReadsMonthlyAndYearlyRowsOfASemicolonFile()
         {
-            string file = Path.Combine(Path.GetTempPath(), "h005a-vpi-" + Guid.NewGuid() + ".csv");
+            string file = Path.Combine(Path.GetTempPath(), "utilities-tests-vpi-" + Guid.NewGuid() + ".csv");
             File.WriteAllText(file,
                 "C-VPIZR-0;C-VPI20-0;F-VPIMZBM\n" +
                 "VPIZR-202401;VPI-0;123,4\n" +
@@ -48,7 +48,7 @@ namespace Utilities.Tests
         [Fact]
         public void DownloadIndexwerte_GivesNullWhenAColumnIsMissing()
         {
-            string file = Path.Combine(Path.GetTempPath(), "h005a-vpi-" + Guid.NewGuid() + ".csv");
+            string file = Path.Combine(Path.GetTempPath(), "utilities-tests-vpi-" + Guid.NewGuid() + ".csv");
             File.WriteAllText(file, "C-VPIZR-0;F-VPIMZBM\nVPIZR-202401;123,4\n");
             try
             {

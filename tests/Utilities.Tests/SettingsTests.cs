@@ -10,7 +10,7 @@ namespace Utilities.Tests
         [Fact]
         public void IniFile_StoresAndReadsTypedValues()
         {
-            string file = Path.Combine(Path.GetTempPath(), "h005a-settings-" + Guid.NewGuid() + ".ini");
+            string file = Path.Combine(Path.GetTempPath(), "utilities-tests-settings-" + Guid.NewGuid() + ".ini");
             try
             {
                 ISettings written = new SettingsIniFile(file);
