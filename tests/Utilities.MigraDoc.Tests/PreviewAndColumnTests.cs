@@ -97,7 +97,7 @@ namespace Utilities.MigraDoc.Tests
         public void SubstituteCharacters_KeepsAutosizedTextOnOneLine()
         {
             // The program's flags for autosized cells.
-            var flags = (SubstituteCharactersFlags)0x30000005;
+            var flags = SubstituteCharactersFlags.HyphenMinusToMinus | SubstituteCharactersFlags.MaskAutosizedText;
 
             Assert.Equal("a\u2212b\u00A0c", Utils.SubstituteCharacters("  a-b c ", flags));
             Assert.Equal("a-b", Utils.SubstituteCharacters("a-b", flags | SubstituteCharactersFlags.HyphenMinusToNBHyphen));
