@@ -215,7 +215,7 @@ namespace Utilities.MigraDoc
 				if (c.IsSome && c.UnsafeContent == documentPreview)
 				{
 					// scroll aktuelle Seite
-					var detla = m.WParam.ToInt32() >> 16;
+					var delta = m.WParam.ToInt32() >> 16;
 					var vScrollbar = GetVScrollBar(documentPreview);
 					if (vScrollbar != null)
 					{
@@ -223,7 +223,7 @@ namespace Utilities.MigraDoc
 						// Minimum 0, the bar stops at 91, not 100, so the page-end test must
 						// compare against this.
 						var max = 1 + vScrollbar.Maximum - vScrollbar.LargeChange;
-						if (detla < 0)
+						if (delta < 0)
 						{
 							// next line
 							if (vScrollbar.Value == max)
