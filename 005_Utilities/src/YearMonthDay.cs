@@ -450,8 +450,8 @@ namespace Utilities {
 				formatReplacements.Add(new ImmutablePair<string, string>(":", cultureInfo.DateTimeFormat.TimeSeparator));
 			}
 
-			// Longer tokens come before shorter ones because Split3 builds the alternation in list
-			// order; otherwise "yyyy" would split into two "yy" parts.
+			// Longer tokens come before shorter ones because ReplaceFormatTokens builds the
+			// alternation in list order; otherwise "yyyy" would split into two "yy" parts.
 			formatReplacements.Add(new ImmutablePair<string, string>("yyyyy", @"(?<yyyyy>\d{4})")); // nonsensical but correct
 			formatReplacements.Add(new ImmutablePair<string, string>("yyyy", @"(?<yyyy>\d{4})"));
 			formatReplacements.Add(new ImmutablePair<string, string>("yyy", @"(?<yyy>\d{4})")); // invalid but roughly correct
@@ -465,7 +465,7 @@ namespace Utilities {
 
 			// Backslash escapes and quoted literals are handled first, and only the remaining text
 			// is scanned for tokens; everything else is regex-escaped.
-			format = string.Join(string.Empty, Split1(format, formatReplacements));
+			format = string.Join(string.Empty, SplitAtEscapedCharacters(format, formatReplacements));
 
 			// The pattern has no anchors, so a match anywhere inside the text succeeds.
 			Match m = Regex.Match(text, format);
@@ -517,13 +517,13 @@ namespace Utilities {
 		/// A backslash makes the next character literal; a trailing lone backslash reads past the
 		/// end and throws.
 		/// </summary>
-		private static List<string> Split1(string input, IList<ImmutablePair<string, string>> replacements) {
+		private static List<string> SplitAtEscapedCharacters(string input, IList<ImmutablePair<string, string>> replacements) {
 			List<string> ret = new List<string>();
 			string current = string.Empty;
 			for (int i = 0; i < input.Length; i++) {
 				if (input[i] == '\\') {
 					if (!string.IsNullOrEmpty(current)) {
-						ret.AddRange(Split2(current, replacements));
+						ret.AddRange(SplitAtQuotedLiterals(current, replacements));
 					}
 					ret.Add(Regex.Escape("" + input[i + 1]));
 					current = string.Empty;
@@ -533,7 +533,7 @@ namespace Utilities {
 				}
 			}
 			if (!string.IsNullOrEmpty(current)) {
-				ret.AddRange(Split2(current, replacements));
+				ret.AddRange(SplitAtQuotedLiterals(current, replacements));
 			}
 			return ret;
 		}
@@ -541,7 +541,7 @@ namespace Utilities {
 		/// Single quotes toggle literal mode, and quoted runs are escaped without token
 		/// replacement; an unclosed quote still sends the rest through token replacement.
 		/// </summary>
-		private static List<string> Split2(string input, IList<ImmutablePair<string, string>> replacements) {
+		private static List<string> SplitAtQuotedLiterals(string input, IList<ImmutablePair<string, string>> replacements) {
 			List<string> ret = new List<string>();
 			string current = string.Empty;
 			bool state = false;
@@ -551,7 +551,7 @@ namespace Utilities {
 						if (state) {
 							ret.Add(Regex.Escape(current));
 						} else {
-							ret.AddRange(Split3(current, replacements));
+							ret.AddRange(ReplaceFormatTokens(current, replacements));
 						}
 					}
 					state = !state;
@@ -561,11 +561,11 @@ namespace Utilities {
 				}
 			}
 			if (!string.IsNullOrEmpty(current)) {
-				ret.AddRange(Split3(current, replacements));
+				ret.AddRange(ReplaceFormatTokens(current, replacements));
 			}
 			return ret;
 		}
-		private static string[] Split3(string input, IList<ImmutablePair<string, string>> replacements) {
+		private static string[] ReplaceFormatTokens(string input, IList<ImmutablePair<string, string>> replacements) {
 			string separator = "(";
 			for (int j = 0; j < replacements.Count; j++) {
 				separator += replacements[j].First;

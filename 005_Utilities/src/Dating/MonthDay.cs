@@ -313,8 +313,9 @@ namespace Utilities.Dating
 			if (format == null)
 				throw new ArgumentNullException(nameof(format));
 			// "/" and ":" in the format stand for the culture's date and time separators. "MM" is
-			// listed before "M" and "dd" before "d" so that the alternation built in Split3 takes
-			// the two-letter token first; otherwise "MM" would become two "M" groups.
+			// listed before "M" and "dd" before "d" so that the alternation built in
+			// ReplaceFormatTokens takes the two-letter token first; otherwise "MM" would become two
+			// "M" groups.
 			var replacements = new List<Collections.ImmutablePair<string, string>>();
 			var cInfo = info as CultureInfo ?? CultureInfo.CurrentCulture;
 			if ("/" != cInfo.DateTimeFormat.DateSeparator)
@@ -325,7 +326,7 @@ namespace Utilities.Dating
 			replacements.Add(new Collections.ImmutablePair<string, string>("M", @"(?<M>\d{1,2})"));
 			replacements.Add(new Collections.ImmutablePair<string, string>("dd", @"(?<dd>\d{2})"));
 			replacements.Add(new Collections.ImmutablePair<string, string>("d", @"(?<d>\d{1,2})"));
-			format = string.Join(string.Empty, Split1(format, replacements));
+			format = string.Join(string.Empty, SplitAtEscapedCharacters(format, replacements));
 			// The pattern has no anchors, so a match may be found inside longer text.
 			Match match = Regex.Match(text, format);
 			if (match.Success)
@@ -367,27 +368,27 @@ namespace Utilities.Dating
 		/// A backslash makes the next character a literal. The text between backslashes goes on to
 		/// quote handling.
 		/// </summary>
-		private static List<string> Split1(string input, IList<Collections.ImmutablePair<string, string>> replacements)
+		private static List<string> SplitAtEscapedCharacters(string input, IList<Collections.ImmutablePair<string, string>> replacements)
 		{
 			var output = new List<string>();
-			string tmp = string.Empty;
+			string current = string.Empty;
 			for (var i = 0; i < input.Length; i++)
 			{
 				if (input[i] == '\\')
 				{
-					if (!string.IsNullOrEmpty(tmp))
-						output.AddRange(Split2(tmp, replacements));
+					if (!string.IsNullOrEmpty(current))
+						output.AddRange(SplitAtQuotedLiterals(current, replacements));
 					output.Add(Regex.Escape(string.Empty + input[i + 1]));
-					tmp = string.Empty;
+					current = string.Empty;
 					i++;
 				}
 				else
 				{
-					tmp += input[i];
+					current += input[i];
 				}
 			}
-			if (!string.IsNullOrEmpty(tmp))
-				output.AddRange(Split2(tmp, replacements));
+			if (!string.IsNullOrEmpty(current))
+				output.AddRange(SplitAtQuotedLiterals(current, replacements));
 			return output;
 		}
 
@@ -395,32 +396,32 @@ namespace Utilities.Dating
 		/// Single quotes toggle literal sections. Quoted text is escaped verbatim, and unquoted
 		/// text goes on to token replacement.
 		/// </summary>
-		private static List<string> Split2(string input, IList<Collections.ImmutablePair<string, string>> replacements)
+		private static List<string> SplitAtQuotedLiterals(string input, IList<Collections.ImmutablePair<string, string>> replacements)
 		{
 			var output = new List<string>();
-			string tmp = string.Empty;
+			string current = string.Empty;
 			bool escape = false;
 			for (var i = 0; i < input.Length; i++)
 			{
 				if (input[i] == '\'')
 				{
-					if (!string.IsNullOrEmpty(tmp))
+					if (!string.IsNullOrEmpty(current))
 					{
 						if (escape)
-							output.Add(Regex.Escape(tmp));
+							output.Add(Regex.Escape(current));
 						else
-							output.AddRange(Split3(tmp, replacements));
+							output.AddRange(ReplaceFormatTokens(current, replacements));
 					}
 					escape = !escape;
-					tmp = string.Empty;
+					current = string.Empty;
 				}
 				else
 				{
-					tmp += input[i];
+					current += input[i];
 				}
 			}
-			if (!string.IsNullOrEmpty(tmp))
-				output.AddRange(Split3(tmp, replacements));
+			if (!string.IsNullOrEmpty(current))
+				output.AddRange(ReplaceFormatTokens(current, replacements));
 			return output;
 		}
 
@@ -428,7 +429,7 @@ namespace Utilities.Dating
 		/// The tokens are wrapped in one capturing group, so Regex.Split keeps them as separate
 		/// elements. For example, "dd.MM" splits into "", "dd", ".", "MM", "".
 		/// </summary>
-		private static string[] Split3(string input, IList<Collections.ImmutablePair<string, string>> replacements)
+		private static string[] ReplaceFormatTokens(string input, IList<Collections.ImmutablePair<string, string>> replacements)
 		{
 			string pattern = "(";
 			for (var i = 0; i < replacements.Count; i++)
@@ -438,25 +439,25 @@ namespace Utilities.Dating
 					pattern += "|";
 			}
 			pattern += ")";
-			string[] tmp = Regex.Split(input, pattern);
-			for (var i = 0; i < tmp.Length; i++)
+			string[] parts = Regex.Split(input, pattern);
+			for (var i = 0; i < parts.Length; i++)
 			{
 				bool found = false;
 				for (var j = 0; j < replacements.Count; j++)
 				{
 					// Only exact token matches are replaced by their regex. Everything else,
 					// including empty pieces, is escaped as a literal.
-					if (tmp[i] == replacements[j].First)
+					if (parts[i] == replacements[j].First)
 					{
-						tmp[i] = replacements[j].Second;
+						parts[i] = replacements[j].Second;
 						found = true;
 						break;
 					}
 				}
 				if (!found)
-					tmp[i] = Regex.Escape(tmp[i]);
+					parts[i] = Regex.Escape(parts[i]);
 			}
-			return tmp;
+			return parts;
 		}
 
 		#region Private methods
