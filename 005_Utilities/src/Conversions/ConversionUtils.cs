@@ -33,28 +33,28 @@ namespace Utilities.Conversions
 				.Concat(sourceType.GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.FlattenHierarchy))
 				.Where(i => i.Name == operationName);
 
-			var query0 = all.Where(i =>
+			var exactMatches = all.Where(i =>
 			{
 				var parameters = i.GetParameters();
 				return resultType == i.ReturnParameter.ParameterType &&
 					parameters.Length == 1 &&
 					parameters[0].ParameterType == sourceType;
 			});
-			var query1 = all.Where(i =>
+			var assignableReturnMatches = all.Where(i =>
 			{
 				var parameters = i.GetParameters();
 				return resultType.IsAssignableFrom(i.ReturnParameter.ParameterType) &&
 					parameters.Length == 1 &&
 					parameters[0].ParameterType == sourceType;
 			});
-			var query2 = all.Where(i =>
+			var assignableParameterMatches = all.Where(i =>
 			{
 				var parameters = i.GetParameters();
 				return resultType == i.ReturnParameter.ParameterType &&
 					parameters.Length == 1 &&
 					parameters[0].ParameterType.IsAssignableFrom(sourceType);
 			});
-			var query3 = all.Where(i =>
+			var looseMatches = all.Where(i =>
 			{
 				var parameters = i.GetParameters();
 				return resultType.IsAssignableFrom(i.ReturnParameter.ParameterType) &&
@@ -62,7 +62,7 @@ namespace Utilities.Conversions
 					parameters[0].ParameterType.IsAssignableFrom(sourceType);
 			});
 
-			return query0.Concat(query1).Concat(query2).Concat(query3);
+			return exactMatches.Concat(assignableReturnMatches).Concat(assignableParameterMatches).Concat(looseMatches);
 		}
 
 		public static object ChangeType(this object value, Type resultType, TypeConversionOptions options, Type sourceType = null)

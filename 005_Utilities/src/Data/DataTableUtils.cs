@@ -208,12 +208,12 @@ namespace Utilities.Data
 				if (row.IsNewRow) { continue; }
 				// Cells are placed by ColumnIndex, so the array lines up with the columns added
 				// above in grid column order.
-				var mw = new object[ret.Columns.Count];
+				var rowValues = new object[ret.Columns.Count];
 				foreach (System.Windows.Forms.DataGridViewCell cell in row.Cells)
 				{
-					mw[cell.ColumnIndex] = cloneValues ? Cloner.Clone<object>(cell.Value) : cell.Value;
+					rowValues[cell.ColumnIndex] = cloneValues ? Cloner.Clone<object>(cell.Value) : cell.Value;
 				}
-				ret.Rows.Add(mw);
+				ret.Rows.Add(rowValues);
 			}
 
 			return ret;

@@ -187,15 +187,15 @@ namespace Utilities.Email
                 if (body.Contains(targetNameToken))
                 {
                     System.IO.MemoryStream imgData = new System.IO.MemoryStream(System.IO.File.ReadAllBytes(imgPath));
-                    var imx = new System.Net.Mail.LinkedResource(imgData) { ContentId = Guid.NewGuid().ToString() };
+                    var linkedImage = new System.Net.Mail.LinkedResource(imgData) { ContentId = Guid.NewGuid().ToString() };
                     // The media type is taken from the file extension, so "logo.PNG" becomes
                     // "image/png"; a file without an extension gives "image/".
-                    imx.ContentType.MediaType = $"image/{Path.GetExtension(imgPath).TrimStart('.').ToLowerInvariant()}";
+                    linkedImage.ContentType.MediaType = $"image/{Path.GetExtension(imgPath).TrimStart('.').ToLowerInvariant()}";
                     // Every occurrence of a token points at the same content id, so one image is
                     // sent once however often it is referenced.
-                    body = body.Replace(targetNameToken, string.Format(System.Globalization.CultureInfo.InvariantCulture, msgTemplate, imx.ContentId));
+                    body = body.Replace(targetNameToken, string.Format(System.Globalization.CultureInfo.InvariantCulture, msgTemplate, linkedImage.ContentId));
 
-                    inlineImages.Add(imx);
+                    inlineImages.Add(linkedImage);
                 }
             }
 

@@ -321,14 +321,14 @@ namespace Utilities.Ftp
                 return ExecutionOutcome.Success;
             }
 
-            TextWriterTraceListener? tr1 = null;
+            TextWriterTraceListener? traceListener = null;
 
             // The listener is created but not registered in Trace.Listeners here; it is only
             // flushed and disposed at the end.
             if (WriteLog) {
                 if (string.IsNullOrWhiteSpace(LogFile))
                     LogFile = "contweb_ftptrace.log";
-                tr1 = new(LogFile);
+                traceListener = new(LogFile);
             }
 
             IBasicFtpClient? ftpClient = null;
@@ -431,9 +431,9 @@ namespace Utilities.Ftp
                 // The client is closed on every exit, including the early Cancelled returns.
                 ftpClient?.Dispose();
                 ftpClient = null;
-                if (tr1 != null) {
-                    tr1.Flush();
-                    tr1.Dispose();
+                if (traceListener != null) {
+                    traceListener.Flush();
+                    traceListener.Dispose();
                 }
             }
 
