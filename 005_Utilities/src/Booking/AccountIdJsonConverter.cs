@@ -35,7 +35,7 @@ public class AccountIdJsonConverter : JsonConverter
         {
             try
             {
-                var english = System.Globalization.CultureInfo.InvariantCulture;
+                var invariant = System.Globalization.CultureInfo.InvariantCulture;
 
                 if (reader.Value is not string json)
                 {
@@ -58,9 +58,9 @@ public class AccountIdJsonConverter : JsonConverter
 
                 // Parse failures and out-of-range integers fall to the catch blocks below and
                 // yield Empty instead of failing the whole deserialization.
-                var sArt = int.Parse(parts[0], english);
-                var sNummer = int.Parse(parts[1], english);
-                return new KontoArtNummer(sArt, sNummer);
+                var art = int.Parse(parts[0], invariant);
+                var nummer = int.Parse(parts[1], invariant);
+                return new KontoArtNummer(art, nummer);
             }
             catch (ArgumentNullException)
             {

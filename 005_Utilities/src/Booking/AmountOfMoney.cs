@@ -64,27 +64,27 @@ public sealed record AmountOfMoney : AmountOfMoneyBase, IComparable<AmountOfMone
     /// <summary>
     /// Plus, Minus and Multiply take Create as the factory so the result stays an AmountOfMoney.
     /// </summary>
-    public static AmountOfMoney operator +(AmountOfMoney net1, AmountOfMoney net2)
+    public static AmountOfMoney operator +(AmountOfMoney amount1, AmountOfMoney amount2)
     {
-        return Plus(net1, net2, Create);
+        return Plus(amount1, amount2, Create);
     }
 
-    public static AmountOfMoney operator -(AmountOfMoney net1, AmountOfMoney net2)
+    public static AmountOfMoney operator -(AmountOfMoney amount1, AmountOfMoney amount2)
     {
-        return Minus(net1, net2, Create);
+        return Minus(amount1, amount2, Create);
     }
 
     /// <summary>
     /// Both operand orders are provided so a factor can stand on either side: 2m * x equals x * 2m.
     /// </summary>
-    public static AmountOfMoney operator *(AmountOfMoney net, decimal factor)
+    public static AmountOfMoney operator *(AmountOfMoney amount, decimal factor)
     {
-        return Multiply(net, factor, Create);
+        return Multiply(amount, factor, Create);
     }
 
-    public static AmountOfMoney operator *(decimal factor, AmountOfMoney net)
+    public static AmountOfMoney operator *(decimal factor, AmountOfMoney amount)
     {
-        return Multiply(net, factor, Create);
+        return Multiply(amount, factor, Create);
     }
 
     public AmountOfMoney Add(AmountOfMoney value)

@@ -35,8 +35,8 @@ namespace Utilities.Dating
 					// Day.Zero.
 					string? val = reader.Value?.ToString() ?? string.Empty;
 					
-					return int.TryParse(val, NumberStyles.Integer, CultureInfo.InvariantCulture, out int month)
-						? new Day(month)
+					return int.TryParse(val, NumberStyles.Integer, CultureInfo.InvariantCulture, out int day)
+						? new Day(day)
 						: Day.Zero;
 				}
 				case JsonToken.Integer:
