@@ -117,8 +117,7 @@ namespace Utilities.Collections
 
 			for (int c = 0; c < value.Length; c++)
 			{
-				int i2 = row * ColCount + c;
-				mData = mData.SetItem(i2, value[c]);
+				mData = mData.SetItem(row * ColCount + c, value[c]);
 			}
 		}
 

@@ -249,8 +249,7 @@ namespace Utilities.Email
       // Decoding after tag removal means entities such as &lt; become text and are not taken for
       // tags.
       extractedText = WebUtility.HtmlDecode(extractedText).Trim();
-      string result = extractedText.CompactInnerWhitespace(extractedText);
-      return result;
+      return extractedText.CompactInnerWhitespace(extractedText);
     }
 
     private MimeMessage? CreateMessage(

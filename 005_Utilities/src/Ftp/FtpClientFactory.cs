@@ -55,7 +55,7 @@ namespace Utilities.Ftp
             // Plain Ftp ignores the encryption, protocol and certificate arguments and forces no
             // encryption, so passing them for this type has no effect. SFtp uses only host,
             // credentials and port.
-            IBasicFtpClient basicFtpClient = type switch
+            return type switch
             {
                 FtpClientType.Ftp => new FtpClientWrapper(host, user, pwd, port, mode, FtpEncryptionMode.None,
                     SslProtocols.None, null, null),
@@ -66,7 +66,6 @@ namespace Utilities.Ftp
                 _ =>
                     throw new ArgumentException("type is not set to valid FtpClientType value"),
             };
-            return basicFtpClient;
         }
 
         /// <summary>
