@@ -248,8 +248,8 @@ namespace Utilities.Dating
 		/// <summary>
 		///  Cast <see cref="T:MonthDay" /> into an int
 		/// </summary>
-		/// <param name="ymd">Value to cast</param>
-		public static explicit operator int(MonthDay ymd) => ymd.Month * 100 + ymd.Day;
+		/// <param name="monthDay">Value to cast</param>
+		public static explicit operator int(MonthDay monthDay) => monthDay.Month * 100 + monthDay.Day;
 		/// <summary>
 		/// Encodes the value as month*100+day, e.g. 12/31 gives 1231 and Empty gives -101. While
 		/// the day stays in 0 to 99, this number orders the same way as CompareTo.
@@ -259,8 +259,8 @@ namespace Utilities.Dating
 		/// <summary>
 		///  Cast <see cref="T:MonthDay" /> into a uint
 		/// </summary>
-		/// <param name="ymd">Value to cast</param>
-		public static explicit operator uint(MonthDay ymd) => (uint)(ymd.Month * 100 + ymd.Day);
+		/// <param name="monthDay">Value to cast</param>
+		public static explicit operator uint(MonthDay monthDay) => (uint)(monthDay.Month * 100 + monthDay.Day);
 		/// <summary>
 		/// Returns the same int value as ToInt32.
 		/// </summary>
@@ -269,21 +269,21 @@ namespace Utilities.Dating
 		/// <summary>
 		///  Cast <see cref="T:MonthDay" /> into a long
 		/// </summary>
-		/// <param name="ymd">Value to cast</param>
-		public static explicit operator long(MonthDay ymd) => ymd.Month * 100 + ymd.Day;
+		/// <param name="monthDay">Value to cast</param>
+		public static explicit operator long(MonthDay monthDay) => monthDay.Month * 100 + monthDay.Day;
 		public long ToInt64() => Month * 100 + Day;
 
 		/// <summary>
 		///  Cast <see cref="T:MonthDay" /> into a ulong
 		/// </summary>
-		/// <param name="ymd">Value to cast</param>
-		public static explicit operator ulong(MonthDay ymd) => (ulong)(ymd.Month * 100 + ymd.Day);
+		/// <param name="monthDay">Value to cast</param>
+		public static explicit operator ulong(MonthDay monthDay) => (ulong)(monthDay.Month * 100 + monthDay.Day);
 		public long ToUInt64() => Month * 100 + Day;
 		/// <summary>
 		///  Cast <see cref="T:MonthDay" /> into a string
 		/// </summary>
-		/// <param name="ymd">Value to cast</param>
-		public static explicit operator string(MonthDay ymd) => ymd.ToString();
+		/// <param name="monthDay">Value to cast</param>
+		public static explicit operator string(MonthDay monthDay) => monthDay.ToString();
 
 		/// <summary>
 		///  Cast <see cref="T:DateTime" /> into a <see cref="T:MonthDay" />
@@ -559,8 +559,8 @@ namespace Utilities.Dating
 		/// <returns>True if Object is a <see cref="MonthDay" /> and Both are equal; otherwise false</returns>
 		public override bool Equals(object? obj)
 		{
-			if (obj is MonthDay ymd)
-				return Equals(ymd);
+			if (obj is MonthDay monthDay)
+				return Equals(monthDay);
 			return false;
 		}
 
@@ -580,26 +580,26 @@ namespace Utilities.Dating
 		/// <summary>
 		///  Checks two <see cref="MonthDay" /> for equality
 		/// </summary>
-		/// <param name="ym1">Object 1 to check</param>
-		/// <param name="ym2">Object 2 to check</param>
+		/// <param name="x">Object 1 to check</param>
+		/// <param name="y">Object 2 to check</param>
 		/// <returns>true if objects are equal, otherwise false</returns>
-		public static bool operator ==(MonthDay ym1, MonthDay ym2) => ym1.Equals(ym2);
+		public static bool operator ==(MonthDay x, MonthDay y) => x.Equals(y);
 
 		/// <summary>
 		///  Checks two <see cref="MonthDay" /> for inequality
 		/// </summary>
-		/// <param name="ym1">Object 1 to check</param>
-		/// <param name="ym2">Object 2 to check</param>
+		/// <param name="x">Object 1 to check</param>
+		/// <param name="y">Object 2 to check</param>
 		/// <returns>true if objects are not equal, otherwise false</returns>
-		public static bool operator !=(MonthDay ym1, MonthDay ym2) => ! ym1.Equals(ym2);
+		public static bool operator !=(MonthDay x, MonthDay y) => ! x.Equals(y);
 
-		public static bool operator <(MonthDay ym1, MonthDay ym2) => ym1.CompareTo(ym2) < 0;
+		public static bool operator <(MonthDay x, MonthDay y) => x.CompareTo(y) < 0;
 
-		public static bool operator >(MonthDay ym1, MonthDay ym2) => ym1.CompareTo(ym2) > 0;
+		public static bool operator >(MonthDay x, MonthDay y) => x.CompareTo(y) > 0;
 
-		public static bool operator <=(MonthDay ym1, MonthDay ym2) => ym1.CompareTo(ym2) <= 0;
+		public static bool operator <=(MonthDay x, MonthDay y) => x.CompareTo(y) <= 0;
 
-		public static bool operator >=(MonthDay ym1, MonthDay ym2) => ym1.CompareTo(ym2) >= 0;
+		public static bool operator >=(MonthDay x, MonthDay y) => x.CompareTo(y) >= 0;
 
 		#endregion
 
@@ -619,8 +619,8 @@ namespace Utilities.Dating
 		{
 			if (obj == null)
 				throw new ArgumentException(@"null cannot be compared with " + GetType().Name);
-			if (obj is MonthDay ymd)
-				return CompareTo(ymd);
+			if (obj is MonthDay monthDay)
+				return CompareTo(monthDay);
 			throw new ArgumentException(obj.GetType().Name + @" cannot be compared with " + GetType().Name);
 		}
 

@@ -21,8 +21,8 @@ namespace Utilities.Dating
             if (writer == null) {
                 throw new ArgumentNullException(nameof(writer));
             }
-            if (value is Year yd) {
-                writer.WriteValue(yd.Value.ToString("0000", CultureInfo.InvariantCulture));
+            if (value is Year year) {
+                writer.WriteValue(year.Value.ToString("0000", CultureInfo.InvariantCulture));
             }
         }
 
