@@ -15,7 +15,7 @@ using System.Collections.Immutable;
 /// <see cref="DateOnly" /> value.
 /// The content is assumed to be UTC.
 /// </summary>
-/// <se.also cref="DatabaseDateTimeAsStringAttribute"/>
+/// <seealso cref="DatabaseDateTimeAsStringAttribute"/>
 [AttributeUsage(AttributeTargets.Property)]
 [AllowedPropertyTypes(new[] { typeof(DateOnly) })]
 // ReSharper disable once UnusedType.Global // UnusedType.Global

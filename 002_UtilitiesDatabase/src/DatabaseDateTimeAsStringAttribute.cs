@@ -15,7 +15,7 @@ using System.Collections.Immutable;
 /// <see cref="DateTime" /> value.
 /// The content is assumed to be UTC.
 /// </summary>
-/// <se.also cref="DatabaseDateAsStringAttribute"/>
+/// <seealso cref="DatabaseDateAsStringAttribute"/>
 [AttributeUsage(AttributeTargets.Property)]
 [AllowedPropertyTypes(new[] { typeof(DateTime) })]
 // ReSharper disable once UnusedType.Global // UnusedType.Global
@@ -27,7 +27,7 @@ public sealed class DatabaseDateTimeAsStringAttribute
     /// <value>
     /// Column name.
     /// </value>
-    /// <se.also cref="DatabaseDateAsStringAttribute.ColumnName"/>
+    /// <seealso cref="DatabaseDateAsStringAttribute.ColumnName"/>
     public string ColumnName { get; }
 
     /// <summary>
@@ -36,7 +36,7 @@ public sealed class DatabaseDateTimeAsStringAttribute
     /// <value>
     /// The format string.
     /// </value>
-    /// <se.also cref="DatabaseDateAsStringAttribute.FormatString"/>
+    /// <seealso cref="DatabaseDateAsStringAttribute.FormatString"/>
     public string FormatString { get; init; }
 
     // Defaults to empty, so a null property writes an empty string, and an empty column reads back
