@@ -94,7 +94,7 @@ namespace Utilities.Database
     public virtual string Driver(string id)
     {
       string str;
-      if (this.Settings.GetString((string) ("Database." + id), "Driver", out str, string.Empty))
+      if (this.Settings.GetString("Database." + id, "Driver", out str, string.Empty))
         return str;
       return this.Settings.GetString("Database", "Driver", out str, string.Empty) ? str : string.Empty;
     }
@@ -102,7 +102,7 @@ namespace Utilities.Database
     public virtual string Server(string id)
     {
       string str;
-      if (this.Settings.GetString((string) ("Database." + id), "Server", out str, string.Empty))
+      if (this.Settings.GetString("Database." + id, "Server", out str, string.Empty))
         return str;
       // Without any setting the server defaults to "localhost".
       return this.Settings.GetString("Database", "Server", out str, string.Empty) ? str : "localhost";
@@ -111,7 +111,7 @@ namespace Utilities.Database
     public virtual string User(string id)
     {
       string str;
-      if (this.Settings.GetString((string) ("Database." + id), "User", out str, string.Empty))
+      if (this.Settings.GetString("Database." + id, "User", out str, string.Empty))
         return str;
       // User and password both default to "SYSADM" when not configured.
       return this.Settings.GetString("Database", "User", out str, string.Empty) ? str : "SYSADM";
@@ -120,7 +120,7 @@ namespace Utilities.Database
     public virtual string Password(string id)
     {
       string str;
-      if (this.Settings.GetString((string) ("Database." + id), "Password", out str, string.Empty))
+      if (this.Settings.GetString("Database." + id, "Password", out str, string.Empty))
         return str;
       return this.Settings.GetString("Database", "Password", out str, string.Empty) ? str : "SYSADM";
     }
@@ -128,7 +128,7 @@ namespace Utilities.Database
     public virtual string DatabaseConnectionClassName(string id)
     {
       string str;
-      if (this.Settings.GetString((string) ("Database." + id), "Class", out str, string.Empty))
+      if (this.Settings.GetString("Database." + id, "Class", out str, string.Empty))
         return str;
       // Defaults to the full name of OdbcConnection.
       return this.Settings.GetString("Database", "Class", out str, string.Empty) ? str : typeof (OdbcConnection).ToString();
@@ -138,7 +138,7 @@ namespace Utilities.Database
       string id)
     {
       string str;
-      if (this.Settings.GetString((string) ("Database." + id), "Assembly", out str, string.Empty))
+      if (this.Settings.GetString("Database." + id, "Assembly", out str, string.Empty))
         return str;
       return this.Settings.GetString("Database", "Assembly", out str, string.Empty) ? str : "System.Data";
     }
@@ -170,7 +170,7 @@ namespace Utilities.Database
     public virtual string ConnectionString(string id)
     {
       string connectionString;
-      if (this.Settings.GetString((string) ("Database." + id), "ConnectionString", out connectionString, string.Empty) || this.Settings.GetString("Database", "ConnectionString", out connectionString, string.Empty))
+      if (this.Settings.GetString("Database." + id, "ConnectionString", out connectionString, string.Empty) || this.Settings.GetString("Database", "ConnectionString", out connectionString, string.Empty))
       {
         StringComparison ignoreCase = StringComparison.OrdinalIgnoreCase;
         return connectionString.Replace("${Driver}", (Func<string>) (() => this.Driver(id)), ignoreCase, true).Replace("${Server}", (Func<string>) (() => this.Server(id)), ignoreCase, true).Replace("${DatabaseName}", (Func<string>) (() => this.DatabaseName(id)), ignoreCase, true).Replace("${User}", (Func<string>) (() => this.User(id)), ignoreCase, true).Replace("${Password}", (Func<string>) (() => this.Password(id)), ignoreCase, true);
@@ -189,7 +189,7 @@ namespace Utilities.Database
         return str;
       if (onlySqlIni)
         return id;
-      return this.Settings.GetString((string) ("Database." + id), "Name", out str, string.Empty) ? str : (this.Settings.GetString("Database", "Name", out str, string.Empty) ? str : id);
+      return this.Settings.GetString("Database." + id, "Name", out str, string.Empty) ? str : (this.Settings.GetString("Database", "Name", out str, string.Empty) ? str : id);
     }
 
     /// <summary>
@@ -205,7 +205,7 @@ namespace Utilities.Database
           Parameters.log.Debug((object) ("id => DatabaseName: " + id + " => " + str));
         return str;
       }
-      if (this.Settings.GetString((string) ("Database." + id), "Name", out str, string.Empty))
+      if (this.Settings.GetString("Database." + id, "Name", out str, string.Empty))
       {
         if (Parameters.log.IsDebugEnabled)
           Parameters.log.Debug((object) ("id => DatabaseName: " + id + " => " + str));
@@ -225,7 +225,7 @@ namespace Utilities.Database
     /// <summary>
     /// The per-id prefix falls back to the general prefix, which defaults to "ch".
     /// </summary>
-    public virtual string TableNamePrefix(string id) => this.Settings.GetString((string) ("Database." + id), "TableNamePrefix").Reduce(this.DefaultTableNamePrefix);
+    public virtual string TableNamePrefix(string id) => this.Settings.GetString("Database." + id, "TableNamePrefix").Reduce(this.DefaultTableNamePrefix);
 
     public string DefaultTableNamePrefix => this.Settings.GetString("Database", "TableNamePrefix").Reduce("ch");
 
