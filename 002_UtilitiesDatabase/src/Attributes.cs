@@ -415,8 +415,7 @@ public abstract class DatabaseParseFormatAttribute
 
         // The value handed to Parse is the raw reader value, which can be DBNull.Value for a null
         // column.
-        var convd = Parse(srcValues);
-        return convd;
+        return Parse(srcValues);
     }
 
     /// <summary>

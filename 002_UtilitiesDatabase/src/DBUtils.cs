@@ -740,8 +740,7 @@ namespace Utilities.Database {
       if (con is OdbcConnection odbcCon && odbcCon.Driver.SafeStartsWith("crioceng", StringComparison.OrdinalIgnoreCase)) {
         DbHasInformationSchemaTable[con.ConnectionString] = false;
         if (log.IsDebugEnabled) {
-          var txt = "using fallback for TableExists from now on because Criteria DB does not support information_schema.tables";
-          log.Debug(txt);
+          log.Debug("using fallback for TableExists from now on because Criteria DB does not support information_schema.tables");
         }
       }
 
@@ -762,8 +761,7 @@ namespace Utilities.Database {
           return exists;
         } catch (Exception ex) {
           if (log.IsDebugEnabled) {
-            var txt = "using fallback for TableExists from now on because " + ex.Message;
-            log.Debug(txt);
+            log.Debug("using fallback for TableExists from now on because " + ex.Message);
           }
           dbHasInformationSchemaTable = false;
           // Any failure marks this connection string for the fallback on all later calls.

@@ -104,8 +104,7 @@ public class DatabaseDateTimeAttribute
         if (DBNull.Value.Equals(colValues[0])) return null;
         try {
             // Convert.ToDateTime also parses string columns, using the invariant culture.
-            var dt = Convert.ToDateTime(colValues[0], CultureInfo.InvariantCulture);
-            return dt;
+            return Convert.ToDateTime(colValues[0], CultureInfo.InvariantCulture);
         } catch (ArgumentException ex) {
             log.Warn($"For column {ColumnName}: {ex.Message}", ex);
             return null;

@@ -65,9 +65,7 @@ namespace Utilities.Database
         currency = Currency.FromCode(currencyCode, Currency.EUR);
       }
 
-      var data = NetAmountOfMoney.Create(amount, currency);
-
-      return data;
+      return NetAmountOfMoney.Create(amount, currency);
     }
 
     public override IList<DBParameterValue> Format(object? dataValue)

@@ -64,9 +64,7 @@ namespace Utilities.Database
         currency = Currency.FromCode(currencyCode, Currency.EUR);
       }
 
-      var data = TaxAmountOfMoney.Create(amount, currency);
-
-      return data;
+      return TaxAmountOfMoney.Create(amount, currency);
     }
 
     public override IList<DBParameterValue> Format(object? dataValue)
