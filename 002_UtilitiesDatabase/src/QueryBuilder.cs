@@ -315,22 +315,22 @@ namespace Utilities.Database
                 {
                     //Warning: this does not account for special characters, i.e. more bytes in database string than in rule string
 
-                    int div2 = Math.Min(colLen[i], insert.Length);
-                    // Example: colLen[i] = 15 and the pattern "%abc%" has length 5, so div2 = 5.
+                    int width1 = Math.Min(colLen[i], insert.Length);
+                    // Example: colLen[i] = 15 and the pattern "%abc%" has length 5, so width1 = 5.
                     // That gives SUBSTRING(col_i, 11, 5), the last 5 characters of column i. If
-                    // colLen[i+1] = 40, then div1 = 5 and the next column contributes its first
+                    // colLen[i+1] = 40, then width2 = 5 and the next column contributes its first
                     // 5 characters.
-                    int div1 = Math.Min(colLen[i + 1], insert.Length);
-                    // The padding literal is div2 spaces long; the SQL takes as many as column i
+                    int width2 = Math.Min(colLen[i + 1], insert.Length);
+                    // The padding literal is width1 spaces long; the SQL takes as many as column i
                     // is short of its full length, so shorter values are filled with spaces.
-                    string divfix = new string(' ', div2);
+                    string blanks = new string(' ', width1);
                     sb
                         .AppendLine("CONCAT(")
                         .AppendLine("    CONCAT(")
-                        .AppendLine("      SUBSTRING(" + colNames[i] + "," + (colLen[i] - div2 + 1).ToString(cul) + "," + div2.ToString(cul) + "),")
-                        .AppendLine("      SUBSTRING('" + divfix + "',1," + colLen[i].ToString(cul) + " - LENGTH(" + colNames[i] + "))")
+                        .AppendLine("      SUBSTRING(" + colNames[i] + "," + (colLen[i] - width1 + 1).ToString(cul) + "," + width1.ToString(cul) + "),")
+                        .AppendLine("      SUBSTRING('" + blanks + "',1," + colLen[i].ToString(cul) + " - LENGTH(" + colNames[i] + "))")
                         .AppendLine("    ),")
-                        .AppendLine("    SUBSTRING(" + colNames[i + 1] + ",1," + div1.ToString(cul) + ")")
+                        .AppendLine("    SUBSTRING(" + colNames[i + 1] + ",1," + width2.ToString(cul) + ")")
                         .Append("  )");
                 }
                 // Each pair condition adds its own copy of the pattern, keeping one parameter per
@@ -550,30 +550,30 @@ namespace Utilities.Database
 
             // DBNull is only a placeholder; it is never added, because every branch below checks
             // HasValue before using it.
-            DBParameterValue vTmp = DBNull.Value;
-            DBParameterValue bTmp = DBNull.Value;
+            DBParameterValue vonParameter = DBNull.Value;
+            DBParameterValue bisParameter = DBNull.Value;
             // Bounds are sent as strings in fmt under the invariant culture, so the column is
             // compared as text. fmt must therefore sort in the same order as the values, e.g.
             // "yyyyMMdd".
             if (von.HasValue)
-                vTmp = NullableUtils.ToString(von, fmt, CultureInfo.InvariantCulture, "");
+                vonParameter = NullableUtils.ToString(von, fmt, CultureInfo.InvariantCulture, "");
             if (bis.HasValue)
-                bTmp = NullableUtils.ToString(bis, fmt, CultureInfo.InvariantCulture, "");
+                bisParameter = NullableUtils.ToString(bis, fmt, CultureInfo.InvariantCulture, "");
 
             if (von.HasValue && bis.HasValue)
             {
-                parameterValues.Add(vTmp);
-                parameterValues.Add(bTmp);
+                parameterValues.Add(vonParameter);
+                parameterValues.Add(bisParameter);
                 return " " + colName + " BETWEEN ? AND ? ";
             }
             else if (von.HasValue && !bis.HasValue)
             {
-                parameterValues.Add(vTmp);
+                parameterValues.Add(vonParameter);
                 return " " + colName + " >= ? ";
             }
             else if (!von.HasValue && bis.HasValue)
             {
-                parameterValues.Add(bTmp);
+                parameterValues.Add(bisParameter);
                 return " " + colName + " <= ? ";
             }
             return string.Empty;
@@ -615,27 +615,27 @@ namespace Utilities.Database
 
             // Same convention as the DateTime overload: a formatted invariant-culture string,
             // added only for a present bound.
-            DBParameterValue vTmp = DBNull.Value;
-            DBParameterValue bTmp = DBNull.Value;
+            DBParameterValue vonParameter = DBNull.Value;
+            DBParameterValue bisParameter = DBNull.Value;
             if (von.HasValue)
-                vTmp = NullableUtils.ToString(von, fmt, CultureInfo.InvariantCulture, "");
+                vonParameter = NullableUtils.ToString(von, fmt, CultureInfo.InvariantCulture, "");
             if (bis.HasValue)
-                bTmp = NullableUtils.ToString(bis, fmt, CultureInfo.InvariantCulture, "");
+                bisParameter = NullableUtils.ToString(bis, fmt, CultureInfo.InvariantCulture, "");
 
             if (von.HasValue && bis.HasValue)
             {
-                parameterValues.Add(vTmp);
-                parameterValues.Add(bTmp);
+                parameterValues.Add(vonParameter);
+                parameterValues.Add(bisParameter);
                 return " " + colName + " BETWEEN ? AND ? ";
             }
             else if (von.HasValue && !bis.HasValue)
             {
-                parameterValues.Add(vTmp);
+                parameterValues.Add(vonParameter);
                 return " " + colName + " >= ? ";
             }
             else if (!von.HasValue && bis.HasValue)
             {
-                parameterValues.Add(bTmp);
+                parameterValues.Add(bisParameter);
                 return " " + colName + " <= ? ";
             }
             return string.Empty;
@@ -677,27 +677,27 @@ namespace Utilities.Database
 
             // Same convention again: formatted with fmt and the invariant culture, and added only
             // when present.
-            DBParameterValue vTmp = DBNull.Value;
-            DBParameterValue bTmp = DBNull.Value;
+            DBParameterValue vonParameter = DBNull.Value;
+            DBParameterValue bisParameter = DBNull.Value;
             if (von.HasValue)
-                vTmp = NullableUtils.ToString(von, fmt, CultureInfo.InvariantCulture, "");
+                vonParameter = NullableUtils.ToString(von, fmt, CultureInfo.InvariantCulture, "");
             if (bis.HasValue)
-                bTmp = NullableUtils.ToString(bis, fmt, CultureInfo.InvariantCulture, "");
+                bisParameter = NullableUtils.ToString(bis, fmt, CultureInfo.InvariantCulture, "");
 
             if (von.HasValue && bis.HasValue)
             {
-                parameterValues.Add(vTmp);
-                parameterValues.Add(bTmp);
+                parameterValues.Add(vonParameter);
+                parameterValues.Add(bisParameter);
                 return " " + colName + " BETWEEN ? AND ? ";
             }
             else if (von.HasValue && !bis.HasValue)
             {
-                parameterValues.Add(vTmp);
+                parameterValues.Add(vonParameter);
                 return " " + colName + " >= ? ";
             }
             else if (!von.HasValue && bis.HasValue)
             {
-                parameterValues.Add(bTmp);
+                parameterValues.Add(bisParameter);
                 return " " + colName + " <= ? ";
             }
             return string.Empty;
@@ -738,27 +738,27 @@ namespace Utilities.Database
 
             // doFmt runs only for bounds that are present, so it is never called with a missing
             // value.
-            DBParameterValue vTmp = DBNull.Value;
-            DBParameterValue bTmp = DBNull.Value;
+            DBParameterValue vonParameter = DBNull.Value;
+            DBParameterValue bisParameter = DBNull.Value;
             if (von.HasValue)
-                vTmp = doFmt(von.Value);
+                vonParameter = doFmt(von.Value);
             if (bis.HasValue)
-                bTmp = doFmt(bis.Value);
+                bisParameter = doFmt(bis.Value);
 
             if (von.HasValue && bis.HasValue)
             {
-                parameterValues.Add(vTmp);
-                parameterValues.Add(bTmp);
+                parameterValues.Add(vonParameter);
+                parameterValues.Add(bisParameter);
                 return " " + colName + " BETWEEN ? AND ? ";
             }
             else if (von.HasValue && !bis.HasValue)
             {
-                parameterValues.Add(vTmp);
+                parameterValues.Add(vonParameter);
                 return " " + colName + " >= ? ";
             }
             else if (!von.HasValue && bis.HasValue)
             {
-                parameterValues.Add(bTmp);
+                parameterValues.Add(bisParameter);
                 return " " + colName + " <= ? ";
             }
             return string.Empty;
@@ -1049,12 +1049,12 @@ namespace Utilities.Database
                     return string.Empty;
             }
 
-            DBParameterValue vTmp = DBNull.Value;
-            DBParameterValue bTmp = DBNull.Value;
+            DBParameterValue vonParameter = DBNull.Value;
+            DBParameterValue bisParameter = DBNull.Value;
             if (range!.Start.HasValue)
-                vTmp = doFmt(range.Start.Value);
+                vonParameter = doFmt(range.Start.Value);
             if (range.End.HasValue)
-                bTmp = doFmt(range.End.Value);
+                bisParameter = doFmt(range.End.Value);
 
             // BETWEEN again requires both values and both bounds to be Standard. The lower value
             // is added before the upper.
@@ -1063,26 +1063,26 @@ namespace Utilities.Database
                 && range.LowerBoundType == BoundType.Standard
                 && range.UpperBoundType == BoundType.Standard)
             {
-                parameterValues.Add(vTmp);
-                parameterValues.Add(bTmp);
+                parameterValues.Add(vonParameter);
+                parameterValues.Add(bisParameter);
                 return " " + colName + " BETWEEN ? AND ? ";
             }
             else if (range.Start.HasValue && range.LowerBoundType != BoundType.Unbouded
                 && range.End.HasValue && range.UpperBoundType != BoundType.Unbouded)
             {
-                parameterValues.Add(vTmp);
-                parameterValues.Add(bTmp);
+                parameterValues.Add(vonParameter);
+                parameterValues.Add(bisParameter);
                 return " (" + colName + (range.LowerBoundType == BoundType.Standard ? " >= ? " : " > ? ")
                     + "AND " + colName + (range.UpperBoundType == BoundType.Standard ? " <= ? " : " < ? ") + ") ";
             }
             else if (range.Start.HasValue && range.LowerBoundType != BoundType.Unbouded)
             {
-                parameterValues.Add(vTmp);
+                parameterValues.Add(vonParameter);
                 return " " + colName + (range.LowerBoundType == BoundType.Standard ? " >= ? " : " > ? ");
             }
             else if (range.End.HasValue && range.UpperBoundType != BoundType.Unbouded)
             {
-                parameterValues.Add(bTmp);
+                parameterValues.Add(bisParameter);
                 return " " + colName + (range.UpperBoundType == BoundType.Standard ? " <= ? " : " < ? ");
             }
             return string.Empty;
@@ -1201,13 +1201,13 @@ namespace Utilities.Database
                 return string.Empty;
 
             // DBNull is a placeholder only; nothing is added unless value is present.
-            DBParameterValue valueTmp = DBNull.Value;
+            DBParameterValue valueParameter = DBNull.Value;
             if (value.HasValue)
-                valueTmp = value.Value;
+                valueParameter = value.Value;
 
             if (value.HasValue)
             {
-                parameterValues.Add(valueTmp);
+                parameterValues.Add(valueParameter);
 
                 return " " + colName + " = ? ";
             }
@@ -1241,13 +1241,13 @@ namespace Utilities.Database
             if (skipIf is not null && skipIf(value))
                 return string.Empty;
 
-            DBParameterValue valueTmp = DBNull.Value;
+            DBParameterValue valueParameter = DBNull.Value;
             if (value.HasValue)
-                valueTmp = value.Value;
+                valueParameter = value.Value;
 
             if (value.HasValue)
             {
-                parameterValues.Add(valueTmp);
+                parameterValues.Add(valueParameter);
 
                 return " " + colName + " = ? ";
             }
@@ -1289,13 +1289,13 @@ namespace Utilities.Database
             if (fmt is null)
                 throw new ArgumentNullException(nameof(fmt));
 
-            DBParameterValue valueTmp = DBNull.Value;
+            DBParameterValue valueParameter = DBNull.Value;
             if (value.HasValue)
-                valueTmp = value.Value.ToString(fmt, CultureInfo.InvariantCulture);
+                valueParameter = value.Value.ToString(fmt, CultureInfo.InvariantCulture);
 
             if (value.HasValue)
             {
-                parameterValues.Add(valueTmp);
+                parameterValues.Add(valueParameter);
                 return " " + colName + " = ? ";
             }
             return " " + colName + " IS NULL ";
@@ -1332,13 +1332,13 @@ namespace Utilities.Database
 
             // doFmt is called only for a present value. A null value yields IS NULL with no
             // parameter.
-            DBParameterValue valueTmp = DBNull.Value;
+            DBParameterValue valueParameter = DBNull.Value;
             if (value.HasValue)
-                valueTmp = doFmt(value.Value);
+                valueParameter = doFmt(value.Value);
 
             if (value is not null)
             {
-                parameterValues.Add(valueTmp);
+                parameterValues.Add(valueParameter);
                 return " " + colName + " = ? ";
             }
             return " " + colName + " IS NULL ";
@@ -1371,13 +1371,13 @@ namespace Utilities.Database
             // lengths 15 and 40 with a 20-character value give the first 15 characters and then
             // the next 5. skipIf is not passed on, so each piece is compared even when it is
             // empty.
-            string tmpVal = value!;
+            string remaining = value!;
             var parts = new List<string>(mergedStringAttribute.ColumnNames.Length);
             foreach (var item in mergedStringAttribute.GetColumnNames(options.GetAvailableColumns, options.DataClassOptions))
             {
-                parts.Add(WhereEquals(options.Connection, parameterValues, item.First, tmpVal.SafeSubstring(0, item.Second), caseSensitive, culture, null));
+                parts.Add(WhereEquals(options.Connection, parameterValues, item.First, remaining.SafeSubstring(0, item.Second), caseSensitive, culture, null));
                 // The remainder after this column's share moves on to the next column.
-                tmpVal = tmpVal.SafeSubstring(item.Second);
+                remaining = remaining.SafeSubstring(item.Second);
             }
 
             if (parts.Count == 0)
@@ -1507,21 +1507,21 @@ namespace Utilities.Database
             if (skipIf is not null && skipIf(value))
                 return string.Empty;
 
-            DBParameterValue valueTmp = DBNull.Value;
+            DBParameterValue valueParameter = DBNull.Value;
             if (value.HasValue)
             {
                 // With fmt, the number is sent as an invariant-culture string; without fmt, it is
                 // sent as the typed int.
-                var tmp = (IFormattable)value.Value;
+                var formattable = (IFormattable)value.Value;
                 if (fmt is not null)
-                    valueTmp = tmp.ToString(fmt, CultureInfo.InvariantCulture);
+                    valueParameter = formattable.ToString(fmt, CultureInfo.InvariantCulture);
                 else
-                    valueTmp = value.Value;
+                    valueParameter = value.Value;
             }
 
             if (value.HasValue)
             {
-                parameterValues.Add(valueTmp);
+                parameterValues.Add(valueParameter);
 
                 return " " + colName + " <> ? ";
             }
@@ -1557,21 +1557,21 @@ namespace Utilities.Database
             if (skipIf is not null && skipIf(value))
                 return string.Empty;
 
-            DBParameterValue valueTmp = DBNull.Value;
+            DBParameterValue valueParameter = DBNull.Value;
             if (value.HasValue)
             {
                 // With fmt, the decimal is sent as an invariant-culture string, e.g. "0.00" turns
                 // 1.5m into "1.50". Without fmt, the typed value is sent.
-                var tmp = (IFormattable)value.Value;
+                var formattable = (IFormattable)value.Value;
                 if (fmt is not null)
-                    valueTmp = tmp.ToString(fmt, CultureInfo.InvariantCulture);
+                    valueParameter = formattable.ToString(fmt, CultureInfo.InvariantCulture);
                 else
-                    valueTmp = value.Value;
+                    valueParameter = value.Value;
             }
 
             if (value.HasValue)
             {
-                parameterValues.Add(valueTmp);
+                parameterValues.Add(valueParameter);
 
                 return " " + colName + " <> ? ";
             }
@@ -1613,13 +1613,13 @@ namespace Utilities.Database
             if (fmt is null)
                 throw new ArgumentNullException(nameof(fmt));
 
-            DBParameterValue valueTmp = DBNull.Value;
+            DBParameterValue valueParameter = DBNull.Value;
             if (value.HasValue)
-                valueTmp = value.Value.ToString(fmt, CultureInfo.InvariantCulture);
+                valueParameter = value.Value.ToString(fmt, CultureInfo.InvariantCulture);
 
             if (value.HasValue)
             {
-                parameterValues.Add(valueTmp);
+                parameterValues.Add(valueParameter);
                 return " " + colName + " <> ? ";
             }
             return " " + colName + " IS NOT NULL ";
@@ -1655,13 +1655,13 @@ namespace Utilities.Database
             if (skipIf is not null && skipIf(value))
                 return string.Empty;
 
-            DBParameterValue valueTmp = DBNull.Value;
+            DBParameterValue valueParameter = DBNull.Value;
             if (value.HasValue)
-                valueTmp = doFmt(value.Value);
+                valueParameter = doFmt(value.Value);
 
             if (value is not null)
             {
-                parameterValues.Add(valueTmp);
+                parameterValues.Add(valueParameter);
                 return " " + colName + " <> ? ";
             }
             return " " + colName + " IS NOT NULL ";

@@ -57,26 +57,26 @@ namespace Utilities.Database
     public override string ToString(int indentLevel)
     {
       // Two spaces per indent level; level 0 or below gives no indent.
-      string str1 = indentLevel > 0 ? new string(' ', indentLevel * 2) : string.Empty;
-      string str2;
+      string indent = indentLevel > 0 ? new string(' ', indentLevel * 2) : string.Empty;
+      string operatorText;
       switch (this.LogicalOperator)
       {
         case LogicalOperator.And:
-          str2 = " AND ";
+          operatorText = " AND ";
           break;
         case LogicalOperator.Or:
-          str2 = " OR ";
+          operatorText = " OR ";
           break;
         default:
           throw new ArgumentException("invalid enum value", nameof (LogicalOperator));
       }
-      string str3 = str2;
+      string separator = operatorText;
       // With Linebreak the operator starts a new line, e.g. "a\nAND b".
       if (this.Linebreak)
-        str3 = "\n" + str3.TrimStart(Array.Empty<char>());
+        separator = "\n" + separator.TrimStart(Array.Empty<char>());
       // Children are indented only when Linebreak is set, one extra level inside brackets;
       // otherwise they get level 0.
-      return str1 + (this.Brackets ? "(" : "") + StrUtils.JoinAsString(this.Children.Select<WhereClause, string>((Func<WhereClause, string>) (c => c.ToString(this.Linebreak ? (this.Brackets ? indentLevel + 1 : indentLevel) : 0))), str3) + (this.Brackets ? str1 + ")" : "");
+      return indent + (this.Brackets ? "(" : "") + StrUtils.JoinAsString(this.Children.Select<WhereClause, string>((Func<WhereClause, string>) (c => c.ToString(this.Linebreak ? (this.Brackets ? indentLevel + 1 : indentLevel) : 0))), separator) + (this.Brackets ? indent + ")" : "");
     }
   }
 }
