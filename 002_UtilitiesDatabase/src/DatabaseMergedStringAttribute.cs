@@ -70,15 +70,15 @@ namespace Utilities.Database
 
       for (int i = 0; i < colNames.Count; i++)
       {
-        var st = colNames[i].Second;
+        var length = colNames[i].Second;
         var s = reader.GetAsString(pos++);
         // Every part except the last is padded and cut to exactly its column length, so a
         // trailing-space-trimmed database value keeps the following part at the right offset.
         // Example: lengths 5 and 10, values "ab" and "cd" give "ab   cd" before trimming.
-        s = s.PadRight(st);
+        s = s.PadRight(length);
         if (i + 1 < colNames.Count)
         {
-          s = s.SafeSubstring(0, st);
+          s = s.SafeSubstring(0, length);
         }
         sb.Append(s);
       }
@@ -98,12 +98,12 @@ namespace Utilities.Database
 
       for (int i = 0; i < colNames.Count; i++)
       {
-        var st = colNames[i].Second;
+        var length = colNames[i].Second;
         var s = reader.GetAsString(pos++);
-        s = s.PadRight(st);
+        s = s.PadRight(length);
         if (i + 1 < colNames.Count)
         {
-          s = s.SafeSubstring(0, st);
+          s = s.SafeSubstring(0, length);
         }
         sb.Append(s);
       }
@@ -172,7 +172,7 @@ namespace Utilities.Database
         return string.Empty;
 
       var colNames = FilterColumns(getAvailableColumns, ColumnNames, ColumnLengths, columnNamePrefix, columnNamePostfix);
-      var colNames2 = colNames.Select(i => i.First).ToImmutableArray();
+      var names = colNames.Select(i => i.First).ToImmutableArray();
       var colLengths = colNames.Select(i => i.Second).ToImmutableArray();
 
       List<string> fieldConditions = [];
@@ -181,9 +181,9 @@ namespace Utilities.Database
       // parameter, so parameter order must match the "?" order in the result.
       text = '%' + text.ToUpper(CultureInfo.CurrentCulture) + '%';
       // First a match inside each single column.
-      for (int i = 0; i < colNames2.Length; i++)
+      for (int i = 0; i < names.Length; i++)
       {
-        fieldConditions.Add(" UCASE(" + colNames2[i] + ") LIKE ? ");
+        fieldConditions.Add(" UCASE(" + names[i] + ") LIKE ? ");
         parameterValues.Add(text);
       }
 
@@ -192,13 +192,13 @@ namespace Utilities.Database
 
       // Then each pair of neighbouring columns is joined, so text split across a column boundary
       // can still be found.
-      for (int i = 0; i + 1 < colNames2.Length; i++)
+      for (int i = 0; i + 1 < names.Length; i++)
       {
         var str = new System.Text.StringBuilder();
         if (isSqlServer)
         {
           // On SQL Server the two columns are simply concatenated.
-          str.Append(colNames2[i] + " + " + colNames2[i + 1]);
+          str.Append(names[i] + " + " + names[i + 1]);
         }
         else
         {
@@ -211,10 +211,10 @@ namespace Utilities.Database
           string blanks = new(' ', width1);
           str.AppendLine("CONCAT(")
             .AppendLine("    CONCAT(")
-            .AppendLine("      SUBSTRING(" + colNames2[i] + "," + (colLengths[i] - width1 + 1).ToString(culture) + "," + width1.ToString(culture) + "),")
-            .AppendLine("      SUBSTRING('" + blanks + "',1," + colLengths[i].ToString(culture) + " - LENGTH(" + colNames2[i] + "))")
+            .AppendLine("      SUBSTRING(" + names[i] + "," + (colLengths[i] - width1 + 1).ToString(culture) + "," + width1.ToString(culture) + "),")
+            .AppendLine("      SUBSTRING('" + blanks + "',1," + colLengths[i].ToString(culture) + " - LENGTH(" + names[i] + "))")
             .AppendLine("    ),")
-            .AppendLine("    SUBSTRING(" + colNames2[i + 1] + ",1," + width2.ToString(culture) + ")")
+            .AppendLine("    SUBSTRING(" + names[i + 1] + ",1," + width2.ToString(culture) + ")")
             .Append("  )")
             ;
         }

@@ -84,7 +84,7 @@ namespace Utilities.Database
             {
                 // The format is fixed to "yyyy-MM-dd" regardless of other settings; only YearMod
                 // is passed through.
-                var value2 = DatabaseYearMonthDayAsStringAttribute.Parse(
+                var date = DatabaseYearMonthDayAsStringAttribute.Parse(
                     new object[] { reader.GetAsString(ref pos, "") },
                     "yyyy-MM-dd",
                     YearMod);
@@ -92,9 +92,9 @@ namespace Utilities.Database
                 if (StartIndex + i >= listCount)
                     continue;
                 if (list != null)
-                    list[StartIndex + i] = value2 ?? YearMonthDay.MinValue;
+                    list[StartIndex + i] = date ?? YearMonthDay.MinValue;
                 else
-                    nullableList![StartIndex + i] = value2;
+                    nullableList![StartIndex + i] = date;
             }
         }
 

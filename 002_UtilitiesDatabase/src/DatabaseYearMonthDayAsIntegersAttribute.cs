@@ -95,19 +95,19 @@ namespace Utilities.Database
         /// </summary>
         public static YearMonthDay? Parse(IList<object> colValues, int yearMod)
         {
-            var o1 = colValues[0];
-            var o2 = colValues[1];
-            var o3 = colValues[2];
+            var yearValue = colValues[0];
+            var monthValue = colValues[1];
+            var dayValue = colValues[2];
 
-            if (o1 == null || o2 == null || o3 == null)
+            if (yearValue == null || monthValue == null || dayValue == null)
                 return null;
-            else if (DBNull.Value.Equals(o1) || DBNull.Value.Equals(o2) || DBNull.Value.Equals(o3))
+            else if (DBNull.Value.Equals(yearValue) || DBNull.Value.Equals(monthValue) || DBNull.Value.Equals(dayValue))
                 return null;
             var c = CultureInfo.InvariantCulture;
 
-            var year = Convert.ToInt32(o1, c);
-            var month = Convert.ToInt32(o2, c);
-            var day = Convert.ToInt32(o3, c);
+            var year = Convert.ToInt32(yearValue, c);
+            var month = Convert.ToInt32(monthValue, c);
+            var day = Convert.ToInt32(dayValue, c);
 
             var result = new YearMonthDay(year, month, day);
             if (yearMod != 0)
