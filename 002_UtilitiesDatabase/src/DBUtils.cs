@@ -1099,9 +1099,9 @@ namespace Utilities.Database {
         }
         try {
           var result = 0;
-          var resultx = com.ExecuteScalar();
-          if (resultx != null && !DBNull.Value.Equals(resultx)) {
-            result = Convert.ToInt32(resultx, CultureInfo.InvariantCulture);
+          var scalar = com.ExecuteScalar();
+          if (scalar != null && !DBNull.Value.Equals(scalar)) {
+            result = Convert.ToInt32(scalar, CultureInfo.InvariantCulture);
           }
           // An empty table, NULL or a max of 0 yields defaultValue, which then still gets +1 when
           // there is no where clause; default 1 gives 2.
@@ -1169,7 +1169,7 @@ namespace Utilities.Database {
 
       string createTable = string.Empty;
       string pre = string.Empty;
-      string pre2 = string.Empty;
+      string prevLine = string.Empty;
 
       // The appended newline ensures the last line is terminated before comment stripping and line
       // splitting.
@@ -1217,15 +1217,15 @@ namespace Utilities.Database {
             line = "[";
           }
           if (line.StartsWith("(", StringComparison.Ordinal)) {
-            // pre and pre2 hold the output and the line from the previous iteration, so this
+            // pre and prevLine hold the output and the line from the previous iteration, so this
             // rewrites the previous column line without its last character (its trailing comma)
-            // and closes the bracket; pre2 being empty here makes Substring throw.
-            createTable = pre + pre2.Substring(0, pre2.Length - 1) + "]," + Environment.NewLine;
+            // and closes the bracket; prevLine being empty here makes Substring throw.
+            createTable = pre + prevLine.Substring(0, prevLine.Length - 1) + "]," + Environment.NewLine;
           }
           if (line.StartsWith("primary ", StringComparison.OrdinalIgnoreCase) || line.StartsWith("#", StringComparison.Ordinal)) {
             // Same previous-line rewrite as above, but without the closing bracket; the current
             // line is dropped.
-            createTable = pre + pre2.Substring(0, pre2.Length - 1) + Environment.NewLine;
+            createTable = pre + prevLine.Substring(0, prevLine.Length - 1) + Environment.NewLine;
             line = "";
           }
           line = line.Replace(" smallint", "%", StringComparison.OrdinalIgnoreCase);
@@ -1400,7 +1400,7 @@ namespace Utilities.Database {
         // These two snapshots must be taken before appending, because the branches above rebuild
         // the output from the state one line back.
         pre = createTable;
-        pre2 = line;
+        prevLine = line;
 
         createTable = createTable + line + Environment.NewLine;
       }

@@ -49,11 +49,11 @@ namespace Utilities.Database
     {
       get
       {
-        if (this.Commandline.GetBoolean("", "-usesqlini", out var value1, false))
-          return value1;
-        if (this.Commandline.GetBoolean("", "--usesqlini", out value1, false))
-          return value1;
-        return !this.Settings.GetBoolean("sql.ini", "Use", out value1, false) || value1;
+        if (this.Commandline.GetBoolean("", "-usesqlini", out var value, false))
+          return value;
+        if (this.Commandline.GetBoolean("", "--usesqlini", out value, false))
+          return value;
+        return !this.Settings.GetBoolean("sql.ini", "Use", out value, false) || value;
       }
     }
 

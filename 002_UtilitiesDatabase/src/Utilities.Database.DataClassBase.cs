@@ -281,8 +281,8 @@ namespace Utilities.Database
 
          // Without an attribute, or with an attribute that returns no names, the column name is
          // prefix + member name + postfix. Example: "T_" + "Id" + "" gives "T_Id".
-         string name1 = ColumnNamePrefix + member.Name + ColumnNamePostfix;
-         return new[] { string.Format(ic, fmt, name1) };
+         string defaultName = ColumnNamePrefix + member.Name + ColumnNamePostfix;
+         return new[] { string.Format(ic, fmt, defaultName) };
       }
 
       public IEnumerable<string> GetColumnNames<T>(
@@ -1004,11 +1004,11 @@ namespace Utilities.Database
          // continues only in stmt.
          foreach (object value in GetExportValues(key, args.KeyFields))
          {
-            int i1 = stmt.IndexOf('?', index);
+            int markerIndex = stmt.IndexOf('?', index);
 
-            sb.Append(stmt.Substring(index, i1 - index) + ObjectValue(value, escapeString));
+            sb.Append(stmt.Substring(index, markerIndex - index) + ObjectValue(value, escapeString));
 
-            index = i1 + 1;
+            index = markerIndex + 1;
          }
 
          // This appends whatever follows the last placeholder. It matters when the statement ends
@@ -1064,20 +1064,20 @@ namespace Utilities.Database
          // lists key columns before data columns.
          foreach (object value in GetExportValues(key, args.KeyFields))
          {
-            int i1 = stmt.IndexOf('?', index);
+            int markerIndex = stmt.IndexOf('?', index);
 
-            sb.Append(stmt.Substring(index, i1 - index) + ObjectValue(value, escapeString));
+            sb.Append(stmt.Substring(index, markerIndex - index) + ObjectValue(value, escapeString));
 
-            index = i1 + 1;
+            index = markerIndex + 1;
          }
 
          foreach (object value in GetExportValues(data, args.DataFields))
          {
-            int i1 = stmt.IndexOf('?', index);
+            int markerIndex = stmt.IndexOf('?', index);
 
-            sb.Append(stmt.Substring(index, i1 - index) + ObjectValue(value, escapeString));
+            sb.Append(stmt.Substring(index, markerIndex - index) + ObjectValue(value, escapeString));
 
-            index = i1 + 1;
+            index = markerIndex + 1;
          }
 
          if (index < stmt.Length)
@@ -1201,20 +1201,20 @@ namespace Utilities.Database
          // values into SET columns.
          foreach (object value in GetExportValues(data, args.DataFields))
          {
-            int i1 = stmt.IndexOf('?', index);
+            int markerIndex = stmt.IndexOf('?', index);
 
-            sb.Append(stmt.Substring(index, i1 - index) + ObjectValue(value, escapeString));
+            sb.Append(stmt.Substring(index, markerIndex - index) + ObjectValue(value, escapeString));
 
-            index = i1 + 1;
+            index = markerIndex + 1;
          }
 
          foreach (object value in GetExportValues(key, args.KeyFields))
          {
-            int i1 = stmt.IndexOf('?', index);
+            int markerIndex = stmt.IndexOf('?', index);
 
-            sb.Append(stmt.Substring(index, i1 - index) + ObjectValue(value, escapeString));
+            sb.Append(stmt.Substring(index, markerIndex - index) + ObjectValue(value, escapeString));
 
-            index = i1 + 1;
+            index = markerIndex + 1;
          }
 
          if (index < stmt.Length)

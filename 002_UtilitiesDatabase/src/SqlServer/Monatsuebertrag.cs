@@ -542,10 +542,10 @@ namespace Utilities.Database.SqlServer
 
             // IndexOf returns -1 for an unknown column name, and Array.Copy then throws.
             int ix = row.Table.Columns.IndexOf(firstColName); // find index for column this way, because it is difficult to pass the index around and ensure it is right
-            T[] tmp = new T[len];
-            Array.Copy(row.ItemArray, ix, tmp, 0, len);
+            T[] values = new T[len];
+            Array.Copy(row.ItemArray, ix, values, 0, len);
             return
-                System.Collections.Immutable.ImmutableArray.Create(tmp);
+                System.Collections.Immutable.ImmutableArray.Create(values);
         }
 
         /// <summary>
