@@ -904,7 +904,7 @@ namespace Utilities.Database
 				TotalCount = this.Count
 			};
 
-			PreparedCommand? saveCommand = null;
+			PreparedCommand? existsCommand = null;
 			PreparedCommand? insertCommand = null;
 			PreparedCommand? updateCommand = null;
 
@@ -940,7 +940,7 @@ namespace Utilities.Database
 					try
 					{
 						if (item.SaveToDB(con,
-							ref saveCommand,
+							ref existsCommand,
 							ref insertCommand,
 							ref updateCommand,
 							onUpdateCounterMismatch: (i, j) => onUpdateCounterMismatch is null || onUpdateCounterMismatch.Invoke(i, j, args)))
@@ -972,7 +972,7 @@ namespace Utilities.Database
 			} // try
 			finally
 			{
-				saveCommand?.Dispose();
+				existsCommand?.Dispose();
 				insertCommand?.Dispose();
 				updateCommand?.Dispose();
 			}
