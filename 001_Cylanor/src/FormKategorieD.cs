@@ -221,7 +221,7 @@ namespace Cylanor
             var serial = Owner is MainForm mainForm ? mainForm.Registration.Seriennummer : "______DRAVOTIX";
             // The rent-increase clause refers to sub-paragraph b) for a fixed-term contract and a)
             // otherwise.
-            var abstaz = ctrlVertragsdauer.IstBefristet ? @"b)" : @"a)";
+            var absatz = ctrlVertragsdauer.IstBefristet ? @"b)" : @"a)";
 
             // The append order is the order of the sections in the printed contract.
             var document = new PrintVertrag("KatD", Anwendungsbereich.None, serial)
@@ -232,7 +232,7 @@ namespace Cylanor
                 .AppendVertragsdauer(ctrlVertragsdauer, ctrlPrintButtons.PrintCovid19)
                 .AppendMietzinsBestandteile(ctrlMietzinsZahlungUndBestandteile, ctrlVertragsdauer)
                 .AppendMietzinsBefristet(ctrlBefristeterMietzins, ctrlVertragsdauer)
-                .AppendMietzinsErhoehungLtPar18Und16(ctrlErhoehungLtPar18Und16, abstaz)
+                .AppendMietzinsErhoehungLtPar18Und16(ctrlErhoehungLtPar18Und16, absatz)
                 .AppendIndex(null)
                 .AppendBetriebskostenanteil(ctrlTopBeschreibung, ctrlMietzinsanteile)
                 .AppendVersicherungen(ctrlVersicherungen)

@@ -239,14 +239,14 @@ namespace Cylanor
 
             foreach (var line in lines.Where(text => !string.IsNullOrWhiteSpace(text)))
             {
-                var indexNaeheung = t.AddRow().Cells[1].AddParagraph();
+                var indexParagraph = t.AddRow().Cells[1].AddParagraph();
 
-                indexNaeheung.Format.Alignment = ParagraphAlignment.Justify;
+                indexParagraph.Format.Alignment = ParagraphAlignment.Justify;
                 // A line containing a tab gets a hanging indent, so wrapped text aligns after the
                 // tab.
                 if (line.Contains("\t"))
                 {
-                    indexNaeheung.SetIndent();
+                    indexParagraph.SetIndent();
                 }
 
                 // The reference month depends only on indexierung, so it is the same for every
@@ -274,14 +274,14 @@ namespace Cylanor
                         // The input widths of 6, 8 and 10 are passed on as given, and the
                         // missing-value fallback is an empty string, so a null Indexierung still
                         // prints all three blanks.
-                        case 1: indexNaeheung.AddFormattedTextInput(Styles.InputText, indexierung?.Indexbezeichnung ?? string.Empty, 6, ParagraphAlignment.Left); break;
+                        case 1: indexParagraph.AddFormattedTextInput(Styles.InputText, indexierung?.Indexbezeichnung ?? string.Empty, 6, ParagraphAlignment.Left); break;
                         // The index figure always shows at least two decimals and at most four, so
                         // 112.5 prints as 112.50 (the separator follows the current culture) and
                         // 112.12345 prints as 112.1235.
-                        case 2: indexNaeheung.AddFormattedTextInput(Styles.InputText, (indexierung != null ? NullableUtils.ToString(indexierung.Indexzahl, "0.00##", CultureInfo.CurrentCulture, "") : null) ?? string.Empty, 8, ParagraphAlignment.Left); break;
-                        case 3: indexNaeheung.AddFormattedTextInput(Styles.InputText, indexBezugsmonat, 10, ParagraphAlignment.Left); break;
+                        case 2: indexParagraph.AddFormattedTextInput(Styles.InputText, (indexierung != null ? NullableUtils.ToString(indexierung.Indexzahl, "0.00##", CultureInfo.CurrentCulture, "") : null) ?? string.Empty, 8, ParagraphAlignment.Left); break;
+                        case 3: indexParagraph.AddFormattedTextInput(Styles.InputText, indexBezugsmonat, 10, ParagraphAlignment.Left); break;
                     }
-                    indexNaeheung.AddFormattedText(Styles.Text, p[i]);
+                    indexParagraph.AddFormattedText(Styles.Text, p[i]);
                 }
             }
             // The number is placed only in the first row's numbering cell, after all lines exist,

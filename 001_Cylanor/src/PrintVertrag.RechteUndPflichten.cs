@@ -45,16 +45,16 @@ namespace Cylanor
                 (this.Anwendungsbereich != global::Cylanor.Anwendungsbereich.Vollanwendungsbereich)
                )
             {
-                var obszwMMErhoehungsabsaetzen = this.GetText("MietzinsAbsatz0", "");
+                var mietzinsAbsatz0 = this.GetText("MietzinsAbsatz0", "");
 
-                obszwMMErhoehungsabsaetzen += " Liegen zwischen dem Eintritt der Fälligkeit eines etwaigen Fehlbetrages zu Lasten des Mieters un dem Abschluss des Mietvertrages nicht mehr als zwei Monate, so wird der Vermieter den Fehlbetrag nicht einheben.";
+                mietzinsAbsatz0 += " Liegen zwischen dem Eintritt der Fälligkeit eines etwaigen Fehlbetrages zu Lasten des Mieters un dem Abschluss des Mietvertrages nicht mehr als zwei Monate, so wird der Vermieter den Fehlbetrag nicht einheben.";
 
                 Utilities.MigraDoc.Utils.AppendRows(
                     table,
                     row =>
                     {
                         PrintVertragExtensions.SetCellText(row, 0, $"{ IncNumbering(1).ToString(CultureInfo.CurrentCulture) }.", isBold: false);
-                        PrintVertragExtensions.SetCellText(row, 1, obszwMMErhoehungsabsaetzen, isBold: false, alignment: ParagraphAlignment.Justify);
+                        PrintVertragExtensions.SetCellText(row, 1, mietzinsAbsatz0, isBold: false, alignment: ParagraphAlignment.Justify);
                     }
                 );
             }
@@ -180,10 +180,10 @@ namespace Cylanor
                 Utilities.MigraDoc.Utils.AddRow(table, row =>
                 {
                     PrintVertragExtensions.SetCellText(row, 0, IncNumbering(1).ToString(CultureInfo.CurrentCulture) + ".", isBold: false);
-                    Utilities.MigraDoc.Utils.AddParagraph(row.Cells[1], this.Styles.Text, Style =>
+                    Utilities.MigraDoc.Utils.AddParagraph(row.Cells[1], this.Styles.Text, par =>
                     {
-                        Style.Format.Alignment = ParagraphAlignment.Justify;
-                        Utilities.MigraDoc.Utils.AddFormattedText(Style, this.Styles.Text, text);
+                        par.Format.Alignment = ParagraphAlignment.Justify;
+                        Utilities.MigraDoc.Utils.AddFormattedText(par, this.Styles.Text, text);
                     });
                 });
             }
@@ -238,10 +238,10 @@ namespace Cylanor
                 Utilities.MigraDoc.Utils.AddRow(table, row =>
                 {
                     PrintVertragExtensions.SetCellText(row, 0, IncNumbering(1).ToString(CultureInfo.CurrentCulture) + ".", isBold: false);
-                    Utilities.MigraDoc.Utils.AddParagraph(row.Cells[1], this.Styles.Text, Style =>
+                    Utilities.MigraDoc.Utils.AddParagraph(row.Cells[1], this.Styles.Text, par =>
                     {
-                        Style.Format.Alignment = ParagraphAlignment.Justify;
-                        Utilities.MigraDoc.Utils.AddFormattedText(Style, this.Styles.Text, text);
+                        par.Format.Alignment = ParagraphAlignment.Justify;
+                        Utilities.MigraDoc.Utils.AddFormattedText(par, this.Styles.Text, text);
                     });
                 });
             }
@@ -299,10 +299,10 @@ namespace Cylanor
                 Utilities.MigraDoc.Utils.AddRow(table, row =>
                 {
                     PrintVertragExtensions.SetCellText(row, 0, IncNumbering(1).ToString(CultureInfo.CurrentCulture) + ".", isBold: false);
-                    Utilities.MigraDoc.Utils.AddParagraph(row.Cells[1], this.Styles.Text, Style =>
+                    Utilities.MigraDoc.Utils.AddParagraph(row.Cells[1], this.Styles.Text, par =>
                     {
-                        Style.Format.Alignment = ParagraphAlignment.Justify;
-                        Utilities.MigraDoc.Utils.AddFormattedText(Style, this.Styles.Text, text);
+                        par.Format.Alignment = ParagraphAlignment.Justify;
+                        Utilities.MigraDoc.Utils.AddFormattedText(par, this.Styles.Text, text);
                     });
                 });
 
@@ -343,19 +343,19 @@ namespace Cylanor
             {
                 PrintVertragExtensions.SetCellText(row, 0, IncNumbering(1).ToString(CultureInfo.CurrentCulture) + ".", isBold: false);
 
-                Utilities.MigraDoc.Utils.AddParagraph(row.Cells[1], this.Styles.Text, Style =>
+                Utilities.MigraDoc.Utils.AddParagraph(row.Cells[1], this.Styles.Text, par =>
                 {
-                    Style.Format.Alignment = ParagraphAlignment.Justify;
-                    Utilities.MigraDoc.Utils.AddFormattedText(Style, this.Styles.Text, this.GetText("UntervermietungText1", ""));
+                    par.Format.Alignment = ParagraphAlignment.Justify;
+                    Utilities.MigraDoc.Utils.AddFormattedText(par, this.Styles.Text, this.GetText("UntervermietungText1", ""));
                 });
             });
 
             // True unless the contract is MV_Angemessen outside the Vollanwendungsbereich. Only
             // then are the four bullet points listed under the first paragraph.
-            var notonlyBGB =    (this.MietvertragArt != PrintVertrag.MV_Angemessen) 
+            var fullMRG =       (this.MietvertragArt != PrintVertrag.MV_Angemessen) 
                              || (this.Anwendungsbereich == global::Cylanor.Anwendungsbereich.Vollanwendungsbereich);
 
-            if (notonlyBGB)
+            if (fullMRG)
             {
                 // The non-breaking spaces push the bullet in from the cell edge. Ordinary spaces
                 // at the start of a line might not show.
@@ -424,10 +424,10 @@ namespace Cylanor
             Utilities.MigraDoc.Utils.AddRow(table, row =>
             {
                 PrintVertragExtensions.SetCellText(row, 0, IncNumbering(1).ToString(CultureInfo.CurrentCulture) + ".", isBold: false);
-                Utilities.MigraDoc.Utils.AddParagraph(row.Cells[1], this.Styles.Text, Style =>
+                Utilities.MigraDoc.Utils.AddParagraph(row.Cells[1], this.Styles.Text, par =>
                 {
-                    Style.Format.Alignment = ParagraphAlignment.Justify;
-                    Utilities.MigraDoc.Utils.AddFormattedText(Style, this.Styles.Text, this.GetText("UntervermietungText2", ""));
+                    par.Format.Alignment = ParagraphAlignment.Justify;
+                    Utilities.MigraDoc.Utils.AddFormattedText(par, this.Styles.Text, this.GetText("UntervermietungText2", ""));
                 });
             });
 

@@ -161,14 +161,13 @@ namespace Cylanor
 		}
 
 		/// <summary>
-		/// The parameter holds the signature data, not costs; attachments are always printed by
-		/// this overload.
+		/// Attachments are always printed by this overload.
 		/// </summary>
-		public PrintVertrag AppendUnterschrift(IReadOnlyUnterschrift kosten)
+		public PrintVertrag AppendUnterschrift(IReadOnlyUnterschrift unterschrift)
 		{
-			if (kosten == null)
-				throw new ArgumentNullException(nameof(kosten));
-			return AppendUnterschrift(kosten.Ort, kosten.Datum, true, kosten.Beilagen);
+			if (unterschrift == null)
+				throw new ArgumentNullException(nameof(unterschrift));
+			return AppendUnterschrift(unterschrift.Ort, unterschrift.Datum, true, unterschrift.Beilagen);
 		}
 
 		/// <param name="printBeilagen">Drucke 1.5 cm weniger, da der Abschnitt "Beilagen: [Anzahl] aufzunehmen ist.</param>
