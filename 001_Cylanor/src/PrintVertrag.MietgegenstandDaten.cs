@@ -267,9 +267,9 @@ namespace Cylanor
                         // Each row's width is the checkbox glyph, plus 5 mm of slack, plus the
                         // label in the body text font. minW keeps the widest row so that every
                         // label fits on one line in column 1.
-                        Unit w = (Unit)Utilities.MigraDoc.Utils.GetTextWidth(checkBoxFont, check[i])
+                        Unit w = Utilities.MigraDoc.Utils.GetTextWidth(checkBoxFont, check[i])
                             + Unit.FromMillimeter(5)
-                            + (Unit)sec.Document.GetTextWidth(Styles.Text.Font, rowText[i]);
+                            + sec.Document.GetTextWidth(Styles.Text.Font, rowText[i]);
                         if (minW < w)
                             minW = w;
                     });
