@@ -536,8 +536,7 @@ namespace Cylanor
                     using (var fs = System.IO.File.OpenRead(filename))
                     {
                         // DTDs are ignored and external references are not resolved while reading.
-                        var xtr = new System.Xml.XmlTextReader(fs) { XmlResolver = null, DtdProcessing = System.Xml.DtdProcessing.Ignore };
-                        using (var reader = xtr)
+                        using (var reader = new System.Xml.XmlTextReader(fs) { XmlResolver = null, DtdProcessing = System.Xml.DtdProcessing.Ignore })
                         {
                             doc.Load(reader);
                         }

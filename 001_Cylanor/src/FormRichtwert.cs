@@ -191,7 +191,6 @@ namespace Cylanor
 		/// </summary>
 		public override void XmlSyncFields(XmlNode root, XmlDirection direction)
 		{
-			XmlNode node;
 			XmlElement elm = Utils.XmlGetParts(root);
 
 			XmlElement vertrag = Utils.XmlGetPart(elm, "Vertrag");
@@ -227,8 +226,7 @@ namespace Cylanor
 
 			ctrlBeiblatt.XmlSyncFields(Utils.XmlGetPart(elm, "Beiblatt"), direction);
 
-			node = Utils.XmlGetPart(elm, "Covid19");
-			ctrlPrintButtons.XmlSyncFields(node, direction);
+			ctrlPrintButtons.XmlSyncFields(Utils.XmlGetPart(elm, "Covid19"), direction);
 
 			// After loading, the date is refreshed without resetting it, and the fee is copied
 			// from the reference control into the cost control.

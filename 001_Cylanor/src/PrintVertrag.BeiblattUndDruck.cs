@@ -69,9 +69,8 @@ namespace Cylanor {
 				Text = doc.AddStyle(MDStyle_Text, doc.Styles.Normal, s => { });
 
 				SmallText = doc.AddStyle(MDStyle_SmallText, MDStyle_Text, s => {
-					var font = s.Font;
 					// Derived from the 8 pt text style, giving 6 pt.
-					font.Size -= 2;
+					s.Font.Size -= 2;
 				});
 
 				Footer = doc.AddStyle(MDStyle_Footer, DO.StyleNames.Footer, s => {
@@ -190,8 +189,7 @@ namespace Cylanor {
 
 			ResourceManager resources = MigraDocPrintTexte.ResourceManager;
 
-			bool drucken = beiblatt.HausordnungDrucken;
-			if (drucken) {
+			if (beiblatt.HausordnungDrucken) {
 				AddHeading(Document.LastSection, "Hausordnung", 1);
 				Document.LastSection.AddParagraph(Styles.Text, par => {
 					par.AddFormattedText(Styles.Text, "zu deren Einhaltung sich der Mieter verpflichtet");

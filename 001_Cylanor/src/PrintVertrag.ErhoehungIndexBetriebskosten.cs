@@ -41,8 +41,7 @@ namespace Cylanor
             {
                 // The numbering cell also holds the sub-number after the main number, so it is
                 // widened by 3 mm here. Category D and Richtwert contracts print no number at all.
-                var c0 = t.Columns[0];
-                c0.Width += Unit.FromMillimeter(3);
+                t.Columns[0].Width += Unit.FromMillimeter(3);
                 getNumbering = parNr =>
                                {
                                    AddNumbering(parNr, 1, 0);
