@@ -669,7 +669,7 @@ namespace Utilities.Components
                 {
                     // Values are ORed as long, so this is meant for [Flags] enums; keys combined
                     // from several flags simply add their bits.
-                    result = result | ((T)cb.Key).ToInt64(System.Globalization.CultureInfo.InvariantCulture);
+                    result = result | cb.Key.ToInt64(System.Globalization.CultureInfo.InvariantCulture);
                 }
             }
             // Enum.ToObject builds the enum value from the combined bits.

@@ -591,7 +591,7 @@ namespace Utilities.Components
             {
                 // The snapshot is taken in finally, so even when an update throws, the next report
                 // is compared against this one rather than re-sending the same changes again.
-                info = pri.Clone() as ProgressInfo;
+                info = pri.Clone();
             }
         } // protected virtual void OnProgressChanged(object sender, ProgressChangedEventArgs e)
         /// <summary>

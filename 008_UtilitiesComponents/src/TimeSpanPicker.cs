@@ -491,7 +491,7 @@ public sealed class TimeSpanPicker : UserControl, INotifyPropertyChanged {
 
     [System.Security.Permissions.SecurityPermissionAttribute(System.Security.Permissions.SecurityAction.LinkDemand, Flags = System.Security.Permissions.SecurityPermissionFlag.UnmanagedCode)]
     protected override bool ProcessCmdKey(ref Message msg, Keys keyData) {
-        ((Control)this.ActiveControl).BackColor = System.Drawing.Color.White;
+        this.ActiveControl.BackColor = System.Drawing.Color.White;
 
         if(keyData == Keys.Right) {
             if(this.ActiveControl == this.edHours ||
@@ -503,7 +503,7 @@ public sealed class TimeSpanPicker : UserControl, INotifyPropertyChanged {
                     if(tb.SelectionStart == tb.Text.Length
                     && tb.SelectionLength == 0) {
                         /* Select next */
-                        this.SelectNextControl((Control)this.ActiveControl, true, true, true, true);
+                        this.SelectNextControl(this.ActiveControl, true, true, true, true);
                         return true;
                     }
                 }
@@ -515,7 +515,7 @@ public sealed class TimeSpanPicker : UserControl, INotifyPropertyChanged {
                     if(tb.SelectionStart == 0
                     && tb.SelectionLength == 0) {
                         /* Select previous */
-                        this.SelectNextControl((Control)this.ActiveControl, false, true, true, true);
+                        this.SelectNextControl(this.ActiveControl, false, true, true, true);
                         return true;
                     }
                 }
