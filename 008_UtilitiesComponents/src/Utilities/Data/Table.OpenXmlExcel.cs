@@ -71,7 +71,7 @@ namespace Utilities.Data
 					HeaderColIsMerged[c] = true;
 				}
 
-				Document.InsertText(info.ColumnStartIndex, HeaderRowsStartIndex, info.Text, 3, false);
+				Document.InsertText(info.ColumnStartIndex, HeaderRowsStartIndex, info.Text, OpenXmlExcelDocument.StyleHeadingIndex, false);
 				Document.MergeCells(info.ColumnStartIndex, HeaderRowsStartIndex, info.ColumnEndIndex, HeaderRowsStartIndex);
 			}
 
@@ -91,8 +91,8 @@ namespace Utilities.Data
 					HeaderRowsStartIndex,
 					headerText,
 					headerText.Contains("\n")
-						? 7
-						: 3,
+						? OpenXmlExcelDocument.StyleWrappedHeadingIndex
+						: OpenXmlExcelDocument.StyleHeadingIndex,
 					false
 				);
 				return;
@@ -109,8 +109,8 @@ namespace Utilities.Data
 					HeaderRowsStartIndex+1,
 					headerText,
 					headerText.Contains("\n")
-						? 7
-						: 3,
+						? OpenXmlExcelDocument.StyleWrappedHeadingIndex
+						: OpenXmlExcelDocument.StyleHeadingIndex,
 					false
 				);
 			}
@@ -121,8 +121,8 @@ namespace Utilities.Data
 					HeaderRowsStartIndex,
 					headerText,
 					headerText.Contains("\n")
-						? 7
-						: 3,
+						? OpenXmlExcelDocument.StyleWrappedHeadingIndex
+						: OpenXmlExcelDocument.StyleHeadingIndex,
 					false
 				);
 
