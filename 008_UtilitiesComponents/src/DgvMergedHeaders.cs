@@ -773,8 +773,7 @@ namespace Utilities.Components
 
             public Rectangle GetFullRectangle(int index)
             {
-                Rectangle topRect = this.Parent.GetCellDisplayRectangle(index, -1, false);
-                return topRect;
+                return this.Parent.GetCellDisplayRectangle(index, -1, false);
             }
 
             public Rectangle GetTopRectangle(int index, bool includeHiddenColumns)

@@ -95,15 +95,13 @@ namespace Utilities.Components
             valueToString ??= this.ValueToString;
 
             // New entries go after the existing ones; duplicates are kept.
-            var newEntries = this.Entries.Concat(CreateValues(values, valueToString)).ToList();
-            this.Entries = newEntries;
+            this.Entries = this.Entries.Concat(CreateValues(values, valueToString)).ToList();
         }
 
         public void RemoveEntries(Func<TValue, bool> removeCondition)
         {
             // Keeps the entries for which the condition is false.
-            var rem = this.Entries.Where(i => !removeCondition(i.First)).ToList();
-            this.Entries = rem;
+            this.Entries = this.Entries.Where(i => !removeCondition(i.First)).ToList();
         }
 
         /// <summary>

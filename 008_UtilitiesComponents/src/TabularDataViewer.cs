@@ -264,8 +264,7 @@ namespace Utilities.Components
 								// Both the first column (when ShowHeaderCol is set) and the header
 								// row are measured in bold, matching how they are drawn.
 								bool header = (ShowHeaderCol && col == 0) || row == -1;
-								var tsize = g.MeasureString(text, header ? headerFont : Font);
-								size = tsize.ToSize();
+								size = g.MeasureString(text, header ? headerFont : Font).ToSize();
 							}
 
 							if (rowSize[row] < size.Height)

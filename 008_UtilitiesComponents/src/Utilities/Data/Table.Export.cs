@@ -424,8 +424,7 @@ namespace Utilities.Data
 			{
 				// Every integer type is widened to long, so a ulong above long.MaxValue throws
 				// OverflowException here.
-				var lng = Convert.ToInt64(cellObj, CultureInfo.InvariantCulture);
-				outCell.Value = lng;
+				outCell.Value = Convert.ToInt64(cellObj, CultureInfo.InvariantCulture);
 			}
 			else if(cellObj is decimal dec)
 			{
