@@ -162,10 +162,10 @@ public class BindingHelper<TDataSource, TValue> : BindingHelperBase<TDataSource,
         box.SelectionStart  = selectionStart;
         box.SelectionLength = selectionLength;
       }
-      else if ( CtrlBinding.BindableComponent is ComboBox boxBox )
+      else if ( CtrlBinding.BindableComponent is ComboBox comboBox )
       {
-        boxBox.SelectionStart  = selectionStart ;
-        boxBox.SelectionLength = selectionLength ;
+        comboBox.SelectionStart  = selectionStart ;
+        comboBox.SelectionLength = selectionLength ;
       }
     }
   }

@@ -448,9 +448,9 @@ public abstract class BindingHelperBase<TValue> : BindingHelperBase, IBindingHel
             Status |= BindingHelperStates.WritingValueToBoundObject;
             try {
                 if(this.PropertyIsIndexable) {
-                    var pi = this.PropertyInfo.GetValue(BoundObject, null)!;
-                    var property = pi.GetType().GetProperty("Item")!;
-                    property.SetValue(pi, mValue, new object[] { PropertyIndex });
+                    var collection = this.PropertyInfo.GetValue(BoundObject, null)!;
+                    var property = collection.GetType().GetProperty("Item")!;
+                    property.SetValue(collection, mValue, new object[] { PropertyIndex });
                 } else
                     this.PropertyInfo.SetValue(BoundObject, mValue, null);
             } catch {
@@ -535,15 +535,15 @@ public abstract class BindingHelperBase<TValue> : BindingHelperBase, IBindingHel
 
     public void ChangeControlBinding<TProperty>(Expression<Func<TProperty>> ctrlPropertyLambda, DataSourceUpdateMode mode)
     {
-        var executer = BindingUtils
+        var ctrlBindingInfo = BindingUtils
             .GetBindingInfos(ctrlPropertyLambda)
             .First()
             .Cast<IBindableComponent>();
         // Fails when the lambda's first binding info does not point at an IBindableComponent.
-        if(executer == null || executer.BoundObject == null)
+        if(ctrlBindingInfo == null || ctrlBindingInfo.BoundObject == null)
             throw new ArgumentException(ctrlPropertyLambda.Body + "does not reference a Property within an IBindableComponent");
 
-        ChangeControlBinding(executer.BoundObject, executer.PropertyName!, mode);
+        ChangeControlBinding(ctrlBindingInfo.BoundObject, ctrlBindingInfo.PropertyName!, mode);
     }
 
     [SecurityPermission(SecurityAction.LinkDemand, Flags = SecurityPermissionFlag.UnmanagedCode)]

@@ -134,9 +134,9 @@ public record DataBinding : IDataBinding
             if(PropertyIsIndexable) {
                 // The collection is fetched and written through its indexer; the property itself
                 // is never replaced.
-                var pi = PropertyInfo.GetValue(BoundObject, null)!;
-                var property = pi.GetType().GetProperty("Item")!;
-                property.SetValue(pi, value, new object?[] { PropertyIndex });
+                var collection = PropertyInfo.GetValue(BoundObject, null)!;
+                var property = collection.GetType().GetProperty("Item")!;
+                property.SetValue(collection, value, new object?[] { PropertyIndex });
             } else {
                 PropertyInfo.SetValue(BoundObject, value, null);
             }

@@ -60,9 +60,9 @@ namespace Utilities.Components
                     {
                         // SharedRow avoids unsharing rows. A shared cell's RowIndex is -1, so
                         // these setters never touch an open editor.
-                        if (rows.SharedRow(rowIndex).Cells[Index] is DgvComboBoxCell dataRow)
+                        if (rows.SharedRow(rowIndex).Cells[Index] is DgvComboBoxCell comboBoxCell)
                         {
-                            dataRow.ValueMember = value;
+                            comboBoxCell.ValueMember = value;
                         }
                     }
                     // Repaints the column so labels are refreshed with the new member.
@@ -91,9 +91,9 @@ namespace Utilities.Components
                     int rowCount = rows.Count;
                     for (int rowIndex = 0; rowIndex < rowCount; rowIndex++)
                     {
-                        if (rows.SharedRow(rowIndex).Cells[Index] is DgvComboBoxCell dataRow)
+                        if (rows.SharedRow(rowIndex).Cells[Index] is DgvComboBoxCell comboBoxCell)
                         {
-                            dataRow.DisplayMember = value;
+                            comboBoxCell.DisplayMember = value;
                         }
                     }
                     this.DataGridView.InvalidateColumn(Index);
@@ -122,9 +122,9 @@ namespace Utilities.Components
                     int rowCount = rows.Count;
                     for (int rowIndex = 0; rowIndex < rowCount; rowIndex++)
                     {
-                        if (rows.SharedRow(rowIndex).Cells[Index] is DgvComboBoxCell dataRow)
+                        if (rows.SharedRow(rowIndex).Cells[Index] is DgvComboBoxCell comboBoxCell)
                         {
-                            dataRow.DataSource = value;
+                            comboBoxCell.DataSource = value;
                         }
                     }
                     this.DataGridView.InvalidateColumn(Index);
@@ -153,9 +153,9 @@ namespace Utilities.Components
                     int rowCount = rows.Count;
                     for (int rowIndex = 0; rowIndex < rowCount; rowIndex++)
                     {
-                        if (rows.SharedRow(rowIndex).Cells[Index] is DgvComboBoxCell dataRow)
+                        if (rows.SharedRow(rowIndex).Cells[Index] is DgvComboBoxCell comboBoxCell)
                         {
-                            dataRow.DataSourceType = value;
+                            comboBoxCell.DataSourceType = value;
                         }
                     }
                     this.DataGridView.InvalidateColumn(Index);
@@ -190,19 +190,19 @@ namespace Utilities.Components
                     int rowCount = rows.Count;
                     for (int rowIndex = 0; rowIndex < rowCount; rowIndex++)
                     {
-                        if (rows.SharedRow(rowIndex).Cells[Index] is DgvComboBoxCell dataRow)
+                        if (rows.SharedRow(rowIndex).Cells[Index] is DgvComboBoxCell comboBoxCell)
                         {
                             if (value != null)
                             {
                                 // The row index is passed so that a cell being edited can resync
                                 // its open editor.
-                                dataRow.SetItems(rowIndex, value);
+                                comboBoxCell.SetItems(rowIndex, value);
                             }
                             else
                             {
                                 // For a null list, rows are cleared through Items, which raises
                                 // ListChanged on each cell.
-                                dataRow.Items.Clear();
+                                comboBoxCell.Items.Clear();
                             }
                         }
                     }

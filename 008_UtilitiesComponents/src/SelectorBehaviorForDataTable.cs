@@ -652,10 +652,10 @@ namespace Utilities.Components
                     // StartSetsEnd takes priority over StartSetsEndIfGreater when both are set.
                     if ((Flags & RangeSelectorFlags.StartSetsEnd) != 0)
                     {
-                        var eq = ComboBoxStart.SelectedValue;
-                        if (eq != null)
+                        var startValue = ComboBoxStart.SelectedValue;
+                        if (startValue != null)
                         {
-                            ComboBoxEnd.SelectedValue = eq;
+                            ComboBoxEnd.SelectedValue = startValue;
                         }
                     }
                     else if ((Flags & RangeSelectorFlags.StartSetsEndIfGreater) != 0)
@@ -676,12 +676,12 @@ namespace Utilities.Components
                     {
                         if (ComboBoxEnd.SelectedItem is DataRowView drv2)
                         {
-                            var idx1 = (TValue)drv1[ValueMemberName];
-                            var idx2 = (TValue)drv2[ValueMemberName];
+                            var valueStart = (TValue)drv1[ValueMemberName];
+                            var valueEnd = (TValue)drv2[ValueMemberName];
                             // This runs when the newly chosen end lies before the current start
-                            // and pulls the start up to the end. Compare(idx2, idx1) < 0 here
+                            // and pulls the start up to the end. Compare(valueEnd, valueStart) < 0 here
                             // means end < start as compared.
-                            if (System.Collections.Comparer.Default.Compare(idx2, idx1) < 0)
+                            if (System.Collections.Comparer.Default.Compare(valueEnd, valueStart) < 0)
                             {
                                 ComboBoxStart.SelectedValue = ComboBoxEnd.SelectedValue;
                             }

@@ -36,8 +36,8 @@ namespace Utilities.Components
 				{
 					if (mData != null)
 					{
-						if (mData is IMutableTabularData mMutData)
-							mMutData.Changed -= OnDataChanged;
+						if (mData is IMutableTabularData oldMutData)
+							oldMutData.Changed -= OnDataChanged;
 					}
 
 					mData = value;
