@@ -503,7 +503,7 @@ namespace Utilities.Components
         /// DateTime ticks are 100 ns each, so 10,000,000 ticks are one second. Keys typed within
         /// this span extend the search text; after a longer pause a key starts a new search.
         /// </summary>
-        protected const long AutoCompleteTimeout = 10000000; // 1 s, measured in "ticks"
+        protected const long AutoCompleteTimeout = TimeSpan.TicksPerSecond; // 1 s, measured in "ticks"
 
         protected virtual void EnableCustomAutoComplete(ComboBox cmb)
         {

@@ -160,7 +160,7 @@ namespace Utilities.Components
         /// Ticks are 100 ns, so 10,000,000 ticks is one second; a key pressed after a longer pause
         /// starts a new search.
         /// </summary>
-        protected const long AutoCompleteTimeout = 10000000;
+        protected const long AutoCompleteTimeout = TimeSpan.TicksPerSecond;
 
         protected virtual void EnableCustomAutoComplete(ComboBox cmb)
         {

@@ -315,7 +315,7 @@ namespace Utilities.Components
         /// pause longer than that, the next key starts a new search instead of extending the typed
         /// prefix.
         /// </summary>
-        protected const long AutoCompleteTimeout = 10L * 1000L * 1000L;
+        protected const long AutoCompleteTimeout = TimeSpan.TicksPerSecond;
 
         protected System.Collections.Generic.Dictionary<ComboBox, AutoCompleteInfos>
             AutoCompleteInfos { get; } =
