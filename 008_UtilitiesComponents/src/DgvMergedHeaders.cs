@@ -286,10 +286,8 @@ namespace Utilities.Components
                 throw new ArgumentNullException(nameof(targetColumn));
             }
 
-            // The names are crossed: movingColIndex holds the target's display position, and
-            // targetColIndex holds the moving column's position.
-            var movingColIndex = targetColumn.DisplayIndex;
-            var targetColIndex = movingColumn.DisplayIndex;
+            var targetColIndex = targetColumn.DisplayIndex;
+            var movingColIndex = movingColumn.DisplayIndex;
 
             // A snapshot in the display order from before any change. Reading colarray[i] refers
             // to the original positions even after DisplayIndex values are rewritten.
@@ -297,11 +295,11 @@ namespace Utilities.Components
             // Moving left: the moving column takes the target's slot and the columns between them
             // shift one step right. For example, moving from 5 onto 2 gives the moving column 2,
             // and the old columns at 2, 3 and 4 become 3, 4 and 5.
-            if (movingColIndex < targetColIndex)
+            if (targetColIndex < movingColIndex)
             {
-                int tempDisplayIndex = movingColIndex;
+                int tempDisplayIndex = targetColIndex;
                 movingColumn.DisplayIndex = tempDisplayIndex++;
-                for (int i = movingColIndex; i <= targetColIndex; i++)
+                for (int i = targetColIndex; i <= movingColIndex; i++)
                 {
                     if (!ReferenceEquals(colarray[i], movingColumn))
                     {
@@ -309,11 +307,11 @@ namespace Utilities.Components
                     }
                 }
             }
-            else if (movingColIndex > targetColIndex)
+            else if (targetColIndex > movingColIndex)
             {
-                int tempDisplayIndex = movingColIndex;
+                int tempDisplayIndex = targetColIndex;
                 movingColumn.DisplayIndex = tempDisplayIndex--;
-                for (int i = movingColIndex; i >= targetColIndex; --i)
+                for (int i = targetColIndex; i >= movingColIndex; --i)
                 {
                     if (!ReferenceEquals(colarray[i], movingColumn))
                     {
