@@ -559,26 +559,26 @@ namespace Utilities.Components
                 // Each report is compared with the previous snapshot at the same level only; a
                 // level missing on either side falls back to an empty dummy, so a level appearing
                 // for the first time always counts as changed.
-                IProgressIndicators o = (info.Indicators.Count <= pri.Level) ? DummyProgressIndicators : info.Indicators[pri.Level];
-                IProgressLogEntry e2 = (info.LogEntries.Count <= pri.Level) ? DummyProgressLogEntry : info.LogEntries[pri.Level];
-                IProgressIndicators o3 = (pri.Indicators.Count <= pri.Level) ? DummyProgressIndicators : pri.Indicators[pri.Level];
-                IProgressLogEntry o2 = (pri.LogEntries.Count <= pri.Level) ? DummyProgressLogEntry : pri.LogEntries[pri.Level];
+                IProgressIndicators previousIndicators = (info.Indicators.Count <= pri.Level) ? DummyProgressIndicators : info.Indicators[pri.Level];
+                IProgressLogEntry previousLogEntry = (info.LogEntries.Count <= pri.Level) ? DummyProgressLogEntry : info.LogEntries[pri.Level];
+                IProgressIndicators currentIndicators = (pri.Indicators.Count <= pri.Level) ? DummyProgressIndicators : pri.Indicators[pri.Level];
+                IProgressLogEntry currentLogEntry = (pri.LogEntries.Count <= pri.Level) ? DummyProgressLogEntry : pri.LogEntries[pri.Level];
 
-                if (o3.Description != o.Description || o3.Count != o.Count || o3.Position != o.Position)
+                if (currentIndicators.Description != previousIndicators.Description || currentIndicators.Count != previousIndicators.Count || currentIndicators.Position != previousIndicators.Position)
                 {
                     // The depth passed on is capped at Level + 1, so a report at level 2 asks for
                     // at most three bars even if the job announces a deeper MaxDepth.
-                    UpdateProgressBar(o3.Description, o3.Position, o3.Count, pri.Level, System.Math.Min(pri.Depth, pri.Level + 1));
+                    UpdateProgressBar(currentIndicators.Description, currentIndicators.Position, currentIndicators.Count, pri.Level, System.Math.Min(pri.Depth, pri.Level + 1));
                 }
-                if (o2.Message != e2.Message || o2.LogLevel != e2.LogLevel || o3.Stage != o.Stage)
+                if (currentLogEntry.Message != previousLogEntry.Message || currentLogEntry.LogLevel != previousLogEntry.LogLevel || currentIndicators.Stage != previousIndicators.Stage)
                 {
-                    UpdateText(o2.Message, o2.LogLevel, o3.Stage);
-                    if (o2.AppendToLog)
+                    UpdateText(currentLogEntry.Message, currentLogEntry.LogLevel, currentIndicators.Stage);
+                    if (currentLogEntry.AppendToLog)
                     {
                         // The batch is forced out once more than FlushSize entries are pending or
                         // when a top-level entry arrives, so level-0 messages appear at once while
                         // nested detail is buffered.
-                        AppendNode(new NodeInfo(o2.Message, pri.Level, o2.LogLevel, o3.Stage, o2.Exception), mNodeInfos.Count > FlushSize || pri.Level == 0);
+                        AppendNode(new NodeInfo(currentLogEntry.Message, pri.Level, currentLogEntry.LogLevel, currentIndicators.Stage, currentLogEntry.Exception), mNodeInfos.Count > FlushSize || pri.Level == 0);
                     }
                 }
             }
