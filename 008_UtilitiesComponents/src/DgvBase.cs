@@ -1067,13 +1067,12 @@ public abstract class DgvBase<TEntry, TEntries> : UserControl, IDgvBase
         column.ReadOnly = (cellToData is null);
         column.ValueType = valueType;
 
-        var dgvCol = column;
-        dgvCol.CellTemplate.Style.Alignment = alignment;
+        column.CellTemplate.Style.Alignment = alignment;
 
         // The delegates and images are stored under the index the column receives when it is
         // added. Removing or reordering columns afterwards would misalign these dictionaries,
         // because every lookup uses Column.Index.
-        int index = dgvEntries.Columns.Add(dgvCol);
+        int index = dgvEntries.Columns.Add(column);
 
         if (dataToCell is not null) {
             // Dictionary.Add throws if a delegate already exists at this index, so each index can
