@@ -2675,9 +2675,9 @@ public abstract class DgvBase<TEntry, TEntries> : UserControl, IDgvBase
             // is empty when the column has no getter.
             if (firstRowIndex + rowIndex >= dgvEntries.RowCount)
                 break;
-            var e = GetItem(firstRowIndex + rowIndex);
-            if (e is not null) {
-                values.Add(dataToCell(e));
+            var entry = GetItem(firstRowIndex + rowIndex);
+            if (entry is not null) {
+                values.Add(dataToCell(entry));
             } else {
                 log.Warn($"GetItem({firstRowIndex + rowIndex}) return null!");
             }
