@@ -12,7 +12,7 @@ namespace Cylanor
 		/// <summary>
 		/// Flags used only when autosize is set; without autosize no substitution flags are passed.
 		/// </summary>
-		private const Utilities.MigraDoc.SubstituteCharactersFlags StandardSubstituteFlags = (Utilities.MigraDoc.SubstituteCharactersFlags)0x30000005;
+		private const Utilities.MigraDoc.SubstituteCharactersFlags StandardSubstituteFlags = Utilities.MigraDoc.SubstituteCharactersFlags.HyphenMinusToMinus | Utilities.MigraDoc.SubstituteCharactersFlags.MaskAutosizedText;
 
 		/// <summary>
 		/// Measures with the document's "Normal" font, overridden by any set properties of font; a
