@@ -32,7 +32,7 @@ public static class EuclidExt
         } while (Math.Truncate(x) != x || Math.Truncate(y) != y);
 
         // Scales back down: LCM(50, 25) = 50, divided by 100 gives 0.5.
-        var result = Euclid.LeastCommonMultiple((long)x, (long)y) / (decimal)divisor;
+        var result = Euclid.LeastCommonMultiple((long)x, (long)y) / divisor;
         Trace.WriteLine(result);
 
         return result;

@@ -21,9 +21,9 @@ namespace Utilities.Optional.Results
                   return new Cancellation();
 
                if (finishedTask.IsFaulted)
-                  return (Failure) Failure.Create(finishedTask.Exception.InnerExceptions);
+                  return Failure.Create(finishedTask.Exception.InnerExceptions);
 
-               return (Success) Success.Instance;
+               return Success.Instance;
             });
       }
 

@@ -66,7 +66,7 @@ namespace Utilities.Xml.XmlElements
 
       // With no tag name the items are appended directly to the caller's node, and that node is
       // what gets returned.
-      var element = parent as XmlNode;
+      var element = parent;
       if (!string.IsNullOrEmpty(TagName))
       {
         element = parent.OwnerDocument.CreateElement(TagName);
