@@ -103,9 +103,7 @@ namespace Utilities.Settings
             {
                 File.WriteAllLines(Filename, Lines, Encoding.Default);
                 // Schreibzeitpunkt der Datei ermitteln und merken, damit eine ReRead() funkioniert
-                DateTime t = File.GetLastWriteTime(Filename);
-
-                Timestamp = t;
+                Timestamp = File.GetLastWriteTime(Filename);
                 return true;
             }
             catch (Exception ex) when (Utilities.IO.FileUtils.IsGetLastWriteTimeException(ex) || Utilities.IO.FileUtils.IsWriteAllLinesException(ex))

@@ -305,8 +305,7 @@ namespace Utilities.XmlRpc
         }
 
         // The object is round-tripped through JSON text so the caller gets a generic JSON object.
-        string json = jObj.ToString();
-        return JsonConvert.DeserializeObject(json);
+        return JsonConvert.DeserializeObject(jObj.ToString());
       }
 
       /* Check for a nested array */

@@ -18,8 +18,7 @@ namespace Utilities.Xml.XmlElements
 
 			XmlNode node = parent.OwnerDocument.CreateElement(TagName);
 			// Only the date is written, so the time of day is lost on a round trip.
-			string time = Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
-			node.InnerText = time;
+			node.InnerText = Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
 			if (append)
 				parent.AppendChild(node);
 
@@ -37,9 +36,8 @@ namespace Utilities.Xml.XmlElements
 			{
 				// Exactly four-digit year, two-digit month and day; any other text, including
 				// surrounding whitespace, fails.
-				DateTime date = DateTime.ParseExact(root.InnerText,
+				Value = DateTime.ParseExact(root.InnerText,
 					"yyyy-MM-dd", CultureInfo.InvariantCulture);
-				Value = date;
 			}
 			catch
 			{

@@ -26,8 +26,7 @@ namespace Utilities.Xml.XmlElements
 				throw new ArgumentNullException(nameof(parent));
 
 			XmlNode node = parent.OwnerDocument.CreateElement(TagName);
-			string time = Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
-			node.InnerText = time;
+			node.InnerText = Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
 			if (append)
 				parent.AppendChild(node);
 
@@ -44,9 +43,8 @@ namespace Utilities.Xml.XmlElements
 			try
 			{
 				// DateTimeStyles.None rejects leading or trailing whitespace.
-				DateOnly date = DateOnly.ParseExact(root.InnerText,
+				Value = DateOnly.ParseExact(root.InnerText,
 					"yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None);
-				Value = date;
 			}
 			catch
 			{

@@ -21,9 +21,8 @@ namespace Utilities.Xml.XmlElements
 			try
 			{
 				// Has no fraction or offset, and the parsed value's Kind is Unspecified.
-				DateTime date = DateTime.ParseExact(root.InnerText,
+				Value = DateTime.ParseExact(root.InnerText,
 					"yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture);
-				Value = date;
 			}
 			catch
 			{
@@ -39,9 +38,8 @@ namespace Utilities.Xml.XmlElements
 			XmlNode node = parent.OwnerDocument.CreateElement(TagName);
 			// Seconds are the finest unit written, so milliseconds are dropped; for example
 			// 2020-01-02 03:04:05.678 is written as "2020-01-02T03:04:05".
-			string time = Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture)
+			node.InnerText = Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture)
 				+ "T" + Value.ToString("HH:mm:ss", CultureInfo.InvariantCulture);
-			node.InnerText = time;
 			if (append)
 				parent.AppendChild(node);
 

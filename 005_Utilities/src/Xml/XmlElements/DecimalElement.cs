@@ -33,8 +33,7 @@ namespace Utilities.Xml.XmlElements
 			{
 				// Parsing uses invariant culture, so the decimal separator must be "." and group
 				// separators like "1,000" are accepted.
-				decimal val = decimal.Parse(root.InnerText, CultureInfo.InvariantCulture);
-				Value = val;
+				Value = decimal.Parse(root.InnerText, CultureInfo.InvariantCulture);
 			}
 			catch
 			{

@@ -28,8 +28,7 @@ namespace Utilities.Xml.XmlElements
         // The text is quoted so the JSON deserializer reads it as a string token and matches it to
         // an enum member name through the converter.
         string text = "\"" + root.InnerText + "\"";
-        TEnum res = JsonConvert.DeserializeObject<TEnum>(text, StringEnumConverter);
-        Value = res;
+        Value = JsonConvert.DeserializeObject<TEnum>(text, StringEnumConverter);
       }
       catch
       {
@@ -49,8 +48,7 @@ namespace Utilities.Xml.XmlElements
       XmlNode child = parent.OwnerDocument.CreateElement(TagName);
       // The JSON string form arrives quoted, so the quotes are trimmed to leave the bare name, the
       // same form that FromXml reads back.
-      string str = JsonConvert.SerializeObject(Value, StringEnumConverter).Trim('\"');
-      child.InnerText = str;
+      child.InnerText = JsonConvert.SerializeObject(Value, StringEnumConverter).Trim('\"');
       if (append)
       {
         parent.AppendChild(child);

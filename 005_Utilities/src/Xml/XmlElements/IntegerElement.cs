@@ -27,8 +27,7 @@ namespace Utilities.Xml.XmlElements
       {
         // Text that is empty, holds no number or falls outside the long range fails here and
         // surfaces below as FormatException.
-        long res = long.Parse(root.InnerText, CultureInfo.InvariantCulture);
-        Value = res;
+        Value = long.Parse(root.InnerText, CultureInfo.InvariantCulture);
       }
       catch
       {
@@ -44,8 +43,7 @@ namespace Utilities.Xml.XmlElements
       }
 
       XmlNode child = parent.OwnerDocument.CreateElement(TagName);
-      string str = Value.ToString(CultureInfo.InvariantCulture);
-      child.InnerText = str;
+      child.InnerText = Value.ToString(CultureInfo.InvariantCulture);
       if (append)
       {
         parent.AppendChild(child);
