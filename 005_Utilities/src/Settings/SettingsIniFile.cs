@@ -128,10 +128,10 @@ namespace Utilities.Settings
             if (SettingsOverride.IsValueCreated && SettingsOverride.Value.GetString(section, key, out value, defaultValue))
                 return true;
 
-            int i1, i2;
-            SettingsIniFile f;
-            string s4;
-            return GetString(section, key, out value, defaultValue, out i1, out i2, out f, out s4);
+            int indexValue, indexSection;
+            SettingsIniFile file;
+            string subSection;
+            return GetString(section, key, out value, defaultValue, out indexValue, out indexSection, out file, out subSection);
         }
 
         protected bool GetString(string section, string key, out string value, string defaultValue, out int indexValue, out int indexSection, out SettingsIniFile file, out string subSection)
@@ -160,14 +160,14 @@ namespace Utilities.Settings
             if (!GetString(string.Empty, "Location", out includeLocation, string.Empty)) return r;
             if (string.IsNullOrEmpty(includeLocation)) return r;
 
-            SettingsIniFile l = GetInclude(includeLocation);
+            SettingsIniFile includeFile = GetInclude(includeLocation);
 
-            int i1, i2;
-            if (l.GetString(section, key, out value, defaultValue, out i1, out i2))
+            int includeIndexValue, includeIndexSection;
+            if (includeFile.GetString(section, key, out value, defaultValue, out includeIndexValue, out includeIndexSection))
             {
-                file = l;
-                indexValue = i1;
-                indexSection = i2;
+                file = includeFile;
+                indexValue = includeIndexValue;
+                indexSection = includeIndexSection;
                 return true;
             }
             else
@@ -237,9 +237,9 @@ namespace Utilities.Settings
             SettingsIniFile file;
             string subSection;
             string value;
-            int i;
+            int indexSection;
 
-            r = GetString(section, key, out value, string.Empty, out pos, out i, out file, out subSection);
+            r = GetString(section, key, out value, string.Empty, out pos, out indexSection, out file, out subSection);
 
             if (!r)
                 return true;

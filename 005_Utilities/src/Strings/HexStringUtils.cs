@@ -34,11 +34,11 @@ public static class HexStringUtils
         var arr = new byte[hex.Length / 2];
         for (var i = 0; i < arr.Length; i++)
         {
-            var c1 = hex[i * 2];
-            var c2 = hex[(i * 2) + 1];
+            var highChar = hex[i * 2];
+            var lowChar = hex[(i * 2) + 1];
 
             // High nibble first, e.g. "4F" gives 4*16+15 = 79.
-            arr[i] = (byte)((HexCharToByte(c1) * 16) + HexCharToByte(c2));
+            arr[i] = (byte)((HexCharToByte(highChar) * 16) + HexCharToByte(lowChar));
         }
 
         return arr;
@@ -92,11 +92,11 @@ public static class HexStringUtils
         {
             // Upper nibble then lower, e.g. 0xA7 gives "A7"; the output is always uppercase with
             // two characters per byte.
-            var i1 = b >> 4;
-            var i2 = b & 15;
+            var highNibble = b >> 4;
+            var lowNibble = b & 15;
 
-            sb.Append("0123456789ABCDEF"[i1]);
-            sb.Append("0123456789ABCDEF"[i2]);
+            sb.Append("0123456789ABCDEF"[highNibble]);
+            sb.Append("0123456789ABCDEF"[lowNibble]);
         }
 
         return sb.ToString();

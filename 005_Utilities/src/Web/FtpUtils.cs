@@ -119,12 +119,12 @@ public static class FtpUtils
         lastModified = new DateTime();
         try
         {
-            var rqp = (FtpWebRequest)WebRequest.Create(uri);
-            rqp.Credentials = credentials;
+            var request = (FtpWebRequest)WebRequest.Create(uri);
+            request.Credentials = credentials;
             // MDTM only reports a modification time for files, so for a folder this usually
             // returns false.
-            rqp.Method = "MDTM";
-            using (var resp = (FtpWebResponse)rqp.GetResponse())
+            request.Method = "MDTM";
+            using (var resp = (FtpWebResponse)request.GetResponse())
             {
                 lastModified = resp.LastModified;
             }

@@ -181,10 +181,10 @@ public static class WebUpdateUtils
 
         var fileInfos = new List<RemoteFileInfo>();
         // The folder name is used as an XPath step, so it must be a valid element name.
-        var xrg = doc.SelectSingleNode("reply/result/" + remoteSubDirectory);
-        if (xrg is { HasChildNodes: true })
+        var directoryNode = doc.SelectSingleNode("reply/result/" + remoteSubDirectory);
+        if (directoryNode is { HasChildNodes: true })
         {
-            foreach (XmlNode n in xrg.ChildNodes)
+            foreach (XmlNode n in directoryNode.ChildNodes)
             {
                 // A missing child element causes a NullReferenceException, and a bad number or
                 // date a FormatException; the expected time format is e.g. "2020-01-31 13:05:00".

@@ -106,16 +106,16 @@ namespace Utilities.XmlRpc
       return CreateElement(parent, "value/int", iValue.ToString(CultureInfo.InvariantCulture));
     }
 
-    private static XmlElement AddValue(XmlNode parent, decimal iValue)
+    private static XmlElement AddValue(XmlNode parent, decimal dValue)
     {
       // Decimal has no type of its own in the protocol, so it is sent as double; the invariant
       // text keeps the full decimal digits.
-      return CreateElement(parent, "value/double", iValue.ToString(CultureInfo.InvariantCulture));
+      return CreateElement(parent, "value/double", dValue.ToString(CultureInfo.InvariantCulture));
     }
 
-    private static XmlElement AddValue(XmlNode parent, double iValue)
+    private static XmlElement AddValue(XmlNode parent, double dValue)
     {
-      return CreateElement(parent, "value/double", iValue.ToString(CultureInfo.InvariantCulture));
+      return CreateElement(parent, "value/double", dValue.ToString(CultureInfo.InvariantCulture));
     }
 
     private static XmlElement AddValue(XmlNode parent, bool bValue)

@@ -146,10 +146,10 @@ namespace Utilities.IO.Fmpp
         public static Dictionary<string, string> GetValues(string tddfile, params string[] fields)
         {
             var dictionary = new Dictionary<string, string>();
-            var mf = string.Empty;
+            var templateText = string.Empty;
             for (int j = 0, loopTo = fields.Length - 1; j <= loopTo; j++)
-                mf += "_${" + fields[j] + "?trim}" + Environment.NewLine;
-            var lines = GetOutputLines(tddfile, mf);
+                templateText += "_${" + fields[j] + "?trim}" + Environment.NewLine;
+            var lines = GetOutputLines(tddfile, templateText);
             for (int j = 0, loopTo1 = fields.Length - 1; j <= loopTo1; j++)
             {
                 string zeile = null;

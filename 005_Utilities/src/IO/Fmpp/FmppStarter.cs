@@ -141,11 +141,11 @@ namespace Utilities.IO.Fmpp
             }
 
             // Stderr comes first here, the reverse of the order in FmppUtils.Start.
-            string mOutput = ResultMessageStandardError + Environment.NewLine + ResultMessageStandardOutput;
+            string output = ResultMessageStandardError + Environment.NewLine + ResultMessageStandardOutput;
 
             if (ShowResultMessage)
             {
-                displayMessage(new UserQueryInfos(mOutput, ForceParameterNames.Value, @"Ergebnis der Ausführung von fmpp.bat", UserQueryKind.Information));
+                displayMessage(new UserQueryInfos(output, ForceParameterNames.Value, @"Ergebnis der Ausführung von fmpp.bat", UserQueryKind.Information));
             }
 
             if (DeleteInputFile)
@@ -155,17 +155,17 @@ namespace Utilities.IO.Fmpp
                 FileUtils.SafeDelete(inputFile, Logging.LogSeverity.Warning);
             }
 
-            if (!mOutput.Contains(@"*** DONE ***"))
+            if (!output.Contains(@"*** DONE ***"))
             {
-                log.Error(mOutput);
+                log.Error(output);
                 // When the result message was already shown, the error is not shown a second time.
                 // Otherwise the error text is also put on the clipboard.
                 if (!ShowResultMessage)
                 {
                     if (ShowErrorMessage)
                     {
-                        System.Windows.Forms.Clipboard.SetText(mOutput);
-                        displayMessage(new UserQueryInfos(mOutput, ForceParameterNames.Value, @"Fehler beim Ausführen von fmpp.bat", UserQueryKind.Error));
+                        System.Windows.Forms.Clipboard.SetText(output);
+                        displayMessage(new UserQueryInfos(output, ForceParameterNames.Value, @"Fehler beim Ausführen von fmpp.bat", UserQueryKind.Error));
                     }
                 }
                 return false;

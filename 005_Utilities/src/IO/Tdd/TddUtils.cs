@@ -166,9 +166,9 @@ namespace Utilities.IO.Tdd
             string[] platzhalterunterteile = platzhalter.Split('.');
 
             for (int k = 0; k < platzhalterunterteile.Length; k++)
-                if (node is TddHashNode hhr)
+                if (node is TddHashNode hashNode)
                 {
-                    Option<TddNode> wert = hhr[platzhalterunterteile[k]];
+                    Option<TddNode> wert = hashNode[platzhalterunterteile[k]];
                     if (k == platzhalterunterteile.Length - 1)
                         return wert.MapNullToNone(n => n.Content);
 

@@ -162,9 +162,9 @@ namespace Utilities.Xml.XmlElements
       if (position >= 0)
         position = Value[position].Position;
 
-      var pos = value != null ? OptionalValue.IndexOf(value) : -1;
-      if (pos >= 0)
-        pos = OptionalValue[pos].Position;
+      var optionalPosition = value != null ? OptionalValue.IndexOf(value) : -1;
+      if (optionalPosition >= 0)
+        optionalPosition = OptionalValue[optionalPosition].Position;
 
       if (item != null)
       {
@@ -190,8 +190,8 @@ namespace Utilities.Xml.XmlElements
       if (position >= 0)
         item.Position = position;
       else
-        if (pos >= 0)
-        item.Position = pos;
+        if (optionalPosition >= 0)
+        item.Position = optionalPosition;
       else
         item.Position = Value.Count + OptionalValue.Count;
 
