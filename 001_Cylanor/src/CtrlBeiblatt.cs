@@ -18,15 +18,15 @@ namespace Cylanor
     // Both date fields get the same validator with no range limits.
     SetDateValidator (edDatum, "ein gültiges Datum", null, null);
     SetDateValidator (edMietvertragGeschlossenAm, "ein gültiges Datum", null, null);
+
+    // The house-rules box starts ticked; set here, so a value loaded before the control is first
+    // shown stays.
+    cbHausordnung.Checked = true;
     }
     //-----------------------------------------------------------------------
     protected override void OnLoad (EventArgs e)
     {
     base.OnLoad (e);
-
-    // Runs on load, after the designer has set the controls, so the house-rules box starts ticked.
-    // Values written before the control loads are overwritten by this.
-    cbHausordnung.Checked = true;
     }
     //-----------------------------------------------------------------------
     protected override void Dispose (bool disposing)

@@ -52,12 +52,16 @@ namespace Cylanor.Tests
                 {
                     vertrag.Show();
                     vertrag.Controls.Find("edAufschreibungsnummer", true).Single().Text = "A-4711";
+                    ((CtrlBeiblatt)vertrag.Controls.Find("ctrlBeiblatt", true).Single()).HausordnungDrucken = false;
                     vertrag.SaveToFile(file);
                     saved = vertrag.SaveToXml().OuterXml;
                 }
                 var opened = Assert.IsType<FormAngemessen>(form.OpenVertrag(file));
                 Assert.Same(form, opened.Owner);
                 Assert.Equal(Endungen.FreiVollausnahme, opened.Dateiendung);
+                // The user turns to the Beiblatt, where its part loads.
+                var beiblatt = (TabPage)opened.Controls.Find("ctrlBeiblatt", true).Single().Parent;
+                ((TabControl)beiblatt.Parent).SelectedTab = beiblatt;
                 Assert.Equal(saved, opened.SaveToXml().OuterXml);
 
                 // Save writes to the opened file; a file dialog would be closed unanswered.
