@@ -104,13 +104,23 @@ namespace Utilities.Components
         {
             get
             {
-                // Forwards to the shared data object, so a tree node and its data always report
-                // the same value.
-                return this.Value.Visible;
+                // This node's own columns and each child's state; a node without columns of its
+                // own, such as the root, reports its children alone.
+                var states = this.Children.Cast<ColumnsTreeNode>().Select(c => c.Visible);
+                if (this.Value.Columns.Count > 0 || !this.HasChildren)
+                {
+                    states = states.Prepend(this.Value.Visible);
+                }
+                var distinct = states.Distinct().ToList();
+                return distinct.Count == 1 ? distinct[0] : null;
             }
             set
             {
                 this.Value.Visible = value;
+                foreach (ColumnsTreeNode child in this.Children)
+                {
+                    child.Visible = value;
+                }
             }
         }
         /// <summary>
