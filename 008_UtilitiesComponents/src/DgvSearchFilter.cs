@@ -595,10 +595,10 @@ namespace Utilities.Components {
     }
 
     /// <summary>
-    /// Builds the where clause from all rows; each cell cast throws if a cell is empty or holds
-    /// another type.
+    /// Builds the where clause from all rows, with the values for its "?" placeholders in order in
+    /// parameters; each cell cast throws if a cell is empty or holds another type.
     /// </summary>
-    public void ApplyFilter(out string whereStmt) {
+    public void ApplyFilter(out string whereStmt, out List<object> parameters) {
       whereStmt = string.Empty;
 
       List<RowValues> values = [];
@@ -623,7 +623,7 @@ namespace Utilities.Components {
       }
 
       bool firstSibbling = true;
-      List<object> parameters = [];
+      parameters = [];
       whereStmt = GetWhereStmt(hierarchy[-1], ref firstSibbling, parameters);
     }
 

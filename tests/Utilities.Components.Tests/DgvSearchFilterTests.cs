@@ -22,9 +22,10 @@ namespace Utilities.Components.Tests
             grid["colComparisonValue", 1].Value = "3";
             grid["colLogic", 1].Value = "OR";
 
-            grid.ApplyFilter(out string where);
+            grid.ApplyFilter(out string where, out var parameters);
 
             Assert.Equal(" Name LIKE ?   OR Top = ? ", where);
+            Assert.Equal(new object[] { "%Gasse%", 3 }, parameters);
         }
 
         private sealed class ClickableFilter : DgvSearchFilter
