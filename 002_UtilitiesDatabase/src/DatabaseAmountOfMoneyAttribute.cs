@@ -93,7 +93,7 @@ namespace Utilities.Database
             if (colValues.Count > 1)
             {
                 if (colValues[1] is string currStr)
-                    currency = Currency.FromCode(currStr, Currency.EUR);
+                    currency = Currency.FromCode(currStr, DefaultCurrency);
             }
 
             return AmountOfMoney.Create(amount, currency);

@@ -59,10 +59,10 @@ namespace Utilities.Database
       };
 
       var currency = this.DefaultCurrency;
-      // A missing or non-string currency value keeps the default; an unknown code becomes EUR.
+      // A missing, non-string or unknown currency value keeps the default.
       if (colValues.Count > 1 && colValues[1] is string currencyCode)
       {
-        currency = Currency.FromCode(currencyCode, Currency.EUR);
+        currency = Currency.FromCode(currencyCode, this.DefaultCurrency);
       }
 
       return NetAmountOfMoney.Create(amount, currency);

@@ -3,8 +3,10 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using MySqlConnector;
+using Utilities.Booking;
 using Utilities.Collections;
 using Utilities.Data;
+using Utilities.Globalization;
 using Utilities.Optional;
 using Xunit;
 
@@ -253,6 +255,19 @@ namespace Utilities.Database.Tests
 
             Assert.Equal(new[] { "it_Amount" }, attr.GetColumnNames(null, "it_", ""));
             Assert.Equal(1.5m, ((Option<decimal>)attr.Parse(new object[] { 1.5m })).Reduce(0m));
+        }
+
+        [Fact]
+        public void AmountOfMoneyAttributes_AnUnknownCurrencyCodeReadsAsTheDefaultCurrency()
+        {
+            var attributes = new DatabaseParseFormatAttribute[]
+            {
+                new DatabaseAmountOfMoneyAttribute("a", "c", "USD"), new DatabaseNetAmountOfMoneyAttribute("a", "c", "USD"),
+                new DatabaseGrossAmountOfMoneyAttribute("a", "c", "USD"), new DatabaseTaxAmountOfMoneyAttribute("a", "c", "USD")
+            };
+
+            foreach (var attr in attributes)
+                Assert.Equal(Currency.USD, ((IAmountOfMoney)attr.Parse(new object[] { 2m, "" })).Currency);
         }
     }
 }
