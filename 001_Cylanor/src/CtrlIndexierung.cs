@@ -415,9 +415,9 @@ namespace Cylanor {
 								if(reader[colart] == DownloadColumnArtFilter) {
 									if(int.TryParse(mMonat.Groups[1].Value, NumberStyles.Integer, CultureInfo.InvariantCulture, out var year)) {
 										if(int.TryParse(mMonat.Groups[2].Value, NumberStyles.Integer, CultureInfo.InvariantCulture, out var month)) {
-											// The value is parsed with the current culture, so the
-											// decimal separator depends on the user's settings.
-											if(decimal.TryParse(reader[colwert], NumberStyles.Number, CultureInfo.CurrentCulture, out var v))
+											// The data writes its values with a decimal comma,
+											// whatever the user's settings.
+											if(decimal.TryParse(reader[colwert], NumberStyles.Number, CultureInfo.GetCultureInfo("de-AT"), out var v))
 												result.Add(new YearMonth(year, month), v);
 										}
 									}
@@ -427,7 +427,7 @@ namespace Cylanor {
 								if(mMonat != null && mMonat.Success && reader[colart] == DownloadColumnArtFilter) {
 
 									if(int.TryParse(mMonat.Groups[1].Value, NumberStyles.Integer, CultureInfo.InvariantCulture, out var year)) {
-										if(decimal.TryParse(reader[colwert], NumberStyles.Number, CultureInfo.CurrentCulture, out var v))
+										if(decimal.TryParse(reader[colwert], NumberStyles.Number, CultureInfo.GetCultureInfo("de-AT"), out var v))
 											result.Add(new YearMonth(year, 0), v);
 									}
 								}

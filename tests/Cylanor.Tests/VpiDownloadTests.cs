@@ -39,6 +39,13 @@ namespace Cylanor.Tests
         }
 
         [UiFact]
+        public void TheDecimalCommaOfTheDataIsReadUnderAnyCulture()
+        {
+            Download("VPI20", new YearMonth(2024, 10), "en-US");
+            Assert.Equal(124.2m, ctrl.Indexzahl);
+        }
+
+        [UiFact]
         public void ProvisionalMonthsAreMarked()
         {
             Open(null);
@@ -114,11 +121,11 @@ namespace Cylanor.Tests
 
         private static IEnumerable<Control> Parts(Control control) => control.Controls.Cast<Control>().SelectMany(c => Parts(c).Prepend(c));
 
-        /// <summary>Clicks the download button as a de-AT user, as the data's decimal comma needs. The download lies behind
+        /// <summary>Clicks the download button as a user of the given culture. The download lies behind
         /// the licence check: the main window is given the registration of a full licence, as a copy that passed it has.</summary>
-        private void Download(string index, YearMonth month)
+        private void Download(string index, YearMonth month, string culture = "de-AT")
         {
-            CultureInfo.CurrentCulture = new CultureInfo("de-AT");
+            CultureInfo.CurrentCulture = new CultureInfo(culture);
             var button = Open("010000MUSTERXX").OfType<Button>().Single();
             ctrl.Indexbezeichnung = index;
             ctrl.Bezugsmonat = month;
