@@ -3,6 +3,8 @@ using System.IO;
 using Utilities.Settings;
 using Xunit;
 
+[assembly: AssemblyValues("ini", "${startdir}app.ini")]
+
 namespace Utilities.Tests
 {
     public class SettingsTests
@@ -43,6 +45,12 @@ namespace Utilities.Tests
             Assert.True(commandline.SetString("", "out", "a.txt"));
             Assert.True(commandline.GetString("", "out", out string value, string.Empty));
             Assert.Equal("a.txt", value);
+        }
+
+        [Fact]
+        public void AssemblyValues_AppliedToAnAssemblyGiveTheirPairs()
+        {
+            Assert.Equal("${startdir}app.ini", AssemblyValuesAttribute.GetFirst(typeof(SettingsTests).Assembly).Data["ini"]);
         }
     }
 }

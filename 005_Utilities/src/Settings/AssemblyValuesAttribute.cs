@@ -27,13 +27,14 @@ namespace Utilities.Settings {
         /////////////////////////////////////////////////////////////////////////////////////////////////
 		/// <summary>   Initializes a new instance of the &lt;see cref="AssemblyValuesAttribute"/&gt; class.  </summary>
 		/// <remarks>   2023-10-11. </remarks>
-		/// <param name="data"> A variable-length parameters list containing data.  </param>
-		public AssemblyValuesAttribute(params KeyValuePair<string, string>[] data) {
+		/// <param name="data"> A variable-length parameters list containing data: keys and values in turn, as an attribute
+		/// argument takes only strings, e.g. [assembly: AssemblyValues("ini", "${startdir}app.ini")].  </param>
+		public AssemblyValuesAttribute(params string[] data) {
 			// Add throws on a duplicate key, so two pairs with the same key make the constructor
 			// throw; an empty list gives an empty dictionary.
 			mData = ImmutableDictionary<string, string>.Empty;
-			foreach (var pair in data) {
-				mData = mData.Add(pair.Key, pair.Value);
+			for (int i = 0; i + 1 < data.Length; i += 2) {
+				mData = mData.Add(data[i], data[i + 1]);
 			}
 		}
 
