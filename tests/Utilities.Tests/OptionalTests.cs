@@ -2,6 +2,7 @@ using System;
 using Utilities;
 using Utilities.IO.Logging;
 using Utilities.Optional;
+using Utilities.Optional.Results;
 using Utilities.Threading;
 using Xunit;
 
@@ -24,6 +25,13 @@ namespace Utilities.Tests
             Assert.NotEqual(none, some);
             Assert.True(Option.Compare(none, some) < 0);
             Assert.Throws<InvalidOperationException>(() => (int)none);
+        }
+
+        [Fact]
+        public void Result_ASuccessReducesToItsContentWhateverTheFallback()
+        {
+            Result<string> success = Success.Create("Mieter");
+            Assert.Equal("Mieter", success.Reduce((string)null));
         }
 
         [Fact]

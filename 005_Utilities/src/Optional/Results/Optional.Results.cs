@@ -220,10 +220,7 @@ public sealed class Success<T> : Result<T>, IEquatable<Success<T>>
 
     public override T Reduce(T whenNonSuccess)
     {
-        // Rejects a null fallback even though a success never returns it, so callers cannot pass
-        // null for reference types.
-        if (whenNonSuccess is null) throw new ArgumentNullException(nameof(whenNonSuccess));
-
+        // A success never returns the fallback, so a null one is accepted, as a non-success does.
         return Content;
     }
 
