@@ -86,5 +86,15 @@ namespace Utilities.Tests
                 CultureInfo.CurrentCulture = culture;
             }
         }
+
+        [Fact]
+        public void OptionalTextThatIsNoNumberIsLeftOutUnderTheNumberFormatByBothWriters()
+        {
+            var node = new TddOptionalValueNode<string>("Plz", "A-1010", "num");
+            var appended = new StringBuilder();
+            node.ToString(0, TddOptions.DefaultInvariantCulture, s => appended.Append(s), false);
+            Assert.Equal("", node.ToString(0, TddOptions.DefaultInvariantCulture, false));
+            Assert.Equal("", appended.ToString());
+        }
     }
 }

@@ -56,12 +56,11 @@ namespace Utilities.IO.Tdd
             decimal decimalValue;
             try
             {
-                // A value that cannot convert throws InvalidCastException and writes nothing at
-                // all, not even the key; a null value converts to zero, and other conversion
-                // errors are not caught.
+                // A value that cannot convert, such as an object or text that is no number, writes
+                // nothing at all, not even the key; a null value converts to zero.
                 decimalValue = Convert.ToDecimal(this.Value, CultureInfo.InvariantCulture);
             }
-            catch (InvalidCastException)
+            catch (Exception ex) when (ex is InvalidCastException || ex is FormatException)
             {
                 // Not a decimal — nothing is written
                 return;
@@ -140,7 +139,7 @@ namespace Utilities.IO.Tdd
             {
                 decimalValue = Convert.ToDecimal(this.Value, CultureInfo.InvariantCulture);
             }
-            catch (InvalidCastException)
+            catch (Exception ex) when (ex is InvalidCastException || ex is FormatException)
             {
                 // Not a decimal — nothing is written
                 return;
@@ -401,7 +400,7 @@ namespace Utilities.IO.Tdd
                 // throws here.
                 decimalValue = this.Value.Map(v => Convert.ToDecimal(v, CultureInfo.InvariantCulture));
             }
-            catch (InvalidCastException)
+            catch (Exception ex) when (ex is InvalidCastException || ex is FormatException)
             {
                 // Not a decimal — nothing is written
                 return;
@@ -537,7 +536,7 @@ namespace Utilities.IO.Tdd
             {
                 decimalValue = this.Value.Map(v => Convert.ToDecimal(v, CultureInfo.InvariantCulture));
             }
-            catch (InvalidCastException)
+            catch (Exception ex) when (ex is InvalidCastException || ex is FormatException)
             {
                 // Not a decimal — nothing is written
                 return;
